@@ -1,0 +1,9 @@
+using UnityEngine;
+
+public class result_icon_facebook : MonoBehaviour
+{
+    void OnClick()
+    {
+        FacebookGUIAndroid.C.OnFaceBookPost();
+    }    
+}

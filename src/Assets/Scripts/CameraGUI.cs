@@ -1,0 +1,49 @@
+using UnityEngine;
+
+public class CameraGUI : MonoBehaviour
+{
+	public static CameraGUI C;
+	
+	public Animator bg;
+
+	// Use this for initialization
+	void Awake()
+	{
+		DebugCommon.Assert(C != null, "static設定2つめ" + gameObject.name);
+		C = this;
+		
+		hide();
+		
+		// サバイバルの時だけロゴを表示させる
+		if (Save.C.GetAreaNo() == 0) {
+			GameObject tempOb =	(GameObject)Resources.Load("HeaderSurvival");
+			var tempEnemy = Instantiate(tempOb) as GameObject;
+			
+			tempEnemy.transform.parent = transform;
+			// 座標修正
+			tempEnemy.transform.LocalPosition(480, 0, 0);
+			// スケール修正
+			tempEnemy.transform.ScaleSet(1, 1, 1);
+		}
+	}
+	
+	public void ShowSlowMotion()
+	{
+		bg.gameObject.SetActive(true);
+		bg.Play("slowmotion");
+		
+		SE.C.SEcrazybrake.Play();
+		Invoke("slow",0.5f);
+		Invoke("hide", 1);
+	}
+	
+	void slow()
+	{
+		Save.C.SetSlowmotion();
+	}
+	
+	void hide()
+	{
+		bg.gameObject.SetActive(false);
+	}
+}

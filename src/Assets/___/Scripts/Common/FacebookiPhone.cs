@@ -1,0 +1,11 @@
+using UnityEngine;
+using ZDatabase;
+using Prime31;
+using System.Security.Cryptography;
+
+public class FacebookiPhone : MonoBehaviourGUI {
+	public static FacebookiPhone C;
+	public int SNSpic;
+
+
+}
