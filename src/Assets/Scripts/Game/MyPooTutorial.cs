@@ -1,6 +1,5 @@
 using System;
 using UnityEngine;
-using ZDatabase;
 
 public class MyPooTutorial : MonoBehaviour {
   public static MyPooTutorial C ;

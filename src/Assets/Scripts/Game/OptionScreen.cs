@@ -1,7 +1,6 @@
 using UnityEngine ;
 using UnionAssets.FLE ;
 using UnionAssets.FLE.iOS.GameKit ;
-using ZDatabase ;
 
 
 public class OptionScreen : MonoBehaviour {

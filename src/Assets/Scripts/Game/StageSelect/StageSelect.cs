@@ -1,5 +1,4 @@
 using UnityEngine ;
-using ZDatabase;
 
 public class StageSelect : MonoBehaviour {
   public static StageSelect C ;

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZDatabase;
 using Prime31;
 using System.Security.Cryptography;
 

@@ -1,5 +1,4 @@
 using UnityEngine;
-using ZDatabase;
 
 public class HeaderCrazy : MonoBehaviour {
 

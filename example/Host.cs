@@ -1,0 +1,187 @@
+// The host: Unity's part. It makes the persistent objects and each scene from the game's own components,
+// runs the frames and hands the player's commands (tap, drag, ...) to the objects.
+using System;
+using System.Collections.Generic;
+using System.Globalization;
+using System.IO;
+using System.Linq;
+using System.Text;
+using UnityEngine;
+using Object = UnityEngine.Object;
+
+namespace PooPride.Host
+{
+	public partial class Host
+	{
+		public readonly List<string> Output = new List<string>();
+		public Action<string> Echo;
+		readonly string save, language;
+
+		// save: the save folder (default: ZDatabase's, from POOPRIDE_SAVE); language: like LANG (default: LANG)
+		public Host(string save = null, string language = null) { this.save = save; this.language = language; }
+
+		public void Print(string s) { Output.Add(s); Echo?.Invoke(s); }
+
+		public void Start()
+		{
+			Engine.Reset();
+			Engine.Output = Print;
+			if (save != null) ZDatabase.Folder = save;
+			ZDatabase.Reload();
+			if (language != null) Engine.Language = language;
+			Engine.Compose(Persistent);
+			Engine.Compose(Resources);
+			Scenes();
+			Application.LoadLevel("Caution");
+		}
+
+		// reads commands until quit or the end of the input
+		public void Loop(TextReader input)
+		{
+			for (string line; (line = input.ReadLine()) != null;)
+				try { if (!Run(line)) return; }
+				catch (Exception e) { Print("error: " + e); }
+		}
+
+		// one command; false after quit
+		public bool Run(string line)
+		{
+			var w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
+			if (w.Length == 0 || w[0].StartsWith("#")) return true;
+			GameObject g = w.Length > 1 && w[0] != "gui" && w[0] != "wait" ? Find(w[1]) : null;
+			switch (w.Length > 1 || w[0] == "show" || w[0] == "quit" ? w[0] : "")
+			{
+				case "tap": if (g) { Press(g, true); Press(g, false); Send(g, "OnClick"); Engine.Step(); } break;
+				case "press": if (g) { Press(g, true); Engine.Step(); } break;
+				case "release": if (g) { Press(g, false); Engine.Step(); } break;
+				case "drag":
+					if (!g || w.Length < 4) break;
+					Press(g, true);
+					var d = new Vector2(Number(w[2]) / 10, Number(w[3]) / 10);
+					for (int i = 0; i < 10; i++)
+					{
+						var p = Input.mousePosition;
+						Input.mousePosition = new Vector3(p.x + d.x, p.y + d.y, p.z);
+						Send(g, "OnDrag", d);
+						Engine.Step();
+					}
+					Press(g, false); Engine.Step();
+					break;
+				case "send": if (g && w.Length > 2) { Send(g, w[2], w.Length > 3 ? Arg(string.Join(" ", w.Skip(3))) : null); Engine.Step(); } break;
+				case "gui": Engine.ClickGui(line.Trim().Substring(3).Trim()); Engine.Step(); break;
+				case "wait": Engine.Wait(Number(w[1])); break;
+				case "show": Print(Show()); break;
+				case "quit": Engine.Quit(); return false;
+				default: Print("commands: tap|press|release NAME, drag NAME DX DY, send NAME METHOD [ARG], gui TEXT, wait SECONDS, show, quit"); break;
+			}
+			return true;
+		}
+
+		// the scene, then each active label's text and sprite's name by object name, and the music playing
+		public string Show()
+		{
+			var s = new StringBuilder("scene " + Application.loadedLevelName);
+			foreach (var g in Engine.Objects.Where(g => g.activeInHierarchy))
+			{
+				var label = g.GetComponent<UILabel>();
+				var sprite = g.GetComponent<UISprite>();
+				if (label != null && label.text != "") s.Append("\n  " + g.name + ": " + label.text.Replace("\n", "\\n"));
+				if (sprite != null && sprite.spriteName != "") s.Append("\n  " + g.name + " [" + sprite.spriteName + "]");
+			}
+			if (BGM.C)
+				foreach (Transform t in BGM.C.transform)
+					if (t.GetComponent<AudioSource>().isPlaying) s.Append("\n  music " + t.name);
+			return s.ToString();
+		}
+
+		GameObject Find(string name)
+		{
+			var g = Engine.Objects.FirstOrDefault(o => o.name == name && o.activeInHierarchy);
+			if (!g) Print("no active object named " + name);
+			else if (g.GetComponent<BoxCollider>() is BoxCollider b && !b.enabled) { Print(name + " does not take taps now"); g = null; }
+			return g;
+		}
+
+		static void Press(GameObject g, bool down) => Send(g, "OnPress", down);
+
+		static void Send(GameObject g, string method, object arg = null) { if (g) g.SendMessage(method, arg, SendMessageOptions.DontRequireReceiver); }
+
+		static float Number(string s) => float.Parse(s, CultureInfo.InvariantCulture);
+
+		static object Arg(string s) =>
+			int.TryParse(s, NumberStyles.Integer, CultureInfo.InvariantCulture, out var i) ? i :
+			float.TryParse(s, NumberStyles.Float, CultureInfo.InvariantCulture, out var f) ? f :
+			bool.TryParse(s, out var b) ? b : (object)s;
+
+		// object making
+		static GameObject Go(string name, GameObject parent, params Type[] types)
+		{
+			var g = new GameObject(name);
+			if (parent) g.transform.parent = parent.transform;
+			foreach (var t in types) if (g.GetComponent(t) == null) g.AddComponent(t);
+			return g;
+		}
+
+		static T Make<T>(string name, GameObject parent = null, bool active = true) where T : Component
+		{
+			var c = Go(name, parent, typeof(T)).GetComponent<T>();
+			c.gameObject.SetActive(active);
+			return c;
+		}
+
+		static T Button<T>(string name, GameObject parent = null, string sprite = "") where T : Component
+		{
+			var c = Go(name, parent, typeof(BoxCollider), typeof(UISprite), typeof(T)).GetComponent<T>();
+			c.GetComponent<UISprite>().spriteName = sprite;
+			return c;
+		}
+
+		static UILabel Label(string name, GameObject parent, string text = "")
+		{
+			var l = Make<UILabel>(name, parent);
+			l.text = text;
+			return l;
+		}
+
+		static GameObject At(GameObject g, float x, float y = 0)
+		{
+			g.transform.localPosition = new Vector3(x, y, 0);
+			return g;
+		}
+
+		// what Unity keeps across scenes
+		void Persistent()
+		{
+			Make<SsAssetDatabase>("SsAssetDatabase");
+			Make<Save>("Save"); Make<State>("State"); Make<LifeSave>("LifeSave"); Make<UnityTimer>("UnityTimer");
+			Make<Prize>("Prize");
+			Go("PrizeGet", null, typeof(BoxCollider), typeof(PrizeGet));
+			Make<SE>("SE"); Make<BGM>("BGM");
+			var wipe = Go("CameraWipeout", null, typeof(Loading), typeof(CameraWipeout));
+			Make<SsSprite>("now_loading", wipe);
+			Make<Movie>("Movie"); Make<GPlayService>("GPlayService"); Make<CameraAspect>("CameraAspect"); Make<MaterialLib>("MaterialLib");
+			Make<FacebookGUIAndroid>("FacebookGUIAndroid"); Make<TwitterGUIAndroid>("TwitterGUIAndroid");
+			Go("DebugMsg", null, typeof(UILabel), typeof(DebugMsg));
+			Make<fpstest>("fpstest");
+			foreach (var g in Engine.Objects.Where(g => g.transform.parent == null)) Object.DontDestroyOnLoad(g);
+		}
+
+		// blank art that the game loads by name
+		void Resources()
+		{
+			for (int n = 0; n <= 6; n++)
+			{
+				Engine.RegisterResource("area" + n, new Texture2D());
+				foreach (var nm in new[] { "", "_nm" })
+				{
+					Engine.RegisterResource("bg" + n + nm, new Texture2D());
+					foreach (var part in new[] { "", "_gake" }) Atlas("10_Stage" + n + part + nm);
+				}
+				Atlas("10_Stage" + n + "_kusa");
+			}
+			Engine.RegisterResource("HeaderSurvival", new GameObject("HeaderSurvival"));
+		}
+
+		static void Atlas(string name) => Engine.RegisterResource(name, Make<UIAtlas>(name).gameObject);
+	}
+}

@@ -1,0 +1,284 @@
+// The scenes: each holds the game's components whose code runs in it, on objects named after the fields
+// that point at them. The engine fills the other references by name (or makes a child named after the field);
+// set here is only what names cannot say: which object a field means, data, numbers.
+using System;
+using System.Linq;
+using UnityEngine;
+
+namespace PooPride.Host
+{
+	public partial class Host
+	{
+		void Scenes()
+		{
+			Engine.RegisterScene("Caution", () => Go("CautionScene", null, typeof(BoxCollider), typeof(CautionScene)));
+			Engine.RegisterScene("Title", Title);
+			Engine.RegisterScene("LoginBonus", () => GoScene("ButtonOK", SceneSelection.StageSelect));
+			Engine.RegisterScene("Credit", () => GoScene("ButtonBack", SceneSelection.Option));
+			Engine.RegisterScene("Help", () => GoScene("ButtonBack", SceneSelection.Option));
+			Engine.RegisterScene("StageSelect", StageSelect);
+			Engine.RegisterScene("Play", Play);
+			Engine.RegisterScene("TutorialPlay", TutorialPlay);
+			Engine.RegisterScene("MyPoo", MyPoo);
+			Engine.RegisterScene("CompBook", CompBook);
+			Engine.RegisterScene("Shop", Shop);
+			Engine.RegisterScene("Option", Option);
+			Engine.RegisterScene("Record", () => Make<MaxCombo>("MaxCombo"));
+			Engine.RegisterScene("Ending", Ending);
+		}
+
+		static void GoScene(string name, SceneSelection to) => Button<ButtonGoScene>(name, null, name.ToLower()).go = to;
+
+		// children named after each still empty reference field of c: the parts that belong to c alone
+		static void Own(Component c)
+		{
+			foreach (var f in c.GetType().GetFields(System.Reflection.BindingFlags.Instance | System.Reflection.BindingFlags.Public))
+				if (f.GetValue(c) == null && (f.FieldType == typeof(GameObject) || typeof(Component).IsAssignableFrom(f.FieldType)))
+				{
+					var g = Go(f.Name, c.gameObject, f.FieldType == typeof(GameObject) ? Type.EmptyTypes : new[] { f.FieldType });
+					f.SetValue(c, f.FieldType == typeof(GameObject) ? g : g.GetComponent(f.FieldType));
+				}
+		}
+
+		static void Title()
+		{
+			Make<TitleScene>("TitleScene");
+			GoScene("StartButton", SceneSelection.StageSelect);
+		}
+
+		static void StageSelect()
+		{
+			var panel = Go("StageSelect", null, typeof(UIDraggablePanel), typeof(UICenterOnChild2));
+			var outside = Go("pages_outside", null);
+			outside.SetActive(false);
+			var buttons = Enumerable.Range(0, 7).Select(n => Page(n, n == 0 || n == 6 ? outside : panel)).ToArray();
+			var s = panel.AddComponent<StageSelect>();
+			s.Drag = panel.GetComponent<UIDraggablePanel>();
+			s.Center2 = panel.GetComponent<UICenterOnChild2>();
+			s.Buttons = buttons;
+			Go("home_area_text6", null, typeof(UISprite));
+			Go("home_areaname_1", null, typeof(UISprite), typeof(TweenScale), typeof(home_areaname_1)).GetComponent<home_areaname_1>().Center = s.Center2;
+			var book = Go("CompBook", null, typeof(BoxCollider), typeof(SsSprite), typeof(ButtonCompleteBook), typeof(ButtonGoScene));
+			book.GetComponent<ButtonGoScene>().go = SceneSelection.CompBook;
+			GoScene("MyPooButton", SceneSelection.MyPoo);
+			GoScene("OptionButton", SceneSelection.Option);
+			Go("yajirusi_left", null, typeof(UISprite));
+			Go("yajirusi_right", null, typeof(UISprite));
+			var life = Make<HeaderLife>("HeaderLife");
+			Go("life_num", life.gameObject, typeof(UILabel), typeof(TweenScale)).GetComponent<UILabel>().text = "0";
+			life.RecoveryButton = Button<LifeButton>("LifeButton", null, "home_button_life").GetComponent<UISprite>();
+			Go("TimeLabel", null, typeof(UILabel), typeof(TimeLabel));
+			Go("HeaderCrazy", null, typeof(UISprite), typeof(HeaderCrazy));
+			Hud();
+		}
+
+		// an area page of the home screen (0: survival) and its play button
+		static BoxCollider Page(int n, GameObject parent)
+		{
+			var page = At(Go(n == 0 ? "survival" : "area" + n, parent), n == 0 ? 3500 : 700 * (n - 1));
+			var b = Go("play" + n, page, typeof(BoxCollider), typeof(UISprite), typeof(SsSprite), typeof(WorldSet), typeof(Area), typeof(ButtonGoPlay));
+			b.GetComponent<UISprite>().spriteName = "home_area" + n;
+			b.GetComponent<WorldSet>().World = n;
+			if (n >= 2)
+			{
+				var u = page.AddComponent<Unlock>();
+				u.AreaNo = n;
+				u.StageButton = b;
+				u.Lock = Go("lock_anime" + n, page, typeof(SsSprite), typeof(UserdataSS)).GetComponent<SsSprite>();
+			}
+			return b.GetComponent<BoxCollider>();
+		}
+
+		// the header's coins and colognes, and the dialog
+		static void Hud()
+		{
+			Make<PP>("PP");
+			Make<Colon>("Colon");
+			Dialog();
+		}
+
+		static void Dialog() => Own(Make<Dialog>("Dialog"));
+
+		void Play()
+		{
+			var data = ExcelData.Load();
+			var player = Racer("Player", data);
+			var enemy = Racer("Enemy", data);
+			Make<PlayScene>("PlayScene");
+			Make<GameMaster>("GameMaster");
+			Go("flagger", null, typeof(SsSprite), typeof(UserdataSS), typeof(chara_start_wait_anime));
+			var pss = Make<PanelSpriteStudio>("PanelSpriteStudio");
+			foreach (var d in new[] { "PlayerDistance", "EnemyDistance" }) Go(d, pss.gameObject, typeof(UILabel), typeof(TweenPosition));
+			var sky = Make<Renderer>("BG_Sky");
+			var view = Go("CameraView", null, typeof(Camera), typeof(TweenPosition), typeof(CameraView)).GetComponent<CameraView>();
+			view.Cam = view.GetComponent<Camera>();
+			view.EnemySprite = enemy.SSP;
+			view.haikei = sky;
+			foreach (var cb in new[] { "cb_chara_1_anime", "cb_effect_anime" }) Make<SsSprite>(cb, view.gameObject);
+			At(Go("SlowmotionLine", null, typeof(BoxCollider), typeof(Slowmotion)), 0).GetComponent<BoxCollider>().size = new Vector3(10, 2000, 1);
+			var stage = Make<PanelStage>("PanelStage");
+			stage.BG_Sky = sky;
+			var crowd = Go("audiences", stage.gameObject);
+			stage.audience_1 = Go("audience_1", stage.gameObject, typeof(UISprite), typeof(audience)).GetComponent<audience>();
+			stage.audiences = Enumerable.Range(2, 3).Select(i => Go("audience_" + i, crowd, typeof(UISprite), typeof(audience)).GetComponent<audience>()).ToArray();
+			var gacha = Go("CameraGacha", null, typeof(Camera), typeof(CameraGacha));
+			Make<PanelGacha>("PanelGacha", gacha);
+			Go("Kami_coment", gacha, typeof(UILabel));
+			foreach (var a in new[] { "gacha_start_anime", "gacha_end_item_100pp_anime" }) Go(a, gacha, typeof(SsSprite), typeof(UserdataSS));
+			var lever = Go("gacha_lever", gacha, typeof(BoxCollider), typeof(UISprite), typeof(LeverDraw)).GetComponent<LeverDraw>();
+			lever.sprite = lever.GetComponent<UISprite>();
+			Make<SsSprite>("gacha_lever_modori", gacha);
+			Make<PanelBoss>("PanelBoss");
+			Go("CenterPopText", null, typeof(SsSprite), typeof(UserdataSS), typeof(CenterPopText));
+			Result();
+			Make<CameraGUI>("CameraGUI");
+			var brakes = Go("BrakeButton", null, typeof(TweenPosition), typeof(BrakeButton));
+			var normal = Button<BrakeNormal>("BrakeNormal", brakes, "game_brake_button");
+			normal.Background = normal.GetComponent<UISprite>();
+			var crazy = Button<BrakeCrazy>("BrakeCrazy", brakes, "game_cb_button");
+			crazy.Background = crazy.GetComponent<UISprite>();
+			crazy.game_cb_light2 = Go("game_cb_light2", crazy.gameObject, typeof(UISprite), typeof(TweenAlpha));
+			Go("game_cb_meter", null, typeof(UISprite), typeof(game_cb_meter));
+			var stars = Make<LeftStars>("LeftStars");
+			Go("Boss", stars.gameObject, typeof(UILabel), typeof(TweenAlpha));
+			Go("LeftBoss", stars.gameObject);
+			Go("HeaderCombo", null, typeof(TweenPosition), typeof(HeaderCombo));
+			var recover = Make<game_icon_life_recover>("game_icon_life_recover");
+			Go("LifeLabel", recover.gameObject, typeof(UILabel), typeof(TweenScale)).GetComponent<UILabel>().text = "0";
+			Own(Go("Life_text_full", null, typeof(TweenScale), typeof(Life_text_full)).GetComponent<Life_text_full>());
+			At(Go("chara_goal_wait", null, typeof(SsSprite), typeof(BoxCollider), typeof(chara_goal_wait)), 11726).GetComponent<BoxCollider>().size = new Vector3(10, 2000, 1);
+			Go("latebrake_anime", null, typeof(SsSprite), typeof(latebrake_anime));
+			Go("topspeed_anime", null, typeof(SsSprite), typeof(topspeed_anime));
+			var heat = Go("DeadHeatBonus", enemy.gameObject, typeof(BoxCollider), typeof(DeadHeatBonus)).GetComponent<BoxCollider>();
+			heat.size = new Vector3(300, 2000, 1);
+			heat.enabled = false;
+			Button<HaikeiTap>("HaikeiTap").p = player;
+			Own(Go("AreaClear", null, typeof(Animator), typeof(Renderer), typeof(BoxCollider), typeof(AreaClear)).GetComponent<AreaClear>());
+			Make<SurvivalRestartCheck>("SurvivalRestartCheck");
+			Own(Make<SurvivalNext>("SurvivalNext"));
+			Make<ColonSurvival>("ColonSurvival");
+			Make<Sibuki>("Sibuki");
+			Dialog();
+			Make<DebugEnemySelect>("DebugEnemySelect").GU = new GUISkin();
+		}
+
+		// a racer: its sprite and effects are its own
+		static PlayerEnemy Racer(string name, ExcelData data)
+		{
+			var r = Go(name, null, typeof(BoxCollider), typeof(PlayerEnemy)).GetComponent<PlayerEnemy>();
+			r.data = data;
+			r.SSP = Make<SsSprite>("SSP", r.gameObject);
+			r.sspart = r.SSP.gameObject.AddComponent<UserdataPlayerEnemy>();
+			r.sspart.Player = r;
+			Own(r.sspart);
+			r.mizusibuki = Make<SsSprite>("mizusibuki", r.gameObject).gameObject;
+			Own(r);
+			r.GetComponent<BoxCollider>().size = new Vector3(100, 100, 1);
+			if (name == "Player") r.gameObject.AddComponent<Rigidbody>();
+			return r;
+		}
+
+		static void Result()
+		{
+			var result = Go("CameraResult", null, typeof(Camera), typeof(CameraResult));
+			var r = result.GetComponent<CameraResult>();
+			r.Kami_coment = Label("result_kami_coment", result);
+			Button<result_button_next>("result_button_next", result, "result_button_next");
+			Button<next_clear>("result_button_next_Clear", result, "result_button_next");
+			Button<ResultButtonAd>("result_button_Ad", result, "result_button_ad");
+			Go("Compbook_button_get", result, typeof(BoxCollider), typeof(SsSprite), typeof(TweenPosition), typeof(Compbook_button_get));
+			Button<result_icon_facebook>("result_icon_facebook", result, "result_icon_facebook");
+			Button<result_icon_twitter>("result_icon_twitter", result, "result_icon_twitter");
+			Go("VIDEO_Share", result, typeof(BoxCollider), typeof(UIButton), typeof(VideoShere));
+			Button<Transform>("result_button_home", result, "result_button_home");
+			Go("compbook_charaget", result, typeof(SsSprite), typeof(UserdataCompBook));
+			Make<SsSprite>("compbook_charaget_hikari", result);
+			Go("ResultCombo", result, typeof(UILabel), typeof(ResultCombo));
+		}
+
+		static void TutorialPlay()
+		{
+			var t = Make<PlayTutorial>("PlayTutorial");
+			t.Labeltap = Go("Labeltap", t.gameObject, typeof(UILabel));
+			Own(t);
+			Make<DebugTutorial>("DebugTutorial").gu = new GUISkin();
+		}
+
+		static void MyPoo()
+		{
+			Make<MyPooScreen>("MyPooScreen");
+			Make<Confirmation>("Confirmation");
+			Own(Make<YellowDialog>("YellowDialog"));
+			var t = Make<MyPooTutorial>("MyPooTutorial");
+			t.kamiObject = Go("kamiObject", t.gameObject, typeof(Animator));
+			Own(t);
+			Hud();
+			Make<DebugMyPoo>("DebugMyPoo").skin = new GUISkin();
+			Make<DebugSystem>("DebugSystem");
+		}
+
+		static readonly int[] sprites = { 1, 2, 3, 10, 7, 6, 17, 5, 8, 16, 12, 21, 11, 15, 18, 27, 19, 13, 14, 20, 30, 28, 31, 26, 4, 9, 22, 24, 23, 25, 32, 29, 33, 34 };
+		const string types = "assaaasbsbalsslbbslbaaabbbsssbsbaa"; // each enemy's strongest stat: a balance, b brake, s speed, l luck
+
+		static void CompBook()
+		{
+			var s = Make<CompBookScreen>("CompBookScreen").gameObject;
+			var comp = Go("CompPage", s);
+			var enemy = Go("EnemyPage", s);
+			Label("CharaCount", comp);
+			Label("PrizeList", Go("PrizePage", s));
+			Label("EnemyNo", enemy); Label("Coment", enemy);
+			Go("Boss", enemy); Go("Name", enemy, typeof(UISprite)); Go("type", enemy, typeof(UISprite));
+			Go("ssp", enemy, typeof(SsSprite), typeof(UserdataLeftPage));
+			for (int i = 0; i < 34; i++)
+			{
+				var c = Button<CompBookChara>("chara" + (i + 1), comp, "compbook_chara_e" + sprites[i]);
+				c.EnemyNo = i;
+				c.SpriteNo = sprites[i];
+				c.Boss = i % 8 == 7 || i >= 32;
+				c.type = (CompBookType)"absl".IndexOf(types[i]);
+				c.New = Go("New", c.gameObject);
+			}
+			var chara = Button<ButtonChara>("ButtonChara", null, "compbook_tab_chara");
+			chara.NEW = Go("NEW", chara.gameObject);
+			var prize = Button<ButtonPrize>("ButtonPrize", null, "compbook_tab_prize");
+			prize.NEW = Go("NEW", prize.gameObject);
+		}
+
+		static void Shop()
+		{
+			var shop = Make<BillingScreen>("BillingScreen");
+			shop.Buttons = new[] { "colon5", "colon10", "colon25", "colon50", "colon100", "lifeup", "crazybrake" }
+				.Select(p => Button<BoxCollider>("Button_" + p, shop.gameObject, "shop_button_" + p)).ToArray();
+			Go("Shop_chara", null, typeof(SsSprite), typeof(Shop_chara));
+			Go("UseMoney", null, typeof(UILabel), typeof(UseMoney));
+			Make<Colon>("Colon");
+			Dialog();
+		}
+
+		static void Option()
+		{
+			Make<OptionScreen>("OptionScreen");
+			var rec = Button<EveryPlayRec>("EveryPlayRec"); rec.bg = rec.GetComponent<UISprite>();
+			var hi = Button<HiSpeedButton>("HiSpeedButton"); hi.bg = hi.GetComponent<UISprite>();
+			var low = Button<LowSpeedButton>("LowSpeedButton"); low.bg = low.GetComponent<UISprite>();
+			var nm = Button<NightmareButton>("NightmareButton"); nm.bg = nm.GetComponent<UISprite>();
+			Button<Privacypolicy>("Privacypolicy", null, "option_button_privacypolicy");
+			var kick = Button<KickStaterDebug>("KickStaterDebug"); kick.bg = kick.GetComponent<UISprite>();
+			GoScene("ButtonRecord", SceneSelection.Record);
+			GoScene("ButtonCredit", SceneSelection.Credit);
+			GoScene("ButtonHelp", SceneSelection.HelpPage);
+			GoScene("ButtonHome", SceneSelection.StageSelect);
+		}
+
+		static void Ending()
+		{
+			Go("SurvivalResult", null, typeof(BoxCollider), typeof(SurvivalResult));
+			var e = Go("Ending", null, typeof(BoxCollider), typeof(Ending));
+			Go("pic", e, typeof(UISprite), typeof(TweenAlpha));
+			var text = Go("text", e, typeof(TweenAlpha));
+			Label("yaku", text); Label("member", text);
+			Go("TheEnd", e, typeof(UISprite), typeof(TweenAlpha));
+		}
+	}
+}

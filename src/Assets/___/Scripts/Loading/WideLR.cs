@@ -1,0 +1,6 @@
+// 画面端の左右
+public enum WideLR
+{
+	Left = -1,
+	Right = 1
+}

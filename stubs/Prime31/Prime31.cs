@@ -1,0 +1,43 @@
+// Stand-in for the Prime31 plug-ins: MonoBehaviourGUI (their demo-screen base) and Google In-App Billing
+// (GoogleIAB, GoogleIABManager, GooglePurchase). No store here: every purchase answers unpaid, by the failure event.
+using System;
+using UnityEngine;
+
+namespace Prime31
+{
+	public class MonoBehaviourGUI : MonoBehaviour { }
+}
+
+public class GooglePurchase
+{
+	public string productId, orderId;
+	public override string ToString() => "purchase " + productId + " (" + orderId + ")";
+}
+
+public static class GoogleIABManager
+{
+	public static event Action<GooglePurchase> purchaseSucceededEvent;
+	public static event Action<string, int> purchaseFailedEvent; // (message, response code)
+	internal static void Succeeded(GooglePurchase p) => purchaseSucceededEvent?.Invoke(p);
+	internal static void Failed(string message, int response) => purchaseFailedEvent?.Invoke(message, response);
+}
+
+public static class GoogleIAB
+{
+	const int UserCanceled = 1;
+	static int orders;
+
+	public static void unbindService() { } // no store connection here to close
+
+	// the store answers later in the frame loop, as its own screen would: not paid
+	public static void purchaseProduct(string sku, string developerPayload = "")
+	{
+		Action answer = null;
+		answer = () => { Engine.Tweens -= answer; GoogleIABManager.Failed("purchase of " + sku + " not paid", UserCanceled); };
+		Engine.Tweens += answer;
+	}
+
+	// TEST ONLY: a test's own call stands for a paid purchase; the game never calls it
+	public static void RaisePurchaseSucceeded(string productId) =>
+		GoogleIABManager.Succeeded(new GooglePurchase { productId = productId, orderId = "test." + ++orders });
+}

@@ -1,0 +1,82 @@
+// Stand-in for Unity's built-in components Camera, Renderer, colliders, Animator, Animation and AudioSource, and the assets Material, Texture and Shader (engine not here).
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Camera : Behaviour
+	{
+		public float orthographicSize = 1f;
+		public Rect rect = new Rect(0, 0, 1, 1);
+	}
+
+	public class Renderer : Component
+	{
+		public bool enabled = true;
+		public Material sharedMaterial = new Material();
+		public Material material { get => sharedMaterial; set => sharedMaterial = value; }
+	}
+
+	public class Material : Object
+	{
+		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
+		public Texture mainTexture;
+		public Shader shader;
+		public void SetTextureOffset(string property, Vector2 offset) => offsets[property] = offset;
+		public Vector2 GetTextureOffset(string property) => offsets.TryGetValue(property, out var v) ? v : Vector2.zero;
+	}
+
+	public enum TextureWrapMode { Repeat, Clamp }
+	public class Texture : Object { public TextureWrapMode wrapMode; }
+	public class Texture2D : Texture { }
+	public class Shader : Object { }
+
+	public class Collider : Component
+	{
+		public bool enabled = true;
+		public bool isTrigger;
+	}
+
+	public class BoxCollider : Collider
+	{
+		public Vector3 center, size = Vector3.one;
+		internal bool Overlaps(BoxCollider o)
+		{
+			Vector3 a = transform.position + Vector3.Scale(transform.lossyScale, center), b = o.transform.position + Vector3.Scale(o.transform.lossyScale, o.center);
+			Vector3 ha = Vector3.Scale(transform.lossyScale, size) / 2, hb = Vector3.Scale(o.transform.lossyScale, o.size) / 2;
+			return System.Math.Abs(a.x - b.x) <= System.Math.Abs(ha.x) + System.Math.Abs(hb.x) && System.Math.Abs(a.y - b.y) <= System.Math.Abs(ha.y) + System.Math.Abs(hb.y);
+		}
+	}
+
+	public class Rigidbody : Component { }
+
+	public class Animator : Behaviour
+	{
+		public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		public string state;
+		public void Play(string name) => state = name;
+		public void SetTrigger(string name) => parameters[name] = true;
+		public void SetBool(string name, bool value) => parameters[name] = value;
+	}
+
+	public class Animation : Behaviour
+	{
+		public string playing;
+		public bool isPlaying => playing != null;
+		public bool Play(string name) { playing = name; return true; }
+		public void Stop() => playing = null;
+	}
+
+	public class AudioClip : Object { }
+
+	public class AudioSource : Behaviour
+	{
+		public AudioClip clip;
+		public float volume = 1f;
+		public bool loop, playOnAwake, mute;
+		public bool isPlaying { get; private set; }
+		public void Play() => isPlaying = true;
+		public void Stop() => isPlaying = false;
+		public void Pause() => isPlaying = false;
+		public void PlayOneShot(AudioClip c) { }
+	}
+}

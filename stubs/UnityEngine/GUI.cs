@@ -1,0 +1,24 @@
+// Stand-in for Unity's immediate-mode GUI (engine not here): controls answer the host's Engine.ClickGui in the next OnGUI pass.
+namespace UnityEngine
+{
+	public class GUIStyle { }
+
+	public class GUISkin : Object
+	{
+		public GUIStyle box = new GUIStyle(), button = new GUIStyle(), toggle = new GUIStyle(), horizontalSlider = new GUIStyle(), horizontalSliderThumb = new GUIStyle();
+	}
+
+	public static class GUI
+	{
+		static bool Clicked(string text) => Engine.clicks.Remove(text);
+		public static bool Button(Rect r, string text) => Clicked(text);
+		public static bool Button(Rect r, string text, GUIStyle style) => Clicked(text);
+		public static bool Toggle(Rect r, bool value, string text) => Clicked(text) ? !value : value;
+		public static bool Toggle(Rect r, bool value, string text, GUIStyle style) => Toggle(r, value, text);
+		public static void Box(Rect r, string text) { }
+		public static void Box(Rect r, string text, GUIStyle style) { }
+		public static void Label(Rect r, string text) { }
+		public static float HorizontalSlider(Rect r, float value, float left, float right) => Mathf.Clamp(value, left, right);
+		public static float HorizontalSlider(Rect r, float value, float left, float right, GUIStyle slider, GUIStyle thumb) => HorizontalSlider(r, value, left, right);
+	}
+}

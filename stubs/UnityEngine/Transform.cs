@@ -1,0 +1,46 @@
+// Stand-in for Unity's UnityEngine.Transform (engine not here): a parent chain of translation, z rotation and scale.
+using System.Collections;
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+	public class Transform : Component, IEnumerable
+	{
+		Transform _parent;
+		internal readonly List<Transform> children = new List<Transform>();
+		public Vector3 localPosition { get; set; }
+		public Vector3 localScale { get; set; } = Vector3.one;
+		public Quaternion localRotation { get; set; } = Quaternion.identity;
+		public Transform parent { get => _parent; set => SetParent(value); }
+		public void SetParent(Transform p)
+		{
+			if (_parent == p) return;
+			bool was = gameObject.activeInHierarchy;
+			_parent?.children.Remove(this);
+			_parent = p;
+			p?.children.Add(this);
+			if (was != gameObject.activeInHierarchy) Engine.RefreshTree(gameObject);
+		}
+		public Transform root => _parent == null ? this : _parent.root;
+		public int childCount => children.Count;
+		public Transform GetChild(int i) => children[i];
+		public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
+		public Transform Find(string name) => children.Find(c => c.name == name);
+		public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
+		public Vector3 position
+		{
+			get => _parent == null ? localPosition : _parent.position + _parent.rotation * Vector3.Scale(_parent.lossyScale, localPosition);
+			set => localPosition = _parent == null ? value : Vector3.Scale(Inverse(_parent.lossyScale), Quaternion.Inverse(_parent.rotation) * (value - _parent.position));
+		}
+		static Vector3 Inverse(Vector3 s) => new Vector3(s.x == 0 ? 0 : 1 / s.x, s.y == 0 ? 0 : 1 / s.y, s.z == 0 ? 0 : 1 / s.z);
+		public Quaternion rotation
+		{
+			get => _parent == null ? localRotation : _parent.rotation * localRotation;
+			set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
+		}
+		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
+		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
+		public void Rotate(Vector3 euler) => localRotation = localRotation * Quaternion.Euler(euler);
+		public void Translate(Vector3 v) => localPosition += v;
+	}
+}
