@@ -33,21 +33,25 @@ namespace PooPride.Host
 			Engine.Compose(Resources);
 			Scenes();
 			Application.LoadLevel("Caution");
+			Engine.Step();
 		}
 
 		// reads commands until quit or the end of the input
 		public void Loop(TextReader input)
 		{
 			for (string line; (line = input.ReadLine()) != null;)
-				try { if (!Run(line)) return; }
+				try { if (!Command(line)) return; }
 				catch (Exception e) { Print("error: " + e); }
 		}
 
-		// one command; false after quit
-		public bool Run(string line)
+		// commands, one a line; false after quit
+		public bool Run(string commands) => commands.Split('\n').All(Command);
+
+		bool Command(string line)
 		{
+			line = line.Split('#')[0].Trim();
 			var w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
-			if (w.Length == 0 || w[0].StartsWith("#")) return true;
+			if (w.Length == 0) return true;
 			GameObject g = w.Length > 1 && w[0] != "gui" && w[0] != "wait" ? Find(w[1]) : null;
 			switch (w.Length > 1 || w[0] == "show" || w[0] == "quit" ? w[0] : "")
 			{
@@ -58,7 +62,7 @@ namespace PooPride.Host
 					if (!g || w.Length < 4) break;
 					Press(g, true);
 					var d = new Vector2(Number(w[2]) / 10, Number(w[3]) / 10);
-					for (int i = 0; i < 10; i++)
+					for (int i = 0; i < 10 && g.activeInHierarchy; i++)
 					{
 						var p = Input.mousePosition;
 						Input.mousePosition = new Vector3(p.x + d.x, p.y + d.y, p.z);
@@ -68,7 +72,7 @@ namespace PooPride.Host
 					Press(g, false); Engine.Step();
 					break;
 				case "send": if (g && w.Length > 2) { Send(g, w[2], w.Length > 3 ? Arg(string.Join(" ", w.Skip(3))) : null); Engine.Step(); } break;
-				case "gui": Engine.ClickGui(line.Trim().Substring(3).Trim()); Engine.Step(); break;
+				case "gui": Engine.ClickGui(line.Substring(3).Trim()); Engine.Step(); break;
 				case "wait": Engine.Wait(Number(w[1])); break;
 				case "show": Print(Show()); break;
 				case "quit": Engine.Quit(); return false;
@@ -90,7 +94,7 @@ namespace PooPride.Host
 			}
 			if (BGM.C)
 				foreach (Transform t in BGM.C.transform)
-					if (t.GetComponent<AudioSource>().isPlaying) s.Append("\n  music " + t.name);
+					if (t.GetComponent<AudioSource>() is AudioSource a && a.isPlaying) s.Append("\n  music " + t.name);
 			return s.ToString();
 		}
 
@@ -150,7 +154,7 @@ namespace PooPride.Host
 		}
 
 		// what Unity keeps across scenes
-		void Persistent()
+		static void Persistent()
 		{
 			Make<SsAssetDatabase>("SsAssetDatabase");
 			Make<Save>("Save"); Make<State>("State"); Make<LifeSave>("LifeSave"); Make<UnityTimer>("UnityTimer");
@@ -167,7 +171,7 @@ namespace PooPride.Host
 		}
 
 		// blank art that the game loads by name
-		void Resources()
+		static void Resources()
 		{
 			for (int n = 0; n <= 6; n++)
 			{

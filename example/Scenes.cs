@@ -48,9 +48,9 @@ namespace PooPride.Host
 
 		static void StageSelect()
 		{
+			Hud();
 			var panel = Go("StageSelect", null, typeof(UIDraggablePanel), typeof(UICenterOnChild2));
-			var outside = Go("pages_outside", null);
-			outside.SetActive(false);
+			var outside = Make<Transform>("pages_outside", null, false).gameObject;
 			var buttons = Enumerable.Range(0, 7).Select(n => Page(n, n == 0 || n == 6 ? outside : panel)).ToArray();
 			var s = panel.AddComponent<StageSelect>();
 			s.Drag = panel.GetComponent<UIDraggablePanel>();
@@ -58,8 +58,10 @@ namespace PooPride.Host
 			s.Buttons = buttons;
 			Go("home_area_text6", null, typeof(UISprite));
 			Go("home_areaname_1", null, typeof(UISprite), typeof(TweenScale), typeof(home_areaname_1)).GetComponent<home_areaname_1>().Center = s.Center2;
-			var book = Go("CompBook", null, typeof(BoxCollider), typeof(SsSprite), typeof(ButtonCompleteBook), typeof(ButtonGoScene));
-			book.GetComponent<ButtonGoScene>().go = SceneSelection.CompBook;
+			var book = Button<ButtonGoScene>("CompBook", null, "home_button_compbook");
+			book.go = SceneSelection.CompBook;
+			book.gameObject.AddComponent<SsSprite>();
+			book.gameObject.AddComponent<ButtonCompleteBook>();
 			GoScene("MyPooButton", SceneSelection.MyPoo);
 			GoScene("OptionButton", SceneSelection.Option);
 			Go("yajirusi_left", null, typeof(UISprite));
@@ -69,7 +71,6 @@ namespace PooPride.Host
 			life.RecoveryButton = Button<LifeButton>("LifeButton", null, "home_button_life").GetComponent<UISprite>();
 			Go("TimeLabel", null, typeof(UILabel), typeof(TimeLabel));
 			Go("HeaderCrazy", null, typeof(UISprite), typeof(HeaderCrazy));
-			Hud();
 		}
 
 		// an area page of the home screen (0: survival) and its play button
@@ -94,28 +95,29 @@ namespace PooPride.Host
 		{
 			Make<PP>("PP");
 			Make<Colon>("Colon");
-			Dialog();
+			NewDialog();
 		}
 
-		static void Dialog() => Own(Make<Dialog>("Dialog"));
+		static void NewDialog() => Own(Make<Dialog>("Dialog"));
 
-		void Play()
+		static void Play()
 		{
 			var data = ExcelData.Load();
 			var player = Racer("Player", data);
 			var enemy = Racer("Enemy", data);
-			Make<PlayScene>("PlayScene");
-			Make<GameMaster>("GameMaster");
-			Go("flagger", null, typeof(SsSprite), typeof(UserdataSS), typeof(chara_start_wait_anime));
-			var pss = Make<PanelSpriteStudio>("PanelSpriteStudio");
-			foreach (var d in new[] { "PlayerDistance", "EnemyDistance" }) Go(d, pss.gameObject, typeof(UILabel), typeof(TweenPosition));
 			var sky = Make<Renderer>("BG_Sky");
 			var view = Go("CameraView", null, typeof(Camera), typeof(TweenPosition), typeof(CameraView)).GetComponent<CameraView>();
 			view.Cam = view.GetComponent<Camera>();
 			view.EnemySprite = enemy.SSP;
 			view.haikei = sky;
 			foreach (var cb in new[] { "cb_chara_1_anime", "cb_effect_anime" }) Make<SsSprite>(cb, view.gameObject);
-			At(Go("SlowmotionLine", null, typeof(BoxCollider), typeof(Slowmotion)), 0).GetComponent<BoxCollider>().size = new Vector3(10, 2000, 1);
+			Make<SurvivalRestartCheck>("SurvivalRestartCheck");
+			Make<PlayScene>("PlayScene");
+			Make<GameMaster>("GameMaster");
+			Go("flagger", null, typeof(SsSprite), typeof(UserdataSS), typeof(chara_start_wait_anime));
+			var pss = Make<PanelSpriteStudio>("PanelSpriteStudio");
+			foreach (var d in new[] { "PlayerDistance", "EnemyDistance" }) Go(d, pss.gameObject, typeof(UILabel), typeof(TweenPosition));
+			Go("SlowmotionLine", null, typeof(BoxCollider), typeof(Slowmotion)).GetComponent<BoxCollider>().size = new Vector3(10, 2000, 1);
 			var stage = Make<PanelStage>("PanelStage");
 			stage.BG_Sky = sky;
 			var crowd = Go("audiences", stage.gameObject);
@@ -129,7 +131,7 @@ namespace PooPride.Host
 			lever.sprite = lever.GetComponent<UISprite>();
 			Make<SsSprite>("gacha_lever_modori", gacha);
 			Make<PanelBoss>("PanelBoss");
-			Go("CenterPopText", null, typeof(SsSprite), typeof(UserdataSS), typeof(CenterPopText));
+			Go("CenterPopText", null, typeof(CenterPopText), typeof(SsSprite), typeof(UserdataSS));
 			Result();
 			Make<CameraGUI>("CameraGUI");
 			var brakes = Go("BrakeButton", null, typeof(TweenPosition), typeof(BrakeButton));
@@ -140,8 +142,8 @@ namespace PooPride.Host
 			crazy.game_cb_light2 = Go("game_cb_light2", crazy.gameObject, typeof(UISprite), typeof(TweenAlpha));
 			Go("game_cb_meter", null, typeof(UISprite), typeof(game_cb_meter));
 			var stars = Make<LeftStars>("LeftStars");
-			Go("Boss", stars.gameObject, typeof(UILabel), typeof(TweenAlpha));
-			Go("LeftBoss", stars.gameObject);
+			stars.Boss = Go("Boss", stars.gameObject, typeof(UILabel), typeof(TweenAlpha)).GetComponent<UILabel>();
+			Own(stars);
 			Go("HeaderCombo", null, typeof(TweenPosition), typeof(HeaderCombo));
 			var recover = Make<game_icon_life_recover>("game_icon_life_recover");
 			Go("LifeLabel", recover.gameObject, typeof(UILabel), typeof(TweenScale)).GetComponent<UILabel>().text = "0";
@@ -154,11 +156,10 @@ namespace PooPride.Host
 			heat.enabled = false;
 			Button<HaikeiTap>("HaikeiTap").p = player;
 			Own(Go("AreaClear", null, typeof(Animator), typeof(Renderer), typeof(BoxCollider), typeof(AreaClear)).GetComponent<AreaClear>());
-			Make<SurvivalRestartCheck>("SurvivalRestartCheck");
 			Own(Make<SurvivalNext>("SurvivalNext"));
 			Make<ColonSurvival>("ColonSurvival");
 			Make<Sibuki>("Sibuki");
-			Dialog();
+			NewDialog();
 			Make<DebugEnemySelect>("DebugEnemySelect").GU = new GUISkin();
 		}
 
@@ -183,6 +184,7 @@ namespace PooPride.Host
 			var result = Go("CameraResult", null, typeof(Camera), typeof(CameraResult));
 			var r = result.GetComponent<CameraResult>();
 			r.Kami_coment = Label("result_kami_coment", result);
+			r.Kami = Make<Transform>("Kami", result);
 			Button<result_button_next>("result_button_next", result, "result_button_next");
 			Button<next_clear>("result_button_next_Clear", result, "result_button_next");
 			Button<ResultButtonAd>("result_button_Ad", result, "result_button_ad");
@@ -222,9 +224,11 @@ namespace PooPride.Host
 
 		static void CompBook()
 		{
-			var s = Make<CompBookScreen>("CompBookScreen").gameObject;
+			var screen = Make<CompBookScreen>("CompBookScreen");
+			var s = screen.gameObject;
 			var comp = Go("CompPage", s);
 			var enemy = Go("EnemyPage", s);
+			screen.Stars = Enumerable.Range(0, 3).Select(i => Make<UISprite>("Stars" + i, enemy)).ToArray();
 			Label("CharaCount", comp);
 			Label("PrizeList", Go("PrizePage", s));
 			Label("EnemyNo", enemy); Label("Coment", enemy);
@@ -253,13 +257,13 @@ namespace PooPride.Host
 			Go("Shop_chara", null, typeof(SsSprite), typeof(Shop_chara));
 			Go("UseMoney", null, typeof(UILabel), typeof(UseMoney));
 			Make<Colon>("Colon");
-			Dialog();
+			NewDialog();
 		}
 
 		static void Option()
 		{
 			Make<OptionScreen>("OptionScreen");
-			var rec = Button<EveryPlayRec>("EveryPlayRec"); rec.bg = rec.GetComponent<UISprite>();
+			var rec = Button<EveryPlayRec>("EveryPlayRec", null, "switch_on"); rec.bg = rec.GetComponent<UISprite>();
 			var hi = Button<HiSpeedButton>("HiSpeedButton"); hi.bg = hi.GetComponent<UISprite>();
 			var low = Button<LowSpeedButton>("LowSpeedButton"); low.bg = low.GetComponent<UISprite>();
 			var nm = Button<NightmareButton>("NightmareButton"); nm.bg = nm.GetComponent<UISprite>();

@@ -1,7 +1,7 @@
 // Stand-in for the phone's clock: a global DateTime that shadows System.DateTime for the game, with Now = Engine.Now.
 using System;
 
-public struct DateTime : IComparable<DateTime>
+public struct DateTime
 {
 	readonly System.DateTime value;
 	DateTime(System.DateTime value) { this.value = value; }
@@ -10,8 +10,6 @@ public struct DateTime : IComparable<DateTime>
 	public DateTime Date => value.Date;
 	public DateTime AddSeconds(double s) => value.AddSeconds(s);
 	public override string ToString() => value.ToString();
-	public string ToString(string format) => value.ToString(format);
-	public int CompareTo(DateTime o) => value.CompareTo(o.value);
 	public override bool Equals(object o) => o is DateTime d && d.value == value;
 	public override int GetHashCode() => value.GetHashCode();
 	public static implicit operator DateTime(System.DateTime d) => new DateTime(d);

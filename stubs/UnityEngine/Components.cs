@@ -13,14 +13,12 @@ namespace UnityEngine
 	{
 		public bool enabled = true;
 		public Material sharedMaterial = new Material();
-		public Material material { get => sharedMaterial; set => sharedMaterial = value; }
 	}
 
 	public class Material : Object
 	{
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public Texture mainTexture;
-		public Shader shader;
 		public void SetTextureOffset(string property, Vector2 offset) => offsets[property] = offset;
 		public Vector2 GetTextureOffset(string property) => offsets.TryGetValue(property, out var v) ? v : Vector2.zero;
 	}
@@ -33,7 +31,6 @@ namespace UnityEngine
 	public class Collider : Component
 	{
 		public bool enabled = true;
-		public bool isTrigger;
 	}
 
 	public class BoxCollider : Collider
@@ -51,11 +48,10 @@ namespace UnityEngine
 
 	public class Animator : Behaviour
 	{
-		public readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
+		public readonly List<string> triggers = new List<string>();
 		public string state;
 		public void Play(string name) => state = name;
-		public void SetTrigger(string name) => parameters[name] = true;
-		public void SetBool(string name, bool value) => parameters[name] = value;
+		public void SetTrigger(string name) => triggers.Add(name);
 	}
 
 	public class Animation : Behaviour
@@ -63,20 +59,17 @@ namespace UnityEngine
 		public string playing;
 		public bool isPlaying => playing != null;
 		public bool Play(string name) { playing = name; return true; }
-		public void Stop() => playing = null;
 	}
 
-	public class AudioClip : Object { }
-
+	// no sound data: a looping source plays until stopped, any other for a nominal second
 	public class AudioSource : Behaviour
 	{
-		public AudioClip clip;
 		public float volume = 1f;
-		public bool loop, playOnAwake, mute;
-		public bool isPlaying { get; private set; }
-		public void Play() => isPlaying = true;
-		public void Stop() => isPlaying = false;
-		public void Pause() => isPlaying = false;
-		public void PlayOneShot(AudioClip c) { }
+		public bool loop;
+		System.DateTime end;
+		bool playing;
+		public bool isPlaying => playing && (loop || Engine.Now < end);
+		public void Play() { playing = true; end = Engine.Now.AddSeconds(1); }
+		public void Stop() => playing = false;
 	}
 }

@@ -3,6 +3,7 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
+using System.Linq.Expressions;
 using System.Reflection;
 
 namespace UnityEngine
@@ -17,7 +18,7 @@ namespace UnityEngine
 		internal static readonly Dictionary<string, Object> resources = new Dictionary<string, Object>();
 		static readonly List<(Object o, float due)> doomed = new List<(Object, float)>();
 		static readonly List<(string name, bool additive, AsyncOperation op)> loads = new List<(string, bool, AsyncOperation)>();
-		static readonly Dictionary<(Type, string), MethodInfo> methods = new Dictionary<(Type, string), MethodInfo>();
+		static readonly Dictionary<Type, Dictionary<string, (MethodInfo mi, Action<object> fast)>> methods = new Dictionary<Type, Dictionary<string, (MethodInfo, Action<object>)>>();
 		static HashSet<(BoxCollider, BoxCollider)> touching = new HashSet<(BoxCollider, BoxCollider)>();
 		internal static readonly List<string> clicks = new List<string>();
 		static int building;
@@ -42,14 +43,14 @@ namespace UnityEngine
 		public static void ClickGui(string text) => clicks.Add(text);
 		public static void Quit() => Broadcast("OnApplicationQuit", null);
 		public static void Focus(bool focus) => Broadcast("OnApplicationFocus", focus);
-		public static void Wait(float seconds) { for (int i = (int)System.Math.Round(seconds * 30); i > 0; i--) Step(); }
+		public static void Wait(float seconds) { for (int i = (int)System.Math.Ceiling(seconds * 30 - 1e-3); i > 0; i--) Step(); }
 
 		public static void Reset()
 		{
 			foreach (var g in all) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
-			all.Clear(); pending.Clear(); invokes.Clear(); scenes.Clear(); resources.Clear(); doomed.Clear(); loads.Clear(); touching.Clear(); clicks.Clear();
+			all.Clear(); pending.Clear(); invokes.Clear(); scenes.Clear(); resources.Clear(); doomed.Clear(); loads.Clear(); queued.Clear(); touching.Clear(); clicks.Clear();
 			building = 0; busy = false; Tweens = null; start = System.DateTime.Now; clock = 0;
-			Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1; Time.frameCount = 0;
+			Time.time = Time.deltaTime = Time.unscaledDeltaTime = 0; Time.timeScale = 1; Time.fixedDeltaTime = 0.02f; Time.frameCount = 0;
 			Application.loadedLevelName = ""; Screen.width = 1136; Screen.height = 640; Input.mousePosition = Vector3.zero;
 		}
 
@@ -57,14 +58,15 @@ namespace UnityEngine
 		{
 			busy = true;
 			Time.unscaledDeltaTime = seconds; Time.deltaTime = seconds * Time.timeScale; Time.time += Time.deltaTime; Time.frameCount++; clock += seconds;
-			foreach (var m in Behaviours()) if (m.on && !m.started && !m.destroyed) { m.started = true; Call(m, "Start"); }
-			foreach (var m in Behaviours()) if (m.on && m.started && !m.destroyed) Call(m, "Update");
+			var mbs = Behaviours();
+			foreach (var m in mbs) if (m.on && !m.started && !m.destroyed) { m.started = true; Call(m, "Start"); }
+			foreach (var m in mbs) if (m.on && m.started && !m.destroyed) Call(m, "Update");
 			foreach (var i in invokes.Where(i => i.due <= Time.time).OrderBy(i => i.due).ToList())
 				if (invokes.Remove(i) && !i.target.destroyed) Call(i.target, i.method);
-			foreach (var m in Behaviours()) foreach (var r in m.routines.ToList()) if (m.routines.Contains(r)) Resume(r);
+			foreach (var m in mbs) if (m.routines.Count > 0) foreach (var r in m.routines.ToList()) if (m.routines.Contains(r) && r.frame != Time.frameCount) Resume(r);
 			Tweens?.Invoke();
 			Triggers();
-			foreach (var m in Behaviours()) if (m.on && !m.destroyed) Call(m, "OnGUI");
+			foreach (var m in mbs) if (m.on && !m.destroyed) Call(m, "OnGUI");
 			clicks.Clear();
 			foreach (var d in doomed.Where(d => d.due <= Time.time).ToList()) { doomed.Remove(d); Kill(d.o); }
 			foreach (var l in loads.ToList())
@@ -80,7 +82,13 @@ namespace UnityEngine
 			busy = false;
 		}
 
-		static List<MonoBehaviour> Behaviours() => all.Where(g => !g.destroyed && !g.pending && !g.asset).SelectMany(g => g.components.OfType<MonoBehaviour>()).ToList();
+		static List<T> Live<T>() where T : Component
+		{
+			var list = new List<T>();
+			foreach (var g in all) if (!g.pending && !g.asset) foreach (var c in g.components) if (c is T t) list.Add(t);
+			return list;
+		}
+		static List<MonoBehaviour> Behaviours() => Live<MonoBehaviour>();
 		static void Broadcast(string method, object arg) { foreach (var m in Behaviours()) if (!m.destroyed) Call(m, method, arg); }
 
 		// scenes
@@ -128,7 +136,7 @@ namespace UnityEngine
 				foreach (var c in g.components.ToList().Where(c => c is MonoBehaviour && c.GetType().Assembly != typeof(Engine).Assembly))
 					for (var t = c.GetType(); t != typeof(MonoBehaviour); t = t.BaseType)
 						foreach (var f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
-							if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsDefined(typeof(NonSerializedAttribute))) FillField(c, f, from, d);
+							if ((f.IsPublic || f.IsDefined(typeof(SerializeField))) && !f.IsInitOnly && !f.IsDefined(typeof(NonSerializedAttribute))) FillField(c, f, from, d);
 			}
 		}
 		static bool Referable(Type t) => t == typeof(GameObject) || typeof(Component).IsAssignableFrom(t);
@@ -150,15 +158,14 @@ namespace UnityEngine
 		static object Named(Transform owner, string name, Type t, int from)
 		{
 			var live = Tree(owner).Concat(pending.Skip(from).Where(g => !g.auto)).Concat(all.Where(g => !g.auto)).Where(g => !g.destroyed && !g.asset).ToList();
-			return live.Where(g => g.name == name).Select(g => Part(g, t)).FirstOrDefault(p => p != null)
-				?? live.Where(g => string.Equals(g.name, name, StringComparison.OrdinalIgnoreCase)).Select(g => Part(g, t)).FirstOrDefault(p => p != null);
+			return live.Where(g => g.name == name).Select(g => Part(g, t)).FirstOrDefault(p => p != null);
 		}
 		static object Child(Component owner, string name, Type t, int d)
 		{
 			if (t.IsAbstract) return null;
 			var g = new GameObject(name) { auto = true };
 			depth[g] = d + 1;
-			g.transform.SetParent(owner.transform);
+			g.transform.SetParent(owner.transform, false);
 			return t == typeof(GameObject) ? g : t == typeof(Transform) ? g.transform : g.GetComponent(t) ?? g.AddComponent(t);
 		}
 
@@ -190,20 +197,22 @@ namespace UnityEngine
 			if (!o) return;
 			if (o is GameObject g)
 			{
+				foreach (var b in Tree(g.transform).SelectMany(x => x.components.OfType<MonoBehaviour>()).ToList()) Off(b);
 				foreach (var c in g.components.Skip(1).ToList()) Kill(c);
 				foreach (var t in g.transform.children.ToList()) Kill(t.gameObject);
-				g.transform.SetParent(null);
+				g.transform.SetParent(null, false);
 				g.destroyed = g.transform.destroyed = true; all.Remove(g);
 				return;
 			}
 			if (o is MonoBehaviour m)
 			{
 				m.routines.Clear(); invokes.RemoveAll(i => i.target == m);
-				if (m.on) { m.on = false; Call(m, "OnDisable"); }
+				Off(m);
 				if (m.awoken) Call(m, "OnDestroy");
 			}
 			o.destroyed = true;
 		}
+		static void Off(MonoBehaviour m) { if (m.on) { m.on = false; Call(m, "OnDisable"); } }
 
 		// copies
 		internal static Object Clone(Object o)
@@ -230,7 +239,7 @@ namespace UnityEngine
 			var g = new GameObject(s.name) { self = s.self };
 			map[s] = g; map[s.transform] = g.transform;
 			g.transform.localPosition = s.transform.localPosition; g.transform.localScale = s.transform.localScale; g.transform.localRotation = s.transform.localRotation;
-			g.transform.SetParent(parent);
+			g.transform.SetParent(parent, false);
 			foreach (var c in s.components.Skip(1).Where(c => !c.destroyed)) map[c] = g.Attach(c.GetType());
 			foreach (Transform t in s.transform) Copy(t.gameObject, g.transform, map);
 			return g;
@@ -251,24 +260,29 @@ namespace UnityEngine
 		internal static object Call(object target, string method, object arg = null)
 		{
 			var type = target.GetType();
-			if (!methods.TryGetValue((type, method), out var mi))
+			if (!methods.TryGetValue(type, out var known)) methods[type] = known = new Dictionary<string, (MethodInfo, Action<object>)>();
+			if (!known.TryGetValue(method, out var h))
 			{
+				MethodInfo mi = null;
 				for (var t = type; t != null && mi == null; t = t.BaseType)
 					mi = t.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly)
 						.Where(x => x.Name == method && x.GetParameters().Length <= 1).OrderBy(x => x.GetParameters().Length).FirstOrDefault();
-				methods[(type, method)] = mi;
+				var o = Expression.Parameter(typeof(object));
+				var plain = mi != null && mi.GetParameters().Length == 0 && mi.ReturnType == typeof(void);
+				known[method] = h = (mi, plain ? Expression.Lambda<Action<object>>(Expression.Call(Expression.Convert(o, type), mi), o).Compile() : null);
 			}
-			if (mi == null) return null;
-			var ps = mi.GetParameters();
+			if (h.fast != null) { h.fast(target); return null; }
+			if (h.mi == null) return null;
+			var ps = h.mi.GetParameters();
 			object[] args = ps.Length == 0 ? null : new[] { arg ?? (ps[0].ParameterType.IsValueType ? Activator.CreateInstance(ps[0].ParameterType) : null) };
-			try { return mi.Invoke(target, args); }
+			try { return h.mi.Invoke(target, args); }
 			catch (TargetInvocationException e) { System.Runtime.ExceptionServices.ExceptionDispatchInfo.Capture(e.InnerException).Throw(); throw; }
 		}
 
 		// coroutines
 		internal static Coroutine Start(MonoBehaviour m, IEnumerator e, string method)
 		{
-			var r = new Coroutine { owner = m, method = method };
+			var r = new Coroutine { owner = m, method = method, frame = Time.frameCount };
 			if (e == null || !m.gameObject.activeInHierarchy) { Output("Coroutine " + method + " couldn't be started on " + m.name); r.done = true; return r; }
 			r.stack.Add(e); m.routines.Add(r);
 			Resume(r);
@@ -303,12 +317,11 @@ namespace UnityEngine
 		// triggers between overlapping enabled box colliders, one of them on an object with a Rigidbody
 		static void Triggers()
 		{
-			var boxes = all.Where(g => !g.pending && !g.asset && g.activeInHierarchy).SelectMany(g => g.components.OfType<BoxCollider>()).Where(b => b.enabled && !b.destroyed).ToList();
+			var boxes = Live<BoxCollider>().Where(b => b.enabled && !b.destroyed && b.gameObject.activeInHierarchy).ToList();
 			var now = new HashSet<(BoxCollider, BoxCollider)>();
-			for (int i = 0; i < boxes.Count; i++)
-				for (int j = i + 1; j < boxes.Count; j++)
-					if ((boxes[i].GetComponent<Rigidbody>() != null || boxes[j].GetComponent<Rigidbody>() != null) && boxes[i].Overlaps(boxes[j]))
-						now.Add((boxes[i], boxes[j]));
+			foreach (var a in boxes.Where(b => b.GetComponent<Rigidbody>() != null).ToList())
+				foreach (var b in boxes)
+					if (a != b && !now.Contains((b, a)) && a.Overlaps(b)) now.Add((a, b));
 			foreach (var p in now) Touch(p, touching.Contains(p) ? "OnTriggerStay" : "OnTriggerEnter");
 			foreach (var p in touching.Where(p => !now.Contains(p) && boxes.Contains(p.Item1) && boxes.Contains(p.Item2))) Touch(p, "OnTriggerExit");
 			touching = now;

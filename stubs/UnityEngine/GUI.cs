@@ -17,7 +17,6 @@ namespace UnityEngine
 		public static bool Toggle(Rect r, bool value, string text, GUIStyle style) => Toggle(r, value, text);
 		public static void Box(Rect r, string text) { }
 		public static void Box(Rect r, string text, GUIStyle style) { }
-		public static void Label(Rect r, string text) { }
 		public static float HorizontalSlider(Rect r, float value, float left, float right) => Mathf.Clamp(value, left, right);
 		public static float HorizontalSlider(Rect r, float value, float left, float right, GUIStyle slider, GUIStyle thumb) => HorizontalSlider(r, value, left, right);
 	}

@@ -3,7 +3,6 @@ using System;
 using System.Collections;
 using System.Collections.Generic;
 using System.Linq;
-using System.Reflection;
 
 namespace UnityEngine
 {
@@ -23,14 +22,12 @@ namespace UnityEngine
 		public static void Destroy(Object o, float t = 0f) => Engine.Destroy(o, t);
 		public static void DontDestroyOnLoad(Object o) { if (o is Component c) o = c.gameObject; if (o is GameObject g) g.keep = true; }
 		public static Object Instantiate(Object o) => Engine.Clone(o);
-		public static T Instantiate<T>(T o) where T : Object => (T)Engine.Clone(o);
 	}
 
 	public sealed class GameObject : Object
 	{
 		internal readonly List<Component> components = new List<Component>();
 		internal bool keep, pending, asset, auto, self = true;
-		public GameObject() : this("New Game Object") { }
 		public GameObject(string name) { this.name = name; Engine.Created(this); AddComponent<Transform>(); }
 		public Transform transform => (Transform)components[0];
 		public GameObject gameObject => this;
@@ -44,10 +41,12 @@ namespace UnityEngine
 		}
 		public Renderer renderer => GetComponent<Renderer>();
 		public Camera camera => GetComponent<Camera>();
-		public Collider collider => GetComponent<Collider>();
-		public T GetComponent<T>() where T : class => components.OfType<T>().FirstOrDefault(c => c != null && !(c as Object).destroyed);
+		public T GetComponent<T>() where T : class
+		{
+			foreach (var c in components) if (c is T t && !c.destroyed) return t;
+			return null;
+		}
 		public Component GetComponent(Type t) => components.FirstOrDefault(c => t.IsInstanceOfType(c) && !c.destroyed);
-		public T[] GetComponents<T>() where T : class => components.Where(c => !c.destroyed).OfType<T>().ToArray();
 		public T AddComponent<T>() where T : Component => (T)AddComponent(typeof(T));
 		public Component AddComponent(Type t)
 		{
@@ -65,7 +64,7 @@ namespace UnityEngine
 		}
 		public void SendMessage(string method, object arg = null, SendMessageOptions o = SendMessageOptions.RequireReceiver)
 		{
-			foreach (var c in components.ToArray()) Engine.Call(c, method, arg);
+			foreach (var c in components.ToArray()) if (!c.destroyed) Engine.Call(c, method, arg);
 		}
 		public void SendMessage(string method, SendMessageOptions o) => SendMessage(method, null, o);
 	}
@@ -74,13 +73,12 @@ namespace UnityEngine
 	{
 		public GameObject gameObject { get; internal set; }
 		public Transform transform => gameObject.transform;
-		public override string name { get => gameObject.name; set { if (gameObject != null && value != null) gameObject.name = value; } }
+		public override string name { get => gameObject.name; set => gameObject.name = value; }
 		public Renderer renderer => gameObject.renderer;
 		public Camera camera => gameObject.camera;
-		public Collider collider => gameObject.collider;
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 		public Component GetComponent(Type t) => gameObject.GetComponent(t);
-		public T[] GetComponents<T>() where T : class => gameObject.GetComponents<T>();
+		public T[] GetComponents<T>() where T : class => gameObject.components.Where(c => !c.destroyed).OfType<T>().ToArray();
 		public void SendMessage(string method, object arg = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => gameObject.SendMessage(method, arg, o);
 		public void SendMessage(string method, SendMessageOptions o) => gameObject.SendMessage(method, null, o);
 	}
@@ -98,12 +96,10 @@ namespace UnityEngine
 		public void Invoke(string method, float time) => Engine.invokes.Add(new Engine.Invocation { target = this, method = method, due = Time.time + time });
 		public void CancelInvoke() => Engine.invokes.RemoveAll(i => i.target == this);
 		public void CancelInvoke(string method) => Engine.invokes.RemoveAll(i => i.target == this && i.method == method);
-		public bool IsInvoking(string method) => Engine.invokes.Exists(i => i.target == this && i.method == method);
 		public Coroutine StartCoroutine(IEnumerator e) => Engine.Start(this, e, null);
 		public Coroutine StartCoroutine(string method, object arg = null) => Engine.Start(this, Engine.Call(this, method, arg) as IEnumerator, method);
 		public void StopCoroutine(IEnumerator e) => routines.RemoveAll(r => r.stack[0] == e);
 		public void StopCoroutine(string method) => routines.RemoveAll(r => r.method == method);
 		public void StopAllCoroutines() => routines.Clear();
-		public static void print(object o) => Debug.Log(o);
 	}
 }

@@ -6,13 +6,18 @@ namespace UnityEngine
 {
 	public static class Time
 	{
-		public static float time, deltaTime, unscaledDeltaTime, timeScale = 1f, fixedDeltaTime = 0.02f;
-		public static int frameCount;
+		public static float time { get; internal set; }
+		public static float deltaTime { get; internal set; }
+		public static float unscaledDeltaTime { get; internal set; }
+		public static int frameCount { get; internal set; }
+		public static float timeScale { get; set; } = 1f;
+		public static float fixedDeltaTime { get; set; } = 0.02f;
 	}
 
 	public static class Screen
 	{
-		public static int width = 1136, height = 640;
+		public static int width { get; internal set; } = 1136;
+		public static int height { get; internal set; } = 640;
 		public static void SetResolution(int w, int h, bool fullscreen) { width = w; height = h; }
 	}
 
@@ -29,7 +34,6 @@ namespace UnityEngine
 		public static AsyncOperation LoadLevelAsync(string name) => Engine.LoadLevel(name, false, true);
 		public static AsyncOperation LoadLevelAdditiveAsync(string name) => Engine.LoadLevel(name, true, true);
 		public static void OpenURL(string url) => Engine.Output("open URL " + url);
-		public static void Quit() => Engine.Quit();
 	}
 
 	public static class Input
@@ -40,8 +44,6 @@ namespace UnityEngine
 	public static class Debug
 	{
 		public static void Log(object o, Object context = null) => Engine.Output(o?.ToString() ?? "Null");
-		public static void LogWarning(object o, Object context = null) => Log(o);
-		public static void LogError(object o, Object context = null) => Log(o);
 	}
 
 	public static class Resources
@@ -76,6 +78,7 @@ namespace UnityEngine
 		internal string method;
 		internal readonly List<IEnumerator> stack = new List<IEnumerator>();
 		internal float until;
+		internal int frame;
 		internal AsyncOperation op;
 		internal Coroutine inner;
 		internal bool done;

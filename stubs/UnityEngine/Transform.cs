@@ -12,16 +12,23 @@ namespace UnityEngine
 		public Vector3 localScale { get; set; } = Vector3.one;
 		public Quaternion localRotation { get; set; } = Quaternion.identity;
 		public Transform parent { get => _parent; set => SetParent(value); }
-		public void SetParent(Transform p)
+		public void SetParent(Transform p, bool worldPositionStays = true)
 		{
 			if (_parent == p) return;
 			bool was = gameObject.activeInHierarchy;
+			Vector3 pos = position, scale = lossyScale;
+			Quaternion rot = rotation;
 			_parent?.children.Remove(this);
 			_parent = p;
 			p?.children.Add(this);
+			if (worldPositionStays)
+			{
+				rotation = rot;
+				localScale = p == null ? scale : Vector3.Scale(scale, Inverse(p.lossyScale));
+				position = pos;
+			}
 			if (was != gameObject.activeInHierarchy) Engine.RefreshTree(gameObject);
 		}
-		public Transform root => _parent == null ? this : _parent.root;
 		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
@@ -39,8 +46,5 @@ namespace UnityEngine
 			set => localRotation = _parent == null ? value : Quaternion.Inverse(_parent.rotation) * value;
 		}
 		public Vector3 localEulerAngles { get => localRotation.eulerAngles; set => localRotation = Quaternion.Euler(value); }
-		public Vector3 eulerAngles { get => rotation.eulerAngles; set => rotation = Quaternion.Euler(value); }
-		public void Rotate(Vector3 euler) => localRotation = localRotation * Quaternion.Euler(euler);
-		public void Translate(Vector3 v) => localPosition += v;
 	}
 }

@@ -8,9 +8,6 @@ namespace UnityEngine
 		public float x, y;
 		public Vector2(float x, float y) { this.x = x; this.y = y; }
 		public static Vector2 zero => new Vector2(0, 0);
-		public static Vector2 operator +(Vector2 a, Vector2 b) => new Vector2(a.x + b.x, a.y + b.y);
-		public static Vector2 operator -(Vector2 a, Vector2 b) => new Vector2(a.x - b.x, a.y - b.y);
-		public static Vector2 operator *(Vector2 a, float f) => new Vector2(a.x * f, a.y * f);
 		public static implicit operator Vector3(Vector2 v) => new Vector3(v.x, v.y, 0);
 		public static implicit operator Vector2(Vector3 v) => new Vector2(v.x, v.y);
 		public override string ToString() => $"({x:F1}, {y:F1})";
@@ -34,7 +31,6 @@ namespace UnityEngine
 		public override bool Equals(object o) => o is Vector3 v && this == v;
 		public override int GetHashCode() => (x, y, z).GetHashCode();
 		public static Vector3 Scale(Vector3 a, Vector3 b) => new Vector3(a.x * b.x, a.y * b.y, a.z * b.z);
-		public static float Distance(Vector3 a, Vector3 b) => (a - b).magnitude;
 		public static Vector3 Lerp(Vector3 a, Vector3 b, float t) => a + (b - a) * Mathf.Clamp01(t);
 		public override string ToString() => $"({x:F1}, {y:F1}, {z:F1})";
 	}
@@ -44,7 +40,6 @@ namespace UnityEngine
 		public float z; // angle about z in degrees: the only rotation a 2D game uses
 		public static Quaternion identity => new Quaternion();
 		public static Quaternion Euler(Vector3 e) => new Quaternion { z = e.z };
-		public static Quaternion Euler(float x, float y, float z) => new Quaternion { z = z };
 		public static Quaternion Inverse(Quaternion q) => new Quaternion { z = -q.z };
 		public Vector3 eulerAngles => new Vector3(0, 0, ((z % 360) + 360) % 360);
 		public static Quaternion operator *(Quaternion a, Quaternion b) => new Quaternion { z = a.z + b.z };
@@ -60,15 +55,6 @@ namespace UnityEngine
 		public float r, g, b, a;
 		public Color(float r, float g, float b, float a = 1) { this.r = r; this.g = g; this.b = b; this.a = a; }
 		public static Color white => new Color(1, 1, 1);
-		public static Color black => new Color(0, 0, 0);
-		public static Color red => new Color(1, 0, 0);
-		public static Color yellow => new Color(1, 0.92f, 0.016f);
-		public static Color clear => new Color(0, 0, 0, 0);
-		public static Color Lerp(Color x, Color y, float t)
-		{
-			t = Mathf.Clamp01(t);
-			return new Color(x.r + (y.r - x.r) * t, x.g + (y.g - x.g) * t, x.b + (y.b - x.b) * t, x.a + (y.a - x.a) * t);
-		}
 		public override string ToString() => $"RGBA({r:F3}, {g:F3}, {b:F3}, {a:F3})";
 	}
 
@@ -76,7 +62,6 @@ namespace UnityEngine
 	{
 		public float x, y, width, height;
 		public Rect(float x, float y, float width, float height) { this.x = x; this.y = y; this.width = width; this.height = height; }
-		public bool Contains(Vector2 p) => p.x >= x && p.x < x + width && p.y >= y && p.y < y + height;
 	}
 
 	public static class Mathf
@@ -87,9 +72,6 @@ namespace UnityEngine
 		public static int Clamp(int v, int min, int max) => v < min ? min : v > max ? max : v;
 		public static float Clamp01(float v) => Clamp(v, 0f, 1f);
 		public static float Floor(float f) => (float)Math.Floor(f);
-		public static float Max(float a, float b) => Math.Max(a, b);
-		public static float Min(float a, float b) => Math.Min(a, b);
-		public static float Lerp(float a, float b, float t) => a + (b - a) * Clamp01(t);
 	}
 
 	public static class Random
@@ -98,6 +80,5 @@ namespace UnityEngine
 		public static int seed { set => rng = new System.Random(value); }
 		public static int Range(int min, int max) => max <= min ? min : rng.Next(min, max);
 		public static float Range(float min, float max) => min + (float)rng.NextDouble() * (max - min);
-		public static float value => (float)rng.NextDouble();
 	}
 }
