@@ -196,6 +196,8 @@ namespace PooPride.Host
 			Go("compbook_charaget", result, typeof(SsSprite), typeof(UserdataCompBook));
 			Make<SsSprite>("compbook_charaget_hikari", result);
 			Go("ResultCombo", result, typeof(UILabel), typeof(ResultCombo));
+			var sorry = Go("Sorry", result); // the out-of-lives window
+			Go("window_life0", sorry, typeof(UISprite)); Go("moji_sorry", sorry, typeof(UISprite)); Label("Sorry_label", sorry);
 		}
 
 		static void TutorialPlay()
