@@ -65,4 +65,89 @@ public class Issue5_RaceTests
 		h.Run("tap PrizeGet\ntap result_button_next\nwait 6");
 		Assert.Contains("Kami_coment: Show your\\ncourage!", h.Show());
 	}
+	[Fact]
+	public void ARaceIsLostThroughTheHostWithTheCrazyBrake()
+	{
+		var h = Race(2);
+		Start(h);
+		Until(() => P.localPosition.x >= 9500);
+		h.Run("press BrakeCrazy\nwait 2\nrelease BrakeCrazy\nwait 10");
+		Assert.Equal(4, Save.C.GetCrazy());
+		Assert.InRange(P.localPosition.x, 9500, 9800);
+		// the enemy braked at its stop point: metres before the line at 11726
+		Assert.InRange(E.localPosition.x, 11626 - 10 * DebugEnemySelect.C.DebugExcel, 11726 - 10 * DebugEnemySelect.C.DebugExcel);
+		string s = h.Show();
+		Assert.Contains("LifeLabel: 9", s);
+		Assert.Contains("ResultCombo: 0", s);
+		Assert.DoesNotContain("window_life0", s);
+		h.Run("tap result_button_next\nwait 1");
+		Assert.Contains("m to the cliff", h.Show());
+	}
+	// win: 1 star; dead heat (within 200) or crazy (past 11662): 2 stars, +1 life, coins x1.5; girigiri: 3 stars, +2 lives, coins x2
+	[Fact]
+	public void TheJudgeGivesStarsLivesAndCoins()
+	{
+		var h = Race();
+		Start(h);
+		LifeSave.C.SetLife(-6);
+		int dist = CameraView.C.GetDistance();
+		void Win(float p, float e, int stars, int lives, float times, bool girigiri = false)
+		{
+			int point = Save.C.GetPoint(), star = Save.C.GetStageStar(), life = LifeSave.C.GetLife();
+			if (girigiri) CameraResult.C.OnGiriGiriBonus();
+			Judge(h, p, e);
+			int coins = (int)((dist / 20 + Save.C.GetCurrentPlayer() * 2 + Save.C.GetCombo()) * times);
+			Assert.Equal((stars, life + lives, point + coins), (Save.C.GetStageStar() - star, LifeSave.C.GetLife(), Save.C.GetPoint()));
+			Assert.Contains("Stars: " + Save.C.GetStageStar() + "/10", h.Show());
+			Assert.Contains("ResultPPLabel: " + coins, h.Show());
+			Again();
+		}
+		Win(11400, 11100, 1, 0, 1);
+		Win(11400, 11300, 2, 1, 1.5f);
+		Win(11700, 11100, 2, 1, 1.5f);
+		Win(PanelSpriteStudio.C.gake_point, 11100, 3, 2, 2, true);
+		Assert.Equal(4, Save.C.GetCombo());
+	}
+
+	// behind the enemy: -1 life; over the edge: -2; both over: a draw, and the race starts again
+	[Fact]
+	public void TheJudgeTakesLivesOrCallsADraw()
+	{
+		var h = Race();
+		Start(h);
+		Judge(h, 11000, 11300);
+		Assert.Equal((9, 0), (LifeSave.C.GetLife(), Save.C.GetCombo()));
+		Again();
+		Judge(h, 12100, 11300);
+		Assert.Equal(7, LifeSave.C.GetLife());
+		Again();
+		Judge(h, 12100, 12100);
+		Assert.Equal(7, LifeSave.C.GetLife());
+		Assert.False(CameraResult.C.gameObject.activeSelf);
+		Until(() => P.localPosition.x > CameraView.C.LinePoint);
+	}
+	// a draw of 1..100: 1-2 a life, 3-5 a crazy brake, 6-7 300 coins, 8-10 100 coins (the plate comes back), else the enemy
+	[Fact]
+	public void TheGachaDrawsByItsTable()
+	{
+		var h = Race();
+		h.Run("wait 5");
+		LifeSave.C.SetLife(-5);
+		Save.C.SetCrazy(-2);
+		void Draw(int low, int high, Func<int> value, int gain)
+		{
+			UnityEngine.Random.seed = Enumerable.Range(0, 1000).First(i => { UnityEngine.Random.seed = i; int x = UnityEngine.Random.Range(1, 101); UnityEngine.Random.seed = i; return x >= low && x <= high; });
+			int before = value();
+			PanelGacha.C.OnGachaEnd();
+			Assert.Equal(before + gain, value());
+			h.Run("wait 4");
+			Assert.Equal(gain > 0, PanelGacha.C.gacha_lever.activeSelf);
+		}
+		Draw(1, 2, LifeSave.C.GetLife, 1);
+		Draw(3, 5, Save.C.GetCrazy, 1);
+		Draw(6, 7, Save.C.GetPoint, 300);
+		Draw(8, 10, Save.C.GetPoint, 100);
+		Draw(11, 100, LifeSave.C.GetLife, 0);
+		Until(() => E.localPosition.x > 0);
+	}
 }
