@@ -150,4 +150,59 @@ public class Issue5_RaceTests
 		Draw(11, 100, LifeSave.C.GetLife, 0);
 		Until(() => E.localPosition.x > 0);
 	}
+	[Fact]
+	public void TheBossComesAtTheNormaAndItsDefeatClearsTheArea()
+	{
+		var h = Game.Home();
+		Save.C.SetVirginPlay();
+		Save.C.AddStageStar(10);
+		h.Run("tap play1\nwait 9");
+		Start(h);
+		Assert.True(PanelSpriteStudio.C.Enemy.OnBossCheck());
+		Assert.Contains("music BGM5", h.Show());
+		Judge(h, 11400, 11100);
+		h.Run("tap PrizeGet\ntap result_button_next_Clear\nwait 4\ntap AreaClear\nwait 6");
+		string home = h.Show();
+		Assert.StartsWith("scene StageSelect", home);
+		Assert.Contains("play2 [home_area2]", home);
+		Assert.Contains("PrizeName: Area 1 Cleared", home);
+		// losing to the boss resets the stars
+		h.Run("tap PrizeGet\ntap play1\nwait 9");
+		Start(h);
+		Judge(h, 11000, 11300);
+		Assert.Equal(0, Save.C.GetStageStar());
+	}
+
+	[Fact]
+	public void TheResultSharesAndItsAdFillsTheLives()
+	{
+		var h = Race();
+		Save.C.SetVideoRecSwitch(true);
+		Start(h);
+		Judge(h, 11400, 11100);
+		h.Output.Clear();
+		h.Run("tap result_icon_facebook\ntap result_icon_twitter\ntap VIDEO_Share");
+		Assert.Equal(3, h.Output.Count(o => o.StartsWith("open URL") || o.Contains("Everyplay")));
+		Again();
+		LifeSave.C.SetLife(-9);
+		Judge(h, 11000, 11300);
+		Assert.DoesNotContain("result_button_next", h.Show());
+		h.Run("tap result_button_Ad\nwait 1");
+		Assert.Contains("show ad", h.Output);
+		Assert.Equal(10, LifeSave.C.GetLife());
+		Assert.Contains("result_button_next", h.Show());
+	}
+
+	[Fact]
+	public void TheLowSpeedSwitchSlowsTimePastTheLine()
+	{
+		var h = Race();
+		Save.C.SetLowSpeed(true);
+		Start(h);
+		Until(() => Time.timeScale < 1);
+		Assert.Equal(0.4f, Time.timeScale);
+		Assert.True(P.localPosition.x >= CameraView.C.SlowmotionLine.localPosition.x);
+		Until(() => CameraResult.C.gameObject.activeSelf);
+		Assert.Equal(1f, Time.timeScale);
+	}
 }
