@@ -54,8 +54,15 @@ public class Issue5_RaceTests
 		var h = Race();
 		Start(h);
 		Until(() => P.localPosition.x >= 10750);
-		h.Run("press BrakeNormal\nwait 2\nrelease BrakeNormal\nwait 8");
+		h.Run("press BrakeNormal\nwait 2\nrelease BrakeNormal");
+		Until(() => PanelSpriteStudio.C.PlayerDistance.gameObject.activeSelf);
+		int left = PanelSpriteStudio.C.DistansLeft(P.localPosition.x) - 6; // metres before the line, "+n" past it
+		Assert.Contains("PlayerDistance: " + (left >= 0 ? left + "m Left!" : "+" + -left), h.Show());
 		Assert.InRange(P.localPosition.x, E.localPosition.x, PanelSpriteStudio.C.gake_point);
+		// a new enemy: its get animation and the NEW mark of the book
+		Until(() => CameraResult.C.compbook_charaget.activeSelf);
+		Assert.True(Save.C.GetNewEnemy(PanelSpriteStudio.C.Enemy.CharNo) && Save.C.GetCharaTabNew());
+		h.Run("wait 4");
 		string s = h.Show();
 		Assert.Contains("ResultCombo: 1", s);
 		Assert.Contains("result_icon_facebook", s);
