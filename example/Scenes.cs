@@ -202,6 +202,9 @@ namespace PooPride.Host
 		{
 			var t = Make<PlayTutorial>("PlayTutorial");
 			t.Labeltap = Go("Labeltap", t.gameObject, typeof(UILabel));
+			t.fukidasi_ssa = Make<SsSprite>("fukidasi", t.gameObject);
+			t.fukidasi = t.fukidasi_ssa.gameObject;
+			t.label = Label("label", t.fukidasi); // the words are in the speech bubble
 			Own(t);
 			Make<DebugTutorial>("DebugTutorial").gu = new GUISkin();
 		}
