@@ -13,6 +13,7 @@ public class YellowDialog : MonoBehaviour{
 
   void Show( string status ){
     CancelInvoke( "Hide" );
+    Dialog.C.Start();//確認ダイアログを閉じる
     gameObject.SetActive( true );
     PlusLabel.text = status + " +1";
     Invoke( "Hide", 1.5f );
