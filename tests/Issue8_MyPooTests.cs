@@ -155,4 +155,16 @@ public class Issue8_MyPooTests
 		Assert.StartsWith("scene Shop", h.Show());
 		Assert.Equal(3, Save.C.GetBrake());
 	}
+
+	[Fact]
+	public void DebugButtonsClearTheAreasAndInitialiseTheData()
+	{
+		var h = MyPoo();
+		h.Run("gui AllClear\\n★\nwait 3\ntap StartButton\nwait 3");
+		Assert.Contains("play5 [home_area5]", h.Show());
+		h.Run("tap MyPooButton\nwait 3\ngui 1000Coins get\ngui Data initialize\nwait 3");
+		Assert.StartsWith("scene Title", h.Show());
+		Assert.Equal(0, Save.C.GetPoint());
+		Assert.True(Save.C.GetVirginMyPoo());
+	}
 }
