@@ -26,18 +26,23 @@ public static class GoogleIAB
 {
 	const int UserCanceled = 1;
 	static int orders;
+	static Action answer; // the store's one answer to the purchase open
 
 	public static void unbindService() { } // no store connection here to close
 
-	// the store answers later in the frame loop, as its own screen would: not paid
+	// the store's screen is open a moment, then it answers: not paid
 	public static void purchaseProduct(string sku, string developerPayload = "")
 	{
-		Action answer = null;
-		answer = () => { Engine.Tweens -= answer; GoogleIABManager.Failed("purchase of " + sku + " not paid", UserCanceled); };
+		float open = 1f;
+		Engine.Tweens -= answer;
+		answer = () => { if ((open -= Time.unscaledDeltaTime) > 0) return; Engine.Tweens -= answer; GoogleIABManager.Failed("purchase of " + sku + " not paid", UserCanceled); };
 		Engine.Tweens += answer;
 	}
 
 	// TEST ONLY: a test's own call stands for a paid purchase; the game never calls it
-	public static void RaisePurchaseSucceeded(string productId) =>
+	public static void RaisePurchaseSucceeded(string productId)
+	{
+		Engine.Tweens -= answer;
 		GoogleIABManager.Succeeded(new GooglePurchase { productId = productId, orderId = "test." + ++orders });
+	}
 }

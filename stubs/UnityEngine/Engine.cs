@@ -47,6 +47,7 @@ namespace UnityEngine
 
 		public static void Reset()
 		{
+			foreach (var m in Behaviours()) if (m.awoken && !m.destroyed) Call(m, "OnDestroy"); // the old game's objects let go of statics
 			foreach (var g in all) { g.destroyed = true; g.components.ForEach(c => c.destroyed = true); }
 			all.Clear(); pending.Clear(); invokes.Clear(); scenes.Clear(); resources.Clear(); doomed.Clear(); loads.Clear(); queued.Clear(); touching.Clear(); clicks.Clear();
 			building = 0; busy = false; Tweens = null; start = System.DateTime.Now; clock = 0;
