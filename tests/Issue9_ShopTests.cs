@@ -80,7 +80,7 @@ public class Issue9_ShopTests
 		Assert.Contains("Label1: Not enough\\ncologne or coin.", h.Show());
 		Assert.Equal(0, Save.C.GetCrazy());
 
-		h.Run("send Dialog OnNo");
+		h.Run("send Dialog OnYes\nwait 3"); // its Yes opens the shop again
 		Save.C.SetColon(3);
 		h.Run("send BillingScreen OnCrazyBrake");
 		Assert.Equal(Save.CRAZYMAX, Save.C.GetCrazy());
@@ -88,6 +88,8 @@ public class Issue9_ShopTests
 		Assert.Equal("shop_chara_buy_anime_1_ssa", Keeper());
 		h.Run("tap Button_crazybrake\nwait 3\ntap PrizeGet\ntap Button_crazybrake");
 		Assert.Single(h.Output, s => s == "Button_crazybrake does not take taps now");
+		h.Run("send BillingScreen OnBack\nwait 3");
+		Assert.StartsWith("scene StageSelect", h.Show());
 	}
 
 	[Fact]

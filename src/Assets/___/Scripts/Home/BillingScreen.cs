@@ -4,6 +4,7 @@ public class BillingScreen : MonoBehaviour {
 
 	public static BillingScreen C;
 	public BoxCollider[] Buttons;
+	static string from; //ショップを開いたシーン(ダイアログで開き直したショップではなく)
 
 	void Awake ()
 	{
@@ -23,6 +24,7 @@ public class BillingScreen : MonoBehaviour {
 	{
 		CameraWipeout.C.OnOpen();
 		UseMoney.C.OnRefresh();
+		if(State.C.ShopBackButton != "Shop") from = State.C.ShopBackButton;
 	}
 
 	//ボタンを押せるように戻す
@@ -110,6 +112,6 @@ public class BillingScreen : MonoBehaviour {
 
 	public void OnBack ()
 	{
-		CameraWipeout.C.OnClose((SceneSelection)System.Enum.Parse(typeof(SceneSelection), State.C.ShopBackButton));
+		CameraWipeout.C.OnClose((SceneSelection)System.Enum.Parse(typeof(SceneSelection), from));
 	}
 }
