@@ -97,13 +97,14 @@ public class Issue5_RaceTests
 		var h = Race();
 		Start(h);
 		LifeSave.C.SetLife(-6);
+		Save.C.SetSpeedPlus1();
 		int dist = CameraView.C.GetDistance();
 		void Win(float p, float e, int stars, int lives, float times, bool girigiri = false)
 		{
 			int point = Save.C.GetPoint(), star = Save.C.GetStageStar(), life = LifeSave.C.GetLife();
 			if (girigiri) CameraResult.C.OnGiriGiriBonus();
 			Judge(h, p, e);
-			int coins = (int)((dist / 20 + Save.C.GetCurrentPlayer() * 2 + Save.C.GetCombo()) * times);
+			int coins = (int)((dist / 20 + Save.C.GetSpeed() * 3 + Save.C.GetCurrentPlayer() * 2 + Save.C.GetCombo()) * times);
 			Assert.Equal((stars, life + lives, point + coins), (Save.C.GetStageStar() - star, LifeSave.C.GetLife(), Save.C.GetPoint()));
 			Assert.Contains("Stars: " + Save.C.GetStageStar() + "/10", h.Show());
 			Assert.Contains("ResultPPLabel: " + coins, h.Show());
