@@ -187,7 +187,7 @@ namespace PooPride.Host
 			r.Kami = Make<Transform>("Kami", result);
 			Button<result_button_next>("result_button_next", result, "result_button_next");
 			Button<next_clear>("result_button_next_Clear", result, "result_button_next");
-			Button<ResultButtonAd>("result_button_Ad", result, "result_button_ad");
+			Label("AdLabel", Button<ResultButtonAd>("result_button_Ad", result, "result_button_ad").gameObject);
 			Go("Compbook_button_get", result, typeof(BoxCollider), typeof(SsSprite), typeof(TweenPosition), typeof(Compbook_button_get));
 			Button<result_icon_facebook>("result_icon_facebook", result, "result_icon_facebook");
 			Button<result_icon_twitter>("result_icon_twitter", result, "result_icon_twitter");

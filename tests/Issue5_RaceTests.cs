@@ -86,7 +86,8 @@ public class Issue5_RaceTests
 		string s = h.Show();
 		Assert.Contains("LifeLabel: 9", s);
 		Assert.Contains("ResultCombo: 0", s);
-		Assert.DoesNotContain("window_life0", s);
+		Assert.DoesNotContain("window_life0", s); // the out-of-lives window and the ad button are not up
+		Assert.DoesNotContain("AdLabel", s);
 		h.Run("tap result_button_next\nwait 1");
 		Assert.Contains("m to the cliff", h.Show());
 	}
@@ -195,6 +196,8 @@ public class Issue5_RaceTests
 		LifeSave.C.SetLife(-9);
 		Judge(h, 11000, 11300);
 		Assert.DoesNotContain("result_button_next", h.Show());
+		Assert.Contains("AdLabel: Play More", h.Show());
+		Assert.Contains("Sorry_label: You're outta lives!", h.Show());
 		h.Run("tap result_button_Ad\nwait 1");
 		Assert.Contains("show ad", h.Output);
 		Assert.Equal(10, LifeSave.C.GetLife());
