@@ -89,8 +89,8 @@ namespace PooPride.Host
 			{
 				var label = g.GetComponent<UILabel>();
 				var sprite = g.GetComponent<UISprite>();
-				if (label != null && label.text != "") s.Append("\n  " + g.name + ": " + label.text.Replace("\n", "\\n"));
-				if (sprite != null && sprite.spriteName != "") s.Append("\n  " + g.name + " [" + sprite.spriteName + "]");
+				if (label != null && label.enabled && label.text != "") s.Append("\n  " + g.name + ": " + label.text.Replace("\n", "\\n"));
+				if (sprite != null && sprite.enabled && sprite.spriteName != "") s.Append("\n  " + g.name + " [" + sprite.spriteName + "]");
 			}
 			if (BGM.C)
 				foreach (Transform t in BGM.C.transform)

@@ -109,10 +109,11 @@ public class Issue5_RaceTests
 			Assert.Equal((stars, life + lives, point + coins), (Save.C.GetStageStar() - star, LifeSave.C.GetLife(), Save.C.GetPoint()));
 			Assert.Contains("Stars: " + Save.C.GetStageStar() + "/10", h.Show());
 			Assert.Contains("ResultPPLabel: " + coins, h.Show());
+			Assert.Equal(times > 1, h.Show().Contains("result_moji_cb")); // the bonus's mark
 			Again();
 		}
-		Win(11400, 11100, 1, 0, 1);
 		Win(11400, 11300, 2, 1, 1.5f);
+		Win(11400, 11100, 1, 0, 1);
 		Win(11700, 11100, 2, 1, 1.5f);
 		Win(PanelSpriteStudio.C.gake_point, 11100, 3, 2, 2, true);
 		Assert.Equal(4, Save.C.GetCombo());
