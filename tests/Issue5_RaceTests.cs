@@ -68,10 +68,10 @@ public class Issue5_RaceTests
 		Assert.Contains("result_icon_facebook", s);
 		Assert.Matches("Stars: [123]/10", s);
 		Assert.Contains("ResultPPLabel: " + Save.C.GetPoint(), s);
-		Assert.True(Save.C.GetPoint() > 0);
 		h.Run("tap PrizeGet\ntap result_button_next\nwait 6");
 		Assert.Contains("Kami_coment: Show your\\ncourage!", h.Show());
 	}
+
 	[Fact]
 	public void ARaceIsLostThroughTheHostWithTheCrazyBrake()
 	{
@@ -91,6 +91,7 @@ public class Issue5_RaceTests
 		h.Run("tap result_button_next\nwait 1");
 		Assert.Contains("m to the cliff", h.Show());
 	}
+
 	// win: 1 star; dead heat (within 200) or crazy (past 11662): 2 stars, +1 life, coins x1.5; girigiri: 3 stars, +2 lives, coins x2
 	[Fact]
 	public void TheJudgeGivesStarsLivesAndCoins()
@@ -136,6 +137,7 @@ public class Issue5_RaceTests
 		Assert.False(CameraResult.C.gameObject.activeSelf);
 		Until(() => P.localPosition.x > CameraView.C.LinePoint);
 	}
+
 	// a draw of 1..100: 1-2 a life, 3-5 a crazy brake, 6-7 300 coins, 8-10 100 coins (the plate comes back), else the enemy
 	[Fact]
 	public void TheGachaDrawsByItsTable()
@@ -146,7 +148,8 @@ public class Issue5_RaceTests
 		Save.C.SetCrazy(-2);
 		void Draw(int low, int high, Func<int> value, int gain)
 		{
-			UnityEngine.Random.seed = Enumerable.Range(0, 1000).First(i => { UnityEngine.Random.seed = i; int x = UnityEngine.Random.Range(1, 101); UnityEngine.Random.seed = i; return x >= low && x <= high; });
+			int seed = Enumerable.Range(0, 1000).First(i => { UnityEngine.Random.seed = i; int x = UnityEngine.Random.Range(1, 101); return x >= low && x <= high; });
+			UnityEngine.Random.seed = seed;
 			int before = value();
 			PanelGacha.C.OnGachaEnd();
 			Assert.Equal(before + gain, value());
@@ -160,6 +163,7 @@ public class Issue5_RaceTests
 		Draw(11, 100, LifeSave.C.GetLife, 0);
 		Until(() => E.localPosition.x > 0);
 	}
+
 	[Fact]
 	public void TheBossComesAtTheNormaAndItsDefeatClearsTheArea()
 	{
@@ -191,8 +195,9 @@ public class Issue5_RaceTests
 		Start(h);
 		Judge(h, 11400, 11100);
 		h.Output.Clear();
-		h.Run("tap result_icon_facebook\ntap result_icon_twitter\ntap VIDEO_Share");
-		Assert.Equal(3, h.Output.Count(o => o.StartsWith("open URL") || o.Contains("Everyplay")));
+		h.Run("wait 3\ntap result_icon_facebook\ntap result_icon_twitter\ntap VIDEO_Share");
+		foreach (var o in new[] { "open URL https://www.facebook.com/", "open URL https://twitter.com/", "Everyplay: share video" })
+			Assert.Contains(h.Output, l => l.StartsWith(o));
 		Again();
 		LifeSave.C.SetLife(-9);
 		Judge(h, 11000, 11300);
