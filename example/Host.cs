@@ -72,7 +72,7 @@ namespace PooPride.Host
 					Press(g, false); Engine.Step();
 					break;
 				case "send": if (g && w.Length > 2) { Send(g, w[2], w.Length > 3 ? Arg(string.Join(" ", w.Skip(3))) : null); Engine.Step(); } break;
-				case "gui": Engine.ClickGui(line.Substring(3).Trim()); Engine.Step(); break;
+				case "gui": Engine.ClickGui(line.Substring(3).Trim().Replace("\\n", "\n")); Engine.Step(); break;
 				case "wait": Engine.Wait(Number(w[1])); break;
 				case "show": Print(Show()); break;
 				case "quit": Engine.Quit(); return false;
@@ -183,7 +183,11 @@ namespace PooPride.Host
 				}
 				Atlas("10_Stage" + n + "_kusa");
 			}
-			Engine.RegisterResource("HeaderSurvival", new GameObject("HeaderSurvival"));
+			// the survival header that CameraGUI adds: the colognes and opponents left, and the panel after each race
+			var header = new GameObject("HeaderSurvival");
+			Own(Make<ColonSurvival>("ColonSurvival", header));
+			Own(Make<SurvivalNext>("SurvivalNext", header));
+			Engine.RegisterResource("HeaderSurvival", header);
 		}
 
 		static void Atlas(string name) => Engine.RegisterResource(name, Make<UIAtlas>(name).gameObject);

@@ -156,8 +156,6 @@ namespace PooPride.Host
 			heat.enabled = false;
 			Button<HaikeiTap>("HaikeiTap").p = player;
 			Own(Go("AreaClear", null, typeof(Animator), typeof(Renderer), typeof(BoxCollider), typeof(AreaClear)).GetComponent<AreaClear>());
-			Own(Make<SurvivalNext>("SurvivalNext"));
-			Make<ColonSurvival>("ColonSurvival");
 			Make<Sibuki>("Sibuki");
 			NewDialog();
 			Make<DebugEnemySelect>("DebugEnemySelect").GU = new GUISkin();
