@@ -280,7 +280,7 @@ namespace PooPride.Host
 			Go("pic", e, typeof(UISprite), typeof(TweenAlpha));
 			var text = Go("text", e, typeof(TweenAlpha));
 			Label("yaku", text); Label("member", text);
-			Go("TheEnd", e, typeof(UISprite), typeof(TweenAlpha));
+			Go("TheEnd", e, typeof(UISprite), typeof(TweenAlpha)).GetComponent<UISprite>().spriteName = "ending_theend";
 		}
 	}
 }
