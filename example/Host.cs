@@ -160,7 +160,9 @@ namespace PooPride.Host
 			Make<Save>("Save"); Make<State>("State"); Make<LifeSave>("LifeSave"); Make<UnityTimer>("UnityTimer");
 			Make<Prize>("Prize");
 			Go("PrizeGet", null, typeof(BoxCollider), typeof(PrizeGet));
-			Make<SE>("SE"); Make<BGM>("BGM");
+			Make<SE>("SE");
+			var bgm = Make<BGM>("BGM"); Own(bgm);
+			foreach (Transform t in bgm.transform) t.GetComponent<AudioSource>().loop = true; // music plays until stopped
 			var wipe = Go("CameraWipeout", null, typeof(Loading), typeof(CameraWipeout));
 			Make<SsSprite>("now_loading", wipe);
 			Make<Movie>("Movie"); Make<GPlayService>("GPlayService"); Make<CameraAspect>("CameraAspect"); Make<MaterialLib>("MaterialLib");

@@ -84,6 +84,7 @@ public class Issue6_SurvivalTests
 		string s = h.Show();
 		Assert.Contains("pic [ending1]", s);
 		Assert.Contains("yaku: Producers", s);
+		Assert.Contains("music BGMending", s);
 		Assert.DoesNotContain("ResultLabel", s);
 		Assert.True(Prize.C.GetPrize(PrizeFlg.SURVIVAL_CLEAR));
 
