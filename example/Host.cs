@@ -187,8 +187,8 @@ namespace PooPride.Host
 			}
 			// the survival header that CameraGUI adds: the colognes and opponents left, and the panel after each race
 			var header = new GameObject("HeaderSurvival");
-			Own(Make<ColonSurvival>("ColonSurvival", header));
 			Own(Make<SurvivalNext>("SurvivalNext", header));
+			Own(Make<ColonSurvival>("ColonSurvival", header));
 			Engine.RegisterResource("HeaderSurvival", header);
 		}
 

@@ -158,6 +158,7 @@ public class Issue6_SurvivalTests
 	{
 		var h = Survival("ja_JP.UTF-8");
 		Assert.Contains("EnemyLeft: あと33匹", h.Show());
+		Assert.Equal("33", SurvivalNext.C.num.text); // the panel's count, also before the first win
 		Color colour(int left) { ColonSurvival.C.OnEnemyLeftRefresh(left); return SurvivalNext.C.num.color; }
 		Assert.Equal(new Color(1, 1, 1), colour(11));
 		Assert.Equal(new Color(1, 1, 0), colour(10));
