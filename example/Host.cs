@@ -53,7 +53,7 @@ namespace PooPride.Host
 			var w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0) return true;
 			GameObject g = w.Length > 1 && w[0] != "gui" && w[0] != "wait" ? Find(w[1]) : null;
-			switch (w.Length > 1 || w[0] == "show" || w[0] == "quit" ? w[0] : "")
+			switch (w.Length > 1 || w[0] == "show" || w[0] == "quit" || w[0] == "gui" ? w[0] : "")
 			{
 				case "tap": if (g) { Press(g, true); Press(g, false); Send(g, "OnClick"); Engine.Step(); } break;
 				case "press": if (g) { Press(g, true); Engine.Step(); } break;

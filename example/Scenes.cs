@@ -48,7 +48,7 @@ namespace PooPride.Host
 
 		static void StageSelect()
 		{
-			Hud();
+			Hud().enabled = false; // saved unchecked: its Start (the close) would shut the dialog the home opens at load
 			var panel = Go("StageSelect", null, typeof(UIDraggablePanel), typeof(UICenterOnChild2));
 			var outside = Make<Transform>("pages_outside", null, false).gameObject;
 			var buttons = Enumerable.Range(0, 7).Select(n => Page(n, n == 0 || n == 6 ? outside : panel)).ToArray();
@@ -91,14 +91,14 @@ namespace PooPride.Host
 		}
 
 		// the header's coins and colognes, and the dialog
-		static void Hud()
+		static Dialog Hud()
 		{
 			Make<PP>("PP");
 			Make<Colon>("Colon");
-			NewDialog();
+			return NewDialog();
 		}
 
-		static void NewDialog() => Own(Make<Dialog>("Dialog"));
+		static Dialog NewDialog() { var d = Make<Dialog>("Dialog"); Own(d); return d; }
 
 		static void Play()
 		{
