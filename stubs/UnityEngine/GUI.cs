@@ -1,5 +1,5 @@
 // Stand-in for Unity's immediate-mode GUI (engine not here): controls answer the host's Engine.ClickGui in the next OnGUI pass
-// (a control's text as typed: trimmed, line breaks as \n; a number moves the slider).
+// (a control's text trimmed; a number moves the slider).
 namespace UnityEngine
 {
 	public class GUIStyle { }
@@ -11,7 +11,7 @@ namespace UnityEngine
 
 	public static class GUI
 	{
-		static bool Clicked(string text) => Engine.clicks.Remove(text.Trim().Replace("\n", "\\n"));
+		static bool Clicked(string text) => Engine.clicks.Remove(text.Trim());
 		public static bool Button(Rect r, string text) => Clicked(text);
 		public static bool Button(Rect r, string text, GUIStyle style) => Clicked(text);
 		public static bool Toggle(Rect r, bool value, string text) => Clicked(text) ? !value : value;
