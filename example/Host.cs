@@ -30,6 +30,7 @@ namespace PooPride.Host
 			ZDatabase.Reload();
 			if (language != null) Engine.Language = language;
 			Engine.Compose(Persistent);
+			foreach (Transform t in BGM.C.transform) t.GetComponent<AudioSource>().loop = true; // music loops, as set in Unity's inspector
 			Engine.Compose(Resources);
 			Scenes();
 			Application.LoadLevel("Caution");
