@@ -30,6 +30,7 @@ namespace PooPride.Host
 			ZDatabase.Reload();
 			if (language != null) Engine.Language = language;
 			Engine.Compose(Persistent);
+			foreach (Transform t in BGM.C.transform) t.GetComponent<AudioSource>().loop = true; // music loops, as set in Unity's inspector
 			Engine.Compose(Resources);
 			Scenes();
 			Application.LoadLevel("Caution");
@@ -53,7 +54,7 @@ namespace PooPride.Host
 			var w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0) return true;
 			GameObject g = w.Length > 1 && w[0] != "gui" && w[0] != "wait" ? Find(w[1]) : null;
-			switch (w.Length > 1 || w[0] == "show" || w[0] == "quit" ? w[0] : "")
+			switch (w.Length > 1 || w[0] == "show" || w[0] == "quit" || w[0] == "gui" ? w[0] : "")
 			{
 				case "tap": if (g) { Press(g, true); Press(g, false); Send(g, "OnClick"); Engine.Step(); } break;
 				case "press": if (g) { Press(g, true); Engine.Step(); } break;
@@ -160,9 +161,7 @@ namespace PooPride.Host
 			Make<Save>("Save"); Make<State>("State"); Make<LifeSave>("LifeSave"); Make<UnityTimer>("UnityTimer");
 			Make<Prize>("Prize");
 			Go("PrizeGet", null, typeof(BoxCollider), typeof(PrizeGet));
-			Make<SE>("SE");
-			var bgm = Make<BGM>("BGM"); Own(bgm);
-			foreach (Transform t in bgm.transform) t.GetComponent<AudioSource>().loop = true; // music plays until stopped
+			Make<SE>("SE"); Make<BGM>("BGM");
 			var wipe = Go("CameraWipeout", null, typeof(Loading), typeof(CameraWipeout));
 			Make<SsSprite>("now_loading", wipe);
 			Make<Movie>("Movie"); Make<GPlayService>("GPlayService"); Make<CameraAspect>("CameraAspect"); Make<MaterialLib>("MaterialLib");

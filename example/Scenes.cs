@@ -48,7 +48,7 @@ namespace PooPride.Host
 
 		static void StageSelect()
 		{
-			Hud();
+			Hud().enabled = false; // saved unchecked: its Start (the close) would shut the dialog the home opens at load
 			var panel = Go("StageSelect", null, typeof(UIDraggablePanel), typeof(UICenterOnChild2));
 			var outside = Make<Transform>("pages_outside", null, false).gameObject;
 			var buttons = Enumerable.Range(0, 7).Select(n => Page(n, n == 0 || n == 6 ? outside : panel)).ToArray();
@@ -91,17 +91,18 @@ namespace PooPride.Host
 		}
 
 		// the header's coins and colognes, and the dialog
-		static void Hud()
+		static Dialog Hud()
 		{
 			Make<PP>("PP");
 			Make<Colon>("Colon");
-			NewDialog();
+			return NewDialog();
 		}
 
-		static void NewDialog() => Own(Make<Dialog>("Dialog"));
+		static Dialog NewDialog() { var d = Make<Dialog>("Dialog"); Own(d); return d; }
 
 		static void Play()
 		{
+			NewDialog(); // first: its Start (the close) comes before the survival check that may open it at load
 			var data = ExcelData.Load();
 			var player = Racer("Player", data);
 			var enemy = Racer("Enemy", data);
@@ -157,7 +158,6 @@ namespace PooPride.Host
 			Button<HaikeiTap>("HaikeiTap").p = player;
 			Own(Go("AreaClear", null, typeof(Animator), typeof(Renderer), typeof(BoxCollider), typeof(AreaClear)).GetComponent<AreaClear>());
 			Make<Sibuki>("Sibuki");
-			NewDialog();
 			Make<DebugEnemySelect>("DebugEnemySelect").GU = new GUISkin();
 		}
 
@@ -200,6 +200,9 @@ namespace PooPride.Host
 		{
 			var t = Make<PlayTutorial>("PlayTutorial");
 			t.Labeltap = Go("Labeltap", t.gameObject, typeof(UILabel));
+			t.fukidasi_ssa = Make<SsSprite>("fukidasi", t.gameObject);
+			t.fukidasi = t.fukidasi_ssa.gameObject;
+			t.label = Label("label", t.fukidasi); // the words are in the speech bubble
 			Own(t);
 			Make<DebugTutorial>("DebugTutorial").gu = new GUISkin();
 		}

@@ -35,24 +35,35 @@ public class Issue6_SurvivalTests
 		Assert.Contains("ColonLabel: 0", s);
 		Gacha(h);
 		Assert.True(Loaded(h, "e1 (additive)"));
-		PanelSpriteStudio.C.DebugWin = true; // the debug Win toggle
+		h.Run("gui\ngui Win"); // the debug tool's forced win
 		Until(h, () => Panel);
 		s = h.Show();
 		Assert.Contains("num: 32", s);
 		Assert.Contains("EnemyLeft: 32 opponents left", s);
 		h.Run("send SurvivalNext Home");
 		Assert.Contains("Label1: Would you like\\nto end the race?", h.Show());
-		h.Run("send Dialog OnNo\nsend SurvivalNext Continue\nwait 1");
+		h.Run("send Dialog OnNo");
+
+		// no crazy brakes and no colognes: the refill offers the shop, back from it the run goes on
+		Save.C.SetCrazy(-Save.C.GetCrazy());
+		h.Run("send SurvivalNext Continue");
+		Assert.Contains("Label1: No Crazy Brake.", h.Show());
+		h.Run("send Dialog OnYes");
+		Assert.Contains("Label1: Not enough\\ncologne.", h.Show());
+		h.Run("send Dialog OnYes\nwait 3\nsend BillingScreen OnBack\nwait 4");
+		s = h.Show();
+		Assert.StartsWith("scene Play", s);
+		Assert.Contains("Label1: No Crazy Brake.", s);
+		Assert.Contains("EnemyLeft: 32 opponents left", s);
+		h.Run("send Dialog OnNo\nwait 1");
 		Assert.True(Loaded(h, "e2 (additive)"));
 		Assert.False(CameraGacha.C.gameObject.activeSelf);
 
 		// the second one wins, taking the last life
-		PanelSpriteStudio.C.DebugWin = false;
 		LifeSave.C.SetLife(1 - LifeSave.C.GetLife());
-		Until(h, () => !Panel);
 		Until(h, () => Panel);
 		Assert.Equal(0, LifeSave.C.GetLife());
-		Assert.Contains("EnemyLeft: 32 opponents left", h.Show());
+		Assert.Contains("num: 32", h.Show());
 		h.Run("send SurvivalNext Continue");
 		Assert.Contains("Label1: Sorry!", h.Show());
 		h.Run("send Dialog OnYes");
@@ -71,8 +82,7 @@ public class Issue6_SurvivalTests
 	public void BeatingTheLastOneRunsTheEndingBackToTheTitle()
 	{
 		var h = Survival();
-		DebugEnemySelect.C.EnemyNo = 8; // the debug slider's "Boss": the 33rd comes next
-		PanelSpriteStudio.C.DebugWin = true;
+		h.Run("gui\ngui 8\ngui Win"); // the debug tools: next the boss (the 33rd), and a forced win
 		Gacha(h);
 		Until(h, () => Panel);
 		Assert.Contains("EnemyLeft: 1 opponents left", h.Show());
@@ -144,13 +154,6 @@ public class Issue6_SurvivalTests
 		Assert.Contains("Label1: Crazy Brake\\n\\nRestored!", h.Show());
 		h.Run("send Dialog OnBack\nwait 1");
 		Assert.Equal(before + 4, loads());
-
-		Save.C.SetCrazy(-5);
-		check.OnCheck();
-		h.Run("send Dialog OnYes");
-		Assert.Contains("Label1: Not enough\\ncologne.", h.Show());
-		h.Run("send Dialog OnYes\nwait 3");
-		Assert.StartsWith("scene Shop", h.Show());
 	}
 
 	[Fact]
