@@ -49,6 +49,9 @@ namespace PooPride.Host
 		static void StageSelect()
 		{
 			Hud();
+			var dialog = Engine.Objects.Last(g => g.name == "Dialog"); // closed as its Start leaves it, which would close what the home screen opens at load
+			dialog.GetComponent<Dialog>().enabled = false;
+			foreach (Transform t in dialog.transform) t.gameObject.SetActive(t.name == "Label1" || t.name == "Background");
 			var panel = Go("StageSelect", null, typeof(UIDraggablePanel), typeof(UICenterOnChild2));
 			var outside = Make<Transform>("pages_outside", null, false).gameObject;
 			var buttons = Enumerable.Range(0, 7).Select(n => Page(n, n == 0 || n == 6 ? outside : panel)).ToArray();
@@ -64,8 +67,7 @@ namespace PooPride.Host
 			book.gameObject.AddComponent<ButtonCompleteBook>();
 			GoScene("MyPooButton", SceneSelection.MyPoo);
 			GoScene("OptionButton", SceneSelection.Option);
-			Go("yajirusi_left", null, typeof(UISprite));
-			Go("yajirusi_right", null, typeof(UISprite));
+			foreach (var a in new[] { "yajirusi_left", "yajirusi_right" }) Go(a, null, typeof(UISprite)).GetComponent<UISprite>().spriteName = a;
 			var life = Make<HeaderLife>("HeaderLife");
 			Go("life_num", life.gameObject, typeof(UILabel), typeof(TweenScale)).GetComponent<UILabel>().text = "0";
 			life.RecoveryButton = Button<LifeButton>("LifeButton", null, "home_button_life").GetComponent<UISprite>();
@@ -98,7 +100,12 @@ namespace PooPride.Host
 			NewDialog();
 		}
 
-		static void NewDialog() => Own(Make<Dialog>("Dialog"));
+		static void NewDialog()
+		{
+			var d = Make<Dialog>("Dialog");
+			d.Timelabel = Go("Timelabel", d.gameObject, typeof(UILabel), typeof(TimeLabel)).GetComponent<UILabel>();
+			Own(d);
+		}
 
 		static void Play()
 		{

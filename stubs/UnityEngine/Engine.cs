@@ -29,7 +29,8 @@ namespace UnityEngine
 		public static Action<string> Output = Console.WriteLine;
 		public static event Action Tweens;
 		public static string Language = Environment.GetEnvironmentVariable("LANG") ?? "";
-		public static System.DateTime Now => start.AddSeconds(clock);
+		public static System.TimeSpan ClockOffset; // the phone's clock set on by the host or a test (time while the game was closed); Reset keeps it
+		public static System.DateTime Now => start.AddSeconds(clock) + ClockOffset;
 		public static IEnumerable<GameObject> Objects => all.Where(g => !g.asset).ToList();
 
 		public static void RegisterScene(string name, Action build) => scenes[name] = build;
