@@ -49,7 +49,8 @@ namespace PooPride.Host
 		static void StageSelect()
 		{
 			Hud();
-			var dialog = Engine.Objects.Last(g => g.name == "Dialog"); // closed as its Start leaves it, which would close what the home screen opens at load
+			// the dialog starts as its Start leaves it, with that script off: its Start would close the dialog the home screen opens at load
+			var dialog = Engine.Objects.Last(g => g.name == "Dialog");
 			dialog.GetComponent<Dialog>().enabled = false;
 			foreach (Transform t in dialog.transform) t.gameObject.SetActive(t.name == "Label1" || t.name == "Background");
 			var panel = Go("StageSelect", null, typeof(UIDraggablePanel), typeof(UICenterOnChild2));
