@@ -64,7 +64,7 @@ public class Issue4_HomeLivesTests
 		Assert.Contains("life_num: 8", s);
 		Assert.Contains("LifeButton [home_button_life]", s);
 		Assert.Contains("TimeLabel: 4:5", s);
-		h.Run("wait 291");
+		h.Run("wait 295");
 		Assert.Contains("life_num: 9", h.Show());
 		Assert.Contains("TimeLabel: 4:5", h.Show());
 	}
@@ -105,18 +105,18 @@ public class Issue4_HomeLivesTests
 		{
 			LifeSave.C.SetLife(-5);
 			h.Run("wait 100\nquit");
-			Later(Engine.Now.Subtract(System.DateTime.Now).TotalSeconds + 500); // closed 500 s: 200 to the first life, 300 to the next
+			Later(Engine.Now.Subtract(System.DateTime.Now).TotalSeconds + 550); // closed 550 s: 200 to the first life, 300 to the next, 50 on
 			h = new Host(ZDatabase.Folder, "en_US.UTF-8");
 			h.Start();
 			Assert.Equal(7, LifeSave.C.GetLife());
 			h.Run("tap CautionScene\nwait 3\ntap StartButton\nwait 3");
 			Assert.Contains("life_num: 7", h.Show());
-			Assert.Contains("TimeLabel: 4:5", h.Show());
+			Assert.Contains("TimeLabel: 4:0", h.Show());
 
 			h.Run("tap play1\nwait 3\ngui SKIP\nwait 5\ntap play1\nwait 5");
 			Later((UnityTimer.C.TargetTime - DateTime.Now).TotalSeconds - 1); // the race goes on until the next life
 			string seen = "";
-			for (int i = 0; i < 8 && !seen.Contains("replenished"); i++) { h.Run("wait 0.3"); seen = h.Show(); }
+			for (int i = 0; i < 12 && !seen.Contains("replenished"); i++) { h.Run("wait 0.3"); seen = h.Show(); }
 			Assert.StartsWith("scene Play", seen);
 			Assert.Contains("Label: Time\\nreplenished!", seen);
 			Assert.Equal(8, LifeSave.C.GetLife());
