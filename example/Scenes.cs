@@ -48,15 +48,9 @@ namespace PooPride.Host
 
 		static void StageSelect()
 		{
-<<<<<<< HEAD
-			Hud();
-			// the dialog starts as its Start leaves it, with that script off: its Start would close the dialog the home screen opens at load
-			var dialog = Engine.Objects.Last(g => g.name == "Dialog");
-			dialog.GetComponent<Dialog>().enabled = false;
+			var dialog = Hud();
+			dialog.enabled = false; // saved unchecked: its Start (the close) would shut the dialog the home opens at load; its parts start as that Start leaves them
 			foreach (Transform t in dialog.transform) t.gameObject.SetActive(t.name == "Label1" || t.name == "Background");
-=======
-			Hud().enabled = false; // saved unchecked: its Start (the close) would shut the dialog the home opens at load
->>>>>>> main
 			var panel = Go("StageSelect", null, typeof(UIDraggablePanel), typeof(UICenterOnChild2));
 			var outside = Make<Transform>("pages_outside", null, false).gameObject;
 			var buttons = Enumerable.Range(0, 7).Select(n => Page(n, n == 0 || n == 6 ? outside : panel)).ToArray();
@@ -105,16 +99,13 @@ namespace PooPride.Host
 			return NewDialog();
 		}
 
-<<<<<<< HEAD
-		static void NewDialog()
+		static Dialog NewDialog()
 		{
 			var d = Make<Dialog>("Dialog");
 			d.Timelabel = Go("Timelabel", d.gameObject, typeof(UILabel), typeof(TimeLabel)).GetComponent<UILabel>();
 			Own(d);
+			return d;
 		}
-=======
-		static Dialog NewDialog() { var d = Make<Dialog>("Dialog"); Own(d); return d; }
->>>>>>> main
 
 		static void Play()
 		{
