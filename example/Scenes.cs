@@ -48,7 +48,9 @@ namespace PooPride.Host
 
 		static void StageSelect()
 		{
-			Hud().enabled = false; // saved unchecked: its Start (the close) would shut the dialog the home opens at load
+			var dialog = Hud();
+			dialog.enabled = false; // saved unchecked: its Start (the close) would shut the dialog the home opens at load; its parts start as that Start leaves them
+			foreach (Transform t in dialog.transform) t.gameObject.SetActive(t.name == "Label1" || t.name == "Background");
 			var panel = Go("StageSelect", null, typeof(UIDraggablePanel), typeof(UICenterOnChild2));
 			var outside = Make<Transform>("pages_outside", null, false).gameObject;
 			var buttons = Enumerable.Range(0, 7).Select(n => Page(n, n == 0 || n == 6 ? outside : panel)).ToArray();
@@ -64,8 +66,7 @@ namespace PooPride.Host
 			book.gameObject.AddComponent<ButtonCompleteBook>();
 			GoScene("MyPooButton", SceneSelection.MyPoo);
 			GoScene("OptionButton", SceneSelection.Option);
-			Go("yajirusi_left", null, typeof(UISprite));
-			Go("yajirusi_right", null, typeof(UISprite));
+			foreach (var a in new[] { "yajirusi_left", "yajirusi_right" }) Go(a, null, typeof(UISprite)).GetComponent<UISprite>().spriteName = a;
 			var life = Make<HeaderLife>("HeaderLife");
 			Go("life_num", life.gameObject, typeof(UILabel), typeof(TweenScale)).GetComponent<UILabel>().text = "0";
 			life.RecoveryButton = Button<LifeButton>("LifeButton", null, "home_button_life").GetComponent<UISprite>();
@@ -98,7 +99,13 @@ namespace PooPride.Host
 			return NewDialog();
 		}
 
-		static Dialog NewDialog() { var d = Make<Dialog>("Dialog"); Own(d); return d; }
+		static Dialog NewDialog()
+		{
+			var d = Make<Dialog>("Dialog");
+			d.Timelabel = Go("Timelabel", d.gameObject, typeof(UILabel), typeof(TimeLabel)).GetComponent<UILabel>();
+			Own(d);
+			return d;
+		}
 
 		static void Play()
 		{
