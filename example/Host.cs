@@ -30,6 +30,7 @@ namespace PooPride.Host
 			ZDatabase.Reload();
 			if (language != null) Engine.Language = language;
 			Engine.Compose(Persistent);
+			foreach (Transform t in BGM.C.transform) t.GetComponent<AudioSource>().loop = true; // music loops, as set in Unity's inspector
 			Engine.Compose(Resources);
 			Scenes();
 			Application.LoadLevel("Caution");
@@ -53,7 +54,7 @@ namespace PooPride.Host
 			var w = line.Split((char[])null, StringSplitOptions.RemoveEmptyEntries);
 			if (w.Length == 0) return true;
 			GameObject g = w.Length > 1 && w[0] != "gui" && w[0] != "wait" ? Find(w[1]) : null;
-			switch (w.Length > 1 || w[0] == "show" || w[0] == "quit" ? w[0] : "")
+			switch (w.Length > 1 || w[0] == "show" || w[0] == "quit" || w[0] == "gui" ? w[0] : "")
 			{
 				case "tap": if (g) { Press(g, true); Press(g, false); Send(g, "OnClick"); Engine.Step(); } break;
 				case "press": if (g) { Press(g, true); Engine.Step(); } break;
@@ -185,7 +186,11 @@ namespace PooPride.Host
 				}
 				Atlas("10_Stage" + n + "_kusa");
 			}
-			Engine.RegisterResource("HeaderSurvival", new GameObject("HeaderSurvival"));
+			// the survival header that CameraGUI adds: the colognes and opponents left, and the panel after each race
+			var header = new GameObject("HeaderSurvival");
+			Own(Make<SurvivalNext>("SurvivalNext", header));
+			Own(Make<ColonSurvival>("ColonSurvival", header));
+			Engine.RegisterResource("HeaderSurvival", header);
 		}
 
 		static void Atlas(string name) => Engine.RegisterResource(name, Make<UIAtlas>(name).gameObject);

@@ -48,7 +48,9 @@ namespace PooPride.Host
 
 		static void StageSelect()
 		{
-			Hud();
+			var dialog = Hud();
+			dialog.enabled = false; // saved unchecked: its Start (the close) would shut the dialog the home opens at load; its parts start as that Start leaves them
+			foreach (Transform t in dialog.transform) t.gameObject.SetActive(t.name == "Label1" || t.name == "Background");
 			var panel = Go("StageSelect", null, typeof(UIDraggablePanel), typeof(UICenterOnChild2));
 			var outside = Make<Transform>("pages_outside", null, false).gameObject;
 			var buttons = Enumerable.Range(0, 7).Select(n => Page(n, n == 0 || n == 6 ? outside : panel)).ToArray();
@@ -64,8 +66,7 @@ namespace PooPride.Host
 			book.gameObject.AddComponent<ButtonCompleteBook>();
 			GoScene("MyPooButton", SceneSelection.MyPoo);
 			GoScene("OptionButton", SceneSelection.Option);
-			Go("yajirusi_left", null, typeof(UISprite));
-			Go("yajirusi_right", null, typeof(UISprite));
+			foreach (var a in new[] { "yajirusi_left", "yajirusi_right" }) Go(a, null, typeof(UISprite)).GetComponent<UISprite>().spriteName = a;
 			var life = Make<HeaderLife>("HeaderLife");
 			Go("life_num", life.gameObject, typeof(UILabel), typeof(TweenScale)).GetComponent<UILabel>().text = "0";
 			life.RecoveryButton = Button<LifeButton>("LifeButton", null, "home_button_life").GetComponent<UISprite>();
@@ -91,17 +92,24 @@ namespace PooPride.Host
 		}
 
 		// the header's coins and colognes, and the dialog
-		static void Hud()
+		static Dialog Hud()
 		{
 			Make<PP>("PP");
 			Make<Colon>("Colon");
-			NewDialog();
+			return NewDialog();
 		}
 
-		static void NewDialog() => Own(Make<Dialog>("Dialog"));
+		static Dialog NewDialog()
+		{
+			var d = Make<Dialog>("Dialog");
+			d.Timelabel = Go("Timelabel", d.gameObject, typeof(UILabel), typeof(TimeLabel)).GetComponent<UILabel>();
+			Own(d);
+			return d;
+		}
 
 		static void Play()
 		{
+			NewDialog(); // first: its Start (the close) comes before the survival check that may open it at load
 			var data = ExcelData.Load();
 			var player = Racer("Player", data);
 			var enemy = Racer("Enemy", data);
@@ -156,10 +164,7 @@ namespace PooPride.Host
 			heat.enabled = false;
 			Button<HaikeiTap>("HaikeiTap").p = player;
 			Own(Go("AreaClear", null, typeof(Animator), typeof(Renderer), typeof(BoxCollider), typeof(AreaClear)).GetComponent<AreaClear>());
-			Own(Make<SurvivalNext>("SurvivalNext"));
-			Make<ColonSurvival>("ColonSurvival");
 			Make<Sibuki>("Sibuki");
-			NewDialog();
 			Make<DebugEnemySelect>("DebugEnemySelect").GU = new GUISkin();
 		}
 
@@ -287,7 +292,7 @@ namespace PooPride.Host
 			Go("pic", e, typeof(UISprite), typeof(TweenAlpha));
 			var text = Go("text", e, typeof(TweenAlpha));
 			Label("yaku", text); Label("member", text);
-			Go("TheEnd", e, typeof(UISprite), typeof(TweenAlpha));
+			Go("TheEnd", e, typeof(UISprite), typeof(TweenAlpha)).GetComponent<UISprite>().spriteName = "ending_theend";
 		}
 	}
 }
