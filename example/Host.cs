@@ -161,9 +161,7 @@ namespace PooPride.Host
 			Make<Save>("Save"); Make<State>("State"); Make<LifeSave>("LifeSave"); Make<UnityTimer>("UnityTimer");
 			Make<Prize>("Prize");
 			Go("PrizeGet", null, typeof(BoxCollider), typeof(PrizeGet));
-			Make<SE>("SE");
-			var bgm = Make<BGM>("BGM").gameObject;
-			foreach (var n in new[] { "0", "1", "2", "3", "4", "5", "ending" }) Make<AudioSource>("BGM" + n, bgm).loop = true; // music tracks loop
+			Make<SE>("SE"); Make<BGM>("BGM");
 			var wipe = Go("CameraWipeout", null, typeof(Loading), typeof(CameraWipeout));
 			Make<SsSprite>("now_loading", wipe);
 			Make<Movie>("Movie"); Make<GPlayService>("GPlayService"); Make<CameraAspect>("CameraAspect"); Make<MaterialLib>("MaterialLib");
