@@ -120,7 +120,7 @@ public class Issue5_RaceTests
 		Assert.Equal(4, Save.C.GetCombo());
 	}
 
-	// behind the enemy: -1 life; over the edge: -2; both over: a draw, and the race starts again
+	// behind the enemy: -1 life; over the edge (not braking): -2; both over: a draw, and the race starts again
 	[Fact]
 	public void TheJudgeTakesLivesOrCallsADraw()
 	{
@@ -129,7 +129,8 @@ public class Issue5_RaceTests
 		Judge(h, 11000, 11300);
 		Assert.Equal((9, 0), (LifeSave.C.GetLife(), Save.C.GetCombo()));
 		Again();
-		Judge(h, 12100, 11300);
+		Until(() => Sibuki.C.sibuki.gameObject.activeSelf); // no brake: over the edge, the splash
+		h.Run("wait 5");
 		Assert.Equal(7, LifeSave.C.GetLife());
 		Again();
 		Judge(h, 12100, 12100);
