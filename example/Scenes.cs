@@ -197,7 +197,7 @@ namespace PooPride.Host
 			Button<result_icon_facebook>("result_icon_facebook", result, "result_icon_facebook");
 			Button<result_icon_twitter>("result_icon_twitter", result, "result_icon_twitter");
 			Go("VIDEO_Share", result, typeof(BoxCollider), typeof(UIButton), typeof(VideoShere));
-			Button<Transform>("result_button_home", result, "result_button_home");
+			Button<ButtonGoScene>("result_button_home", result, "result_button_home").go = SceneSelection.StageSelect;
 			Go("compbook_charaget", result, typeof(SsSprite), typeof(UserdataCompBook));
 			Make<SsSprite>("compbook_charaget_hikari", result);
 			Go("ResultCombo", result, typeof(UILabel), typeof(ResultCombo));

@@ -189,7 +189,7 @@ public class Issue5_RaceTests
 	}
 
 	[Fact]
-	public void TheResultSharesAndItsAdFillsTheLives()
+	public void TheResultSharesFillsTheLivesByTheAdAndGoesHome()
 	{
 		var h = Race();
 		Save.C.SetVideoRecSwitch(true);
@@ -209,6 +209,8 @@ public class Issue5_RaceTests
 		Assert.Contains("show ad", h.Output);
 		Assert.Equal(10, LifeSave.C.GetLife());
 		Assert.Contains("result_button_next", h.Show());
+		h.Run("tap result_button_home\nwait 5");
+		Assert.StartsWith("scene StageSelect", h.Show());
 	}
 
 	[Fact]
