@@ -225,4 +225,24 @@ public class Issue5_RaceTests
 		Until(() => CameraResult.C.gameObject.activeSelf);
 		Assert.Equal(1f, Time.timeScale);
 	}
+
+	// braking to reach the edge slowly: saved by luck (30 + 4 a level, of 100; here 70) it is girigiri, 3 stars and +2 lives
+	[Fact]
+	public void AnEdgeSaveGivesThreeStarsAndTwoLives()
+	{
+		var h = Race();
+		for (int i = 0; i < 10; i++) Save.C.SetLuckPlus1();
+		LifeSave.C.SetLife(-5);
+		Start(h);
+		int life = 0;
+		for (int x = 10850; !CameraResult.C.GiriGiriBonus && x < 10950; x += 5)
+		{
+			if (x > 10850) Again();
+			life = LifeSave.C.GetLife();
+			Until(() => P.localPosition.x >= x);
+			h.Run("press BrakeNormal\nwait 10");
+		}
+		Assert.Equal(PanelSpriteStudio.C.gake_point, P.localPosition.x);
+		Assert.Equal((3, life + 2), (Save.C.GetEnemyStars(PanelSpriteStudio.C.Enemy.CharNo), LifeSave.C.GetLife()));
+	}
 }
