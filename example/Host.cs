@@ -82,7 +82,7 @@ namespace PooPride.Host
 			return true;
 		}
 
-		// the scene, then each active label's text and sprite's name by object name, and the music playing
+		// the scene, then each active label's text, sprite's name and animation by object name, and the music playing
 		public string Show()
 		{
 			var s = new StringBuilder("scene " + Application.loadedLevelName);
@@ -92,6 +92,7 @@ namespace PooPride.Host
 				var sprite = g.GetComponent<UISprite>();
 				if (label != null && label.enabled && label.text != "") s.Append("\n  " + g.name + ": " + label.text.Replace("\n", "\\n"));
 				if (sprite != null && sprite.enabled && sprite.spriteName != "") s.Append("\n  " + g.name + " [" + sprite.spriteName + "]");
+				if (g.GetComponent<SsSprite>() is SsSprite a && a.Animation.name != g.name) s.Append("\n  " + g.name + " <" + a.Animation.name + ">");
 			}
 			if (BGM.C)
 				foreach (Transform t in BGM.C.transform)

@@ -1,5 +1,6 @@
 using System.Linq;
 using PooPride.Host;
+using UnityEngine;
 using Xunit;
 
 // MyPoo: the tutorial, customising brake/speed/luck, evolving, refilling the crazy brakes
@@ -154,6 +155,41 @@ public class Issue8_MyPooTests
 		h.Run("send Dialog OnYes\nwait 3");
 		Assert.StartsWith("scene Shop", h.Show());
 		Assert.Equal(3, Save.C.GetBrake());
+	}
+
+	// the next race reads the levels: Speed starts it faster, Brake brakes harder, Luck saves more at the edge
+	[Fact]
+	public void TheRaisedLevelsChangeTheNextRace()
+	{
+		var (run, slow, x) = Race(0, 0);
+		Assert.Equal(PanelSpriteStudio.C.gake_point + 5, x); // over the edge: the draw (35) is above 30
+		var (run10, slow10, _) = Race(10, 0);
+		Assert.True(run10 > 1.5f * run && slow10 > 2 * slow, $"run {run} -> {run10}, braking {slow} -> {slow10}");
+		Assert.Equal(PanelSpriteStudio.C.gake_point, Race(0, 10).x); // saved: 35 is within 30 + 4 x 10
+	}
+
+	// a race after raising the levels: the metres run in the first second, the speed the brake takes in a frame,
+	// where the player ends when braking at 10875 (the edge's luck draw is the first of seed 1)
+	static (float run, float slow, float x) Race(int speedBrake, int luck)
+	{
+		var h = Game.Home();
+		for (int i = 0; i < speedBrake; i++) { Save.C.SetSpeedPlus1(); Save.C.SetBrakePlus1(); }
+		for (int i = 0; i < luck; i++) Save.C.SetLuckPlus1();
+		Save.C.SetVirginPlay();
+		UnityEngine.Random.seed = 1;
+		h.Run("tap play1\nwait 9");
+		var p = PanelSpriteStudio.C.Player.transform;
+		for (int i = 0; i < 10 && PanelSpriteStudio.C.Enemy.transform.localPosition.x < 0; i++) h.Run("drag gacha_lever 100 0\nwait 5");
+		float Step() { float a = p.localPosition.x; UnityEngine.Random.seed = 1; Engine.Step(); return p.localPosition.x - a; }
+		while (p.localPosition.x <= CameraView.C.LinePoint) Step();
+		float start = p.localPosition.x;
+		h.Run("wait 1");
+		float run = p.localPosition.x - start;
+		while (p.localPosition.x < 10875) Step();
+		h.Run("press BrakeNormal");
+		float slow = Step() - Step();
+		for (int i = 0; i < 100; i++) Step();
+		return (run, slow, p.localPosition.x);
 	}
 
 	[Fact]
