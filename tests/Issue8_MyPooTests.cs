@@ -33,6 +33,7 @@ public class Issue8_MyPooTests
 	public void CustomisePaidInCoinsRaisesTheLevelAndShowsPlus1()
 	{
 		var h = MyPoo();
+		Assert.Contains("label: You can make\\ncustom changes", h.Show()); // the tutorial in English
 		h.Run("gui 1000Coins get\nsend MyPooScreen OnBrake");
 		Assert.Contains("Label1: Do you want to\\nuse your coins\\nor\\nyour cologne?", h.Show());
 		h.Run("send Dialog OnYes");
@@ -71,6 +72,7 @@ public class Issue8_MyPooTests
 		h.Run("send Dialog OnYes");
 		string s = h.Show();
 		Assert.Contains("EvoLevel: Lv.2", s);
+		Assert.Contains("Player <p2_wait_anime_1_ssa>", s);
 		Assert.Contains("PPLabel: 0", s);
 		Assert.DoesNotContain("Label1:", s);
 		Assert.Equal(2, Save.C.GetCurrentPlayer());

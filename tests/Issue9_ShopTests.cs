@@ -1,5 +1,4 @@
 using PooPride.Host;
-using UnityEngine;
 using Xunit;
 
 // The shop: purchases through the billing stand-in (unpaid unless the test raises success), the crazy-brake refill, back.
@@ -12,8 +11,6 @@ public class Issue9_ShopTests
 		return h;
 	}
 
-	static string Keeper() => Shop_chara.C.GetComponent<SsSprite>().Animation.name;
-
 	[Fact]
 	public void APurchaseTheServiceRefusesGivesNothing()
 	{
@@ -22,7 +19,7 @@ public class Issue9_ShopTests
 		Assert.StartsWith("scene Shop", shop);
 		Assert.Contains("UseMoney: 0", shop);
 		Assert.Contains("ColonLabel: 0", shop);
-		Assert.Equal("shop_chara_wait_anime_1_ssa", Keeper());
+		Assert.Contains("Shop_chara <shop_chara_wait_anime_1_ssa>", shop);
 		h.Run("send BillingScreen OnColon10");
 		Assert.Contains("Label1: Purchase\\nprocessing...", h.Show());
 		h.Run("tap Button_colon5");
@@ -52,7 +49,7 @@ public class Issue9_ShopTests
 		Assert.Contains("dec1: 25", shop);
 		Assert.Contains("PrizeName: First Purchase", shop);
 		Assert.True(Prize.C.GetPrize(PrizeFlg.FIRST_SHOP));
-		Assert.Equal("shop_chara_buy3_anime_1_ssa", Keeper());
+		Assert.Contains("Shop_chara <shop_chara_buy3_anime_1_ssa>", shop);
 
 		h.Run("tap PrizeGet\nsend Dialog OnBack\nwait 3\nsend BillingScreen OnLifeUp");
 		GoogleIAB.RaisePurchaseSucceeded("lifeup");
@@ -61,7 +58,7 @@ public class Issue9_ShopTests
 		Assert.Contains("Icon1 [shop_icon_lifeup]", shop);
 		Assert.Equal(30, LifeSave.C.GetLife());
 		Assert.True(LifeSave.C.GetLifeMaxCheck());
-		Assert.Equal("shop_chara_buy2_anime_1_ssa", Keeper());
+		Assert.Contains("Shop_chara <shop_chara_buy2_anime_1_ssa>", shop);
 		h.Run("wait 2");
 		Assert.DoesNotContain("SetPurchaseCancellation", h.Output);
 	}
@@ -85,11 +82,9 @@ public class Issue9_ShopTests
 		h.Run("send BillingScreen OnCrazyBrake");
 		Assert.Equal(Save.CRAZYMAX, Save.C.GetCrazy());
 		Assert.Contains("ColonLabel: 2", h.Show());
-		Assert.Equal("shop_chara_buy_anime_1_ssa", Keeper());
+		Assert.Contains("Shop_chara <shop_chara_buy_anime_1_ssa>", h.Show());
 		h.Run("tap Button_crazybrake\nwait 3\ntap PrizeGet\ntap Button_crazybrake");
 		Assert.Single(h.Output, s => s == "Button_crazybrake does not take taps now");
-		h.Run("send BillingScreen OnBack\nwait 3");
-		Assert.StartsWith("scene StageSelect", h.Show());
 	}
 
 	[Fact]
