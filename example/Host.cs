@@ -90,7 +90,7 @@ namespace PooPride.Host
 				var label = g.GetComponent<UILabel>();
 				var sprite = g.GetComponent<UISprite>();
 				if (label != null && label.text != "") s.Append("\n  " + g.name + ": " + label.text.Replace("\n", "\\n"));
-				if (sprite != null && sprite.spriteName != "") s.Append("\n  " + g.name + " [" + sprite.spriteName + "]");
+				if (sprite != null && sprite.spriteName != "") s.Append("\n  " + g.name + " [" + sprite.spriteName + "]" + (sprite.color.r + sprite.color.g + sprite.color.b == 0 ? " black" : ""));
 			}
 			if (BGM.C)
 				foreach (Transform t in BGM.C.transform)

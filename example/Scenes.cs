@@ -232,7 +232,7 @@ namespace PooPride.Host
 			Label("CharaCount", comp);
 			Label("PrizeList", Go("PrizePage", s));
 			Label("EnemyNo", enemy); Label("Coment", enemy);
-			Go("Boss", enemy); Go("Name", enemy, typeof(UISprite)); Go("type", enemy, typeof(UISprite));
+			Make<UISprite>("Boss", enemy).spriteName = "compbook_boss"; Go("Name", enemy, typeof(UISprite)); Go("type", enemy, typeof(UISprite));
 			Go("ssp", enemy, typeof(SsSprite), typeof(UserdataLeftPage));
 			for (int i = 0; i < 34; i++)
 			{
@@ -241,12 +241,21 @@ namespace PooPride.Host
 				c.SpriteNo = sprites[i];
 				c.Boss = i % 8 == 7 || i >= 32;
 				c.type = (CompBookType)"absl".IndexOf(types[i]);
-				c.New = Go("New", c.gameObject);
+				c.Stars = Enumerable.Range(0, 3).Select(k => Make<UISprite>("Stars" + k, c.gameObject)).ToArray();
+				c.New = NewMark(c.gameObject);
 			}
 			var chara = Button<ButtonChara>("ButtonChara", null, "compbook_tab_chara");
-			chara.NEW = Go("NEW", chara.gameObject);
+			chara.NEW = NewMark(chara.gameObject);
 			var prize = Button<ButtonPrize>("ButtonPrize", null, "compbook_tab_prize");
-			prize.NEW = Go("NEW", prize.gameObject);
+			prize.NEW = NewMark(prize.gameObject);
+		}
+
+		// the NEW mark on a book entry, a tab or a button
+		static GameObject NewMark(GameObject parent)
+		{
+			var m = Make<UISprite>("NEW", parent);
+			m.spriteName = "compbook_new";
+			return m.gameObject;
 		}
 
 		static void Shop()
@@ -262,7 +271,7 @@ namespace PooPride.Host
 
 		static void Option()
 		{
-			Make<OptionScreen>("OptionScreen");
+			var option = Make<OptionScreen>("OptionScreen");
 			var rec = Button<EveryPlayRec>("EveryPlayRec", null, "switch_on"); rec.bg = rec.GetComponent<UISprite>();
 			var hi = Button<HiSpeedButton>("HiSpeedButton"); hi.bg = hi.GetComponent<UISprite>();
 			var low = Button<LowSpeedButton>("LowSpeedButton"); low.bg = low.GetComponent<UISprite>();
@@ -273,6 +282,9 @@ namespace PooPride.Host
 			GoScene("ButtonCredit", SceneSelection.Credit);
 			GoScene("ButtonHelp", SceneSelection.HelpPage);
 			GoScene("ButtonHome", SceneSelection.StageSelect);
+			var prize = Button<ButtonGoScene>("ButtonPrize", null, "buttonprize");
+			prize.go = SceneSelection.CompPrize;
+			option.NEW = NewMark(prize.gameObject);
 		}
 
 		static void Ending()
