@@ -1,0 +1,164 @@
+using System.Linq;
+using System.Text.RegularExpressions;
+using GooglePlayGames;
+using PooPride.Host;
+using UnityEngine;
+using Xunit;
+
+// The complete book (enemies, prizes) and the prizes' rules.
+public class Issue10BookPrizeTests
+{
+	const string Met = @"chara(\d+) \[compbook_chara_e\d+\]\n  Stars0 \[compbook_rank_on_small\]\n";
+
+	static bool Active(string name) => Engine.Objects.Any(g => g.name == name && g.activeInHierarchy);
+
+	// a race from home won with the debug menu's forced win (DebugEnemySelect), the gacha pulled until the enemy comes
+	static void WonRace(Host h)
+	{
+		h.Run("tap play1\nwait 9");
+		Engine.ClickGui(""); Engine.Step(); Engine.ClickGui("  Win"); Engine.Step();
+		for (int i = 0; i < 5 && Active("gacha_lever"); i++) h.Run("drag gacha_lever 100 0\nwait 8");
+		h.Run("press BrakeNormal\nwait 2\nrelease BrakeNormal\nwait 10\nsend GameMaster OnGoHome\nwait 5");
+	}
+
+	static string Anime(string name) => Engine.Objects.First(g => g.name == name).GetComponent<SsSprite>().Animation.name;
+
+	[Fact]
+	public void TheBookAfterTwoWonRacesShowsBothEnemiesAndNewOnTheNewOne()
+	{
+		var h = Game.Home();
+		UnityEngine.Random.seed = 1;
+		h.Run("tap play1\nwait 9\ngui SKIP\nwait 5");
+		WonRace(h);
+		Assert.Equal(1, Save.C.GetEnemyAll());
+		h.Run("tap CompBook\nwait 3");
+		string book = h.Show();
+		Assert.Contains("CharaCount: 1/34", book);
+		var first = Regex.Match(book, Met + "  NEW \\[compbook_new\\]");
+		Assert.True(first.Success, book);
+		Assert.Equal(33, Regex.Matches(book, @"chara\d+ \[compbook_chara_e\d+\] black").Count);
+
+		// its page: number, name, type, stars, its animation; the NEW mark goes
+		string n = first.Groups[1].Value;
+		h.Run("tap chara" + n + "\nwait 1");
+		string page = h.Show();
+		Assert.Contains("EnemyNo: " + n, page);
+		Assert.Matches(@"Name \[compbook_name_e\d+\]", page);
+		Assert.Matches(@"type \[compbook_type_\w+\]", page);
+		Assert.Contains("Stars0 [compbook_rank_on]\n  Stars1 [compbook_rank_off]\n  Stars2 [compbook_rank_off]", page);
+		Assert.Contains("Coment: Win with 2 stars", page);
+		Assert.Matches(@"e\d+_wait_anime_1_ssa", Anime("ssp"));
+		Assert.DoesNotMatch(Met + "  NEW", page);
+		h.Run("send CompBookScreen OnBack\nwait 3");
+		Assert.StartsWith("scene StageSelect", h.Show());
+
+		for (int i = 0; i < 4 && Save.C.GetEnemyAll() < 2; i++) WonRace(h);
+		h.Run("tap CompBook\nwait 3");
+		book = h.Show();
+		Assert.Contains("CharaCount: 2/34", book);
+		Assert.Equal(2, Regex.Matches(book, Met).Count);
+		var news = Regex.Matches(book, Met + "  NEW \\[compbook_new\\]");
+		Assert.Single(news);
+		Assert.NotEqual(n, news[0].Groups[1].Value);
+	}
+
+	[Fact]
+	public void TheEnemyPageShowsTheStarsTheBossMarkAndTheWholeAnimation()
+	{
+		var h = Game.Home();
+		Save.C.SetEnemyStars_Area(7, 3);	// area 1's boss (e5), 3 stars
+		Save.C.SetEnemyStars_Area(1, 2);
+		h.Run("tap CompBook\nwait 3");
+		string book = h.Show();
+		Assert.Contains("chara8 [compbook_chara_e5]\n  Stars0 [compbook_rank_on_small]\n  Stars1 [compbook_rank_on_small]\n  Stars2 [compbook_rank_on_small]\n", book);
+		Assert.Contains("chara2 [compbook_chara_e2]\n  Stars0 [compbook_rank_on_small]\n  Stars1 [compbook_rank_on_small]\n  chara3", book);
+		Assert.Contains("chara1 [compbook_chara_e1] black", book);
+		h.Run("tap chara3\nwait 1");
+		Assert.DoesNotContain("EnemyNo", h.Show());	// an enemy not met opens nothing
+		h.Run("tap chara8\nwait 1");
+		string page = h.Show();
+		Assert.Contains("Boss [compbook_boss]", page);
+		Assert.Contains("Coment: Complete!", page);
+		Assert.Contains("type [compbook_type_brake]", page);
+		Assert.Contains("Stars0 [compbook_rank_on]\n  Stars1 [compbook_rank_on]\n  Stars2 [compbook_rank_on]", page);
+		Assert.Equal("e5_wait_anime_1_ssa", Anime("ssp"));
+		h.Run("wait 7");	// three waits, then it runs, then its victory pose
+		Assert.Equal("e5_run_anime_1_ssa", Anime("ssp"));
+		h.Run("wait 12");
+		Assert.Equal("e5_win_anime_1_ssa", Anime("ssp"));
+		h.Run("tap chara2\nwait 1");
+		Assert.DoesNotContain("Boss [compbook_boss]", h.Show());
+	}
+
+	[Fact]
+	public void ThePrizePageListsThePrizesWithNewUntilSeenAndEachCallerOpensItsPage()
+	{
+		var h = Game.Home();
+		Prize.C.SetPrizeCounter(PrizeFlg.WIN_COUNT1);
+		h.Run("tap OptionButton\nwait 3");
+		Assert.Contains("ButtonPrize [buttonprize]\n  NEW [compbook_new]", h.Show());
+		h.Run("tap ButtonPrize\nwait 3");
+		string list = h.Show();
+		Assert.Equal(18, Regex.Matches(list, "[★☆] ").Count);
+		Assert.Contains("★ First Win NEW!\\n☆ All Pride Stars\\n", list);
+		Assert.DoesNotContain("CharaCount", list);
+		Assert.DoesNotContain("NEW [compbook_new]", list);	// the prize tab's NEW cleared
+		h.Run("tap ButtonChara\nwait 1\ntap ButtonPrize\nwait 1");
+		Assert.Contains("★ First Win\\n", h.Show());
+		h.Run("send CompBookScreen OnBack\nwait 3");
+		string option = h.Show();
+		Assert.StartsWith("scene Option", option);
+		Assert.DoesNotContain("NEW", option);
+
+		// from home the book opens on the enemies, and back goes home
+		Save.C.SetCharaTabNew(true);
+		h.Run("tap ButtonHome\nwait 3");
+		Assert.Equal("compbook_button_home_anime_1_ssa", Anime("CompBook"));	// the book button's NEW animation
+		h.Run("tap CompBook\nwait 3");
+		string book = h.Show();
+		Assert.Contains("CharaCount: 0/34", book);
+		Assert.DoesNotContain("PrizeList", book);
+		Assert.False(Save.C.GetCharaTabNew());
+		h.Run("send CompBookScreen OnBack\nwait 3");
+		Assert.StartsWith("scene StageSelect", h.Show());
+		Assert.Equal("compbook_button_get_anime_1_ssa", Anime("CompBook"));
+	}
+
+	[Fact]
+	public void APrizeIsWonOnceAtItsGoalWithOnePopupAndALossResetsTheStreak()
+	{
+		var h = Game.Home();
+		for (int i = 0; i < 4; i++) Prize.C.SetPrizeCounter(PrizeFlg.WIN_COUNT5);
+		Prize.C.Show(PrizeFlg.WIN_COUNT5);
+		Assert.False(Prize.C.GetPrize(PrizeFlg.WIN_COUNT5));
+		Assert.False(Active("PrizeGet"));
+		Prize.C.SetPrizeCounter(PrizeFlg.WIN_COUNT5);
+		Assert.True(Prize.C.GetPrize(PrizeFlg.WIN_COUNT5) && Prize.C.GetPrizeNew(PrizeFlg.WIN_COUNT5) && Prize.C.GetPrizeTabNew());
+		Assert.Equal(100, PlayGamesPlatform.Instance.Achievements["ACHIEVEMENT_ID_WIN_COUNT5"]);
+
+		// the popup, once; a second prize waits for the first to be closed
+		Prize.C.SetPrizeCounter(PrizeFlg.FIRST_SHOP);
+		Prize.C.Show(PrizeFlg.WIN_COUNT5);
+		Prize.C.Show(PrizeFlg.WIN_COUNT5);
+		Prize.C.Show(PrizeFlg.FIRST_SHOP);
+		Engine.Step();
+		Assert.Contains("PrizeName: 5 Wins in a Row\n  PrizeIcon [prize_icon_win_count5]", h.Show());
+		h.Run("tap PrizeGet");
+		Assert.Contains("PrizeName: First Purchase", h.Show());
+		h.Run("tap PrizeGet");
+		Assert.False(Active("PrizeGet"));
+
+		// counted past the goal, it is not won again
+		Prize.C.SetPrizeNew(PrizeFlg.WIN_COUNT5, false);
+		for (int i = 0; i < 5; i++) Prize.C.SetPrizeCounter(PrizeFlg.WIN_COUNT5);
+		Prize.C.Show(PrizeFlg.WIN_COUNT5);
+		Assert.False(Prize.C.GetPrizeNew(PrizeFlg.WIN_COUNT5));
+		Assert.False(Active("PrizeGet"));
+
+		// a lost race's result resets the streaks: 9 wins, a loss, 1 win are no 10 in a row
+		for (int i = 0; i < 9; i++) Prize.C.SetPrizeCounter(PrizeFlg.WIN_COUNT10);
+		Prize.C.ResetWin5_10Count();
+		Prize.C.SetPrizeCounter(PrizeFlg.WIN_COUNT10);
+		Assert.False(Prize.C.GetPrize(PrizeFlg.WIN_COUNT10));
+	}
+}
