@@ -63,16 +63,21 @@ public class Issue10BookPrizeTests
 	}
 
 	[Fact]
-	public void TheEnemyPageShowsTheStarsTheBossMarkAndTheWholeAnimation()
+	public void TheBookShowsEachEnemysStarsAndNewAndItsPageTheBossMarkAndTheWholeAnimation()
 	{
 		var h = Game.Home();
 		Save.C.SetEnemyStars_Area(7, 3);	// area 1's boss (e5), 3 stars
 		Save.C.SetEnemyStars_Area(1, 2);
+		Save.C.SetAreaNo(6);	// the secret area's enemy, won as the result does: stars and NEW
+		Save.C.SetEnemyStars_Area(0, 1);
+		Save.C.SetNewEnemyTrue(0);
+		Save.C.SetAreaNo(1);
 		h.Run("tap CompBook\nwait 3");
 		string book = h.Show();
 		Assert.Contains("chara8 [compbook_chara_e5]\n  Stars0 [compbook_rank_on_small]\n  Stars1 [compbook_rank_on_small]\n  Stars2 [compbook_rank_on_small]\n", book);
 		Assert.Contains("chara2 [compbook_chara_e2]\n  Stars0 [compbook_rank_on_small]\n  Stars1 [compbook_rank_on_small]\n  chara3", book);
 		Assert.Contains("chara1 [compbook_chara_e1] black", book);
+		Assert.Contains("chara34 [compbook_chara_e34]\n  Stars0 [compbook_rank_on_small]\n  NEW [compbook_new]", book);
 		h.Run("tap chara3\nwait 1");
 		Assert.DoesNotContain("EnemyNo", h.Show());	// an enemy not met opens nothing
 		h.Run("tap chara8\nwait 1");

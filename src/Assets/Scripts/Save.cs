@@ -586,7 +586,7 @@ public class Save : MonoBehaviour
 
 	public void SetNewEnemyTrue(int Enemy1_8)
 	{
-		int Enemy0_33 = area * 8 - 8 + Enemy1_8;
+		int Enemy0_33 = area == 6 ? 33 : area * 8 - 8 + Enemy1_8;
 		ZMonoSingleton<ZDatabase>.instance.WriteEnc( PooKey( Enemy0_33 + 1 ) + "New", true);
 	}
 	
