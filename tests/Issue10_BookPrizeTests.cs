@@ -30,6 +30,7 @@ public class Issue10BookPrizeTests
 		UnityEngine.Random.seed = 1;
 		h.Run("tap play1\nwait 9\ngui SKIP\nwait 5");
 		WonRace(h);
+		Assert.Contains("PrizeName: First Win", h.Show());	// the prize popup
 		Assert.Equal(1, Save.C.GetEnemyAll());
 		h.Run("tap CompBook\nwait 3");
 		string book = h.Show();
