@@ -18,7 +18,9 @@ public class Issue10BookPrizeTests
 		h.Run("tap play1\nwait 9");
 		Engine.ClickGui(""); Engine.Step(); Engine.ClickGui("  Win"); Engine.Step();
 		for (int i = 0; i < 5 && Active("gacha_lever"); i++) h.Run("drag gacha_lever 100 0\nwait 8");
-		h.Run("press BrakeNormal\nwait 2\nrelease BrakeNormal\nwait 10\nsend GameMaster OnGoHome\nwait 5");
+		h.Run("press BrakeNormal\nwait 2\nrelease BrakeNormal");
+		for (int i = 0; i < 20 && !Active("result_button_home"); i++) h.Run("wait 1");
+		h.Run("wait 3\nsend GameMaster OnGoHome\nwait 5");
 	}
 
 	static string Anime(string name) => Engine.Objects.First(g => g.name == name).GetComponent<SsSprite>().Animation.name;
