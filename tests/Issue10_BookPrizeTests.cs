@@ -15,8 +15,7 @@ public class Issue10BookPrizeTests
 	// a race from home won with the debug menu's forced win (DebugEnemySelect), the gacha pulled until the enemy comes
 	static void WonRace(Host h)
 	{
-		h.Run("tap play1\nwait 9");
-		Engine.ClickGui(""); Engine.Step(); Engine.ClickGui("  Win"); Engine.Step();
+		h.Run("tap play1\nwait 9\ngui\ngui Win");
 		for (int i = 0; i < 5 && Active("gacha_lever"); i++) h.Run("drag gacha_lever 100 0\nwait 8");
 		h.Run("press BrakeNormal\nwait 2\nrelease BrakeNormal");
 		for (int i = 0; i < 20 && !Active("result_button_home"); i++) h.Run("wait 1");
