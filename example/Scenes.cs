@@ -192,15 +192,17 @@ namespace PooPride.Host
 			r.Kami = Make<Transform>("Kami", result);
 			Button<result_button_next>("result_button_next", result, "result_button_next");
 			Button<next_clear>("result_button_next_Clear", result, "result_button_next");
-			Button<ResultButtonAd>("result_button_Ad", result, "result_button_ad");
+			Label("AdLabel", Button<ResultButtonAd>("result_button_Ad", result, "result_button_ad").gameObject);
 			Go("Compbook_button_get", result, typeof(BoxCollider), typeof(SsSprite), typeof(TweenPosition), typeof(Compbook_button_get));
 			Button<result_icon_facebook>("result_icon_facebook", result, "result_icon_facebook");
 			Button<result_icon_twitter>("result_icon_twitter", result, "result_icon_twitter");
 			Go("VIDEO_Share", result, typeof(BoxCollider), typeof(UIButton), typeof(VideoShere));
-			Button<Transform>("result_button_home", result, "result_button_home");
+			Button<ButtonGoScene>("result_button_home", result, "result_button_home").go = SceneSelection.StageSelect;
 			Go("compbook_charaget", result, typeof(SsSprite), typeof(UserdataCompBook));
 			Make<SsSprite>("compbook_charaget_hikari", result);
 			Go("ResultCombo", result, typeof(UILabel), typeof(ResultCombo));
+			var sorry = Go("Sorry", result); // the out-of-lives window
+			Go("window_life0", sorry, typeof(UISprite)); Go("moji_sorry", sorry, typeof(UISprite)); Label("Sorry_label", sorry);
 		}
 
 		static void TutorialPlay()
