@@ -91,8 +91,8 @@ namespace PooPride.Host
 				var label = g.GetComponent<UILabel>();
 				var sprite = g.GetComponent<UISprite>();
 				if (label != null && label.enabled && label.text != "") s.Append("\n  " + g.name + ": " + label.text.Replace("\n", "\\n"));
-				if (sprite != null && sprite.enabled && sprite.spriteName != "") s.Append("\n  " + g.name + " [" + sprite.spriteName + "]");
-				if (g.GetComponent<SsSprite>() is SsSprite a && a.Animation.name != g.name) s.Append("\n  " + g.name + " <" + a.Animation.name + ">");
+				if (sprite != null && sprite.enabled && sprite.spriteName != "") s.Append("\n  " + g.name + " [" + sprite.spriteName + "]" + (sprite.color.r + sprite.color.g + sprite.color.b == 0 ? " black" : ""));
+				if (g.GetComponent<SsSprite>() is SsSprite anim && anim.Animation.name != g.name) s.Append("\n  " + g.name + " <" + anim.Animation.name + ">");
 			}
 			if (BGM.C)
 				foreach (Transform t in BGM.C.transform)
