@@ -159,20 +159,21 @@ public class Issue8_MyPooTests
 		Assert.Equal(3, Save.C.GetBrake());
 	}
 
-	// the next race reads the levels: Speed starts it faster, Brake brakes harder, Luck saves more at the edge
+	// the next race reads the levels: Speed starts it faster, Brake brakes harder, Luck brings gacha items and saves at the edge
 	[Fact]
 	public void TheRaisedLevelsChangeTheNextRace()
 	{
-		var (run, slow, x) = Race(0, 0);
-		Assert.Equal(PanelSpriteStudio.C.gake_point + 5, x); // over the edge: the draw (35) is above 30
-		var (run10, slow10, _) = Race(10, 0);
+		var (run, slow, coins, x) = Race(0, 0);
+		Assert.Equal((0, PanelSpriteStudio.C.gake_point + 5), (coins, x)); // an enemy (draw 11); over the edge (35 > 30)
+		var (run10, slow10, _, _) = Race(10, 0);
 		Assert.True(run10 > 1.5f * run && slow10 > 2 * slow, $"run {run} -> {run10}, braking {slow} -> {slow10}");
-		Assert.Equal(PanelSpriteStudio.C.gake_point, Race(0, 10).x); // saved: 35 is within 30 + 4 x 10
+		var (_, _, coins10, x10) = Race(0, 10);
+		Assert.Equal((100, PanelSpriteStudio.C.gake_point), (coins10, x10)); // the item (10 of 1-90); saved (35 <= 30 + 4 x 10)
 	}
 
 	// a race after raising the levels: the metres run in the first second, the speed the brake takes in a frame,
-	// where the player ends when braking at 10875 (the edge's luck draw is the first of seed 1)
-	static (float run, float slow, float x) Race(int speedBrake, int luck)
+	// the coins of the first pull, where the player ends when braking at 10875; random draws: the first of a seed each frame
+	static (float run, float slow, int coins, float x) Race(int speedBrake, int luck)
 	{
 		var h = Game.Home();
 		for (int i = 0; i < speedBrake; i++) { Save.C.SetSpeedPlus1(); Save.C.SetBrakePlus1(); }
@@ -181,8 +182,14 @@ public class Issue8_MyPooTests
 		UnityEngine.Random.seed = 1;
 		h.Run("tap play1\nwait 9");
 		var p = PanelSpriteStudio.C.Player.transform;
-		for (int i = 0; i < 10 && PanelSpriteStudio.C.Enemy.transform.localPosition.x < 0; i++) h.Run("drag gacha_lever 100 0\nwait 5");
-		float Step() { float a = p.localPosition.x; UnityEngine.Random.seed = 1; Engine.Step(); return p.localPosition.x - a; }
+		int seed = 1, coins = Save.C.GetPoint();
+		Engine.Tweens += () => UnityEngine.Random.seed = seed;
+		seed = Enumerable.Range(1, 9999).First(s => new System.Random(s).Next(1, 101) == 11 && new System.Random(s).Next(1, 91) == 10);
+		h.Run("drag gacha_lever 100 0\nwait 5");
+		coins = Save.C.GetPoint() - coins;
+		seed = 1; // draws 35 of 11-110 at the edge
+		for (int i = 0; i < 3 && PanelSpriteStudio.C.Enemy.transform.localPosition.x < 0; i++) h.Run("drag gacha_lever 100 0\nwait 5");
+		float Step() { float a = p.localPosition.x; Engine.Step(); return p.localPosition.x - a; }
 		while (p.localPosition.x <= CameraView.C.LinePoint) Step();
 		float start = p.localPosition.x;
 		h.Run("wait 1");
@@ -190,8 +197,8 @@ public class Issue8_MyPooTests
 		while (p.localPosition.x < 10875) Step();
 		h.Run("press BrakeNormal");
 		float slow = Step() - Step();
-		for (int i = 0; i < 100; i++) Step();
-		return (run, slow, p.localPosition.x);
+		h.Run("wait 4");
+		return (run, slow, coins, p.localPosition.x);
 	}
 
 	[Fact]
