@@ -3,7 +3,7 @@ using PooPride.Host;
 using UnityEngine;
 using Xunit;
 
-// MyPoo: the tutorial, customising brake/speed/luck, evolving, refilling the crazy brakes
+// MyPoo: the tutorial, customising brake/speed/luck, evolving, refilling the crazy brakes, the levels in the next race
 public class Issue8_MyPooTests
 {
 	static Host MyPoo(string language = "en_US.UTF-8")

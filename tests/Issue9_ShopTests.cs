@@ -85,6 +85,8 @@ public class Issue9_ShopTests
 		Assert.Contains("Shop_chara <shop_chara_buy_anime_1_ssa>", h.Show());
 		h.Run("tap Button_crazybrake\nwait 3\ntap PrizeGet\ntap Button_crazybrake");
 		Assert.Single(h.Output, s => s == "Button_crazybrake does not take taps now");
+		h.Run("send BillingScreen OnBack\nwait 3"); // back past the shop that opened the shop again
+		Assert.StartsWith("scene StageSelect", h.Show());
 	}
 
 	[Fact]
