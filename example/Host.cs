@@ -82,7 +82,7 @@ namespace PooPride.Host
 			return true;
 		}
 
-		// the scene, then each active label's text, sprite's name and animation by object name, and the music playing
+		// the scene, then each active label's text, sprite's name (and fill) and animation by object name, and the music playing
 		public string Show()
 		{
 			var s = new StringBuilder("scene " + Application.loadedLevelName);
@@ -91,7 +91,7 @@ namespace PooPride.Host
 				var label = g.GetComponent<UILabel>();
 				var sprite = g.GetComponent<UISprite>();
 				if (label != null && label.enabled && label.text != "") s.Append("\n  " + g.name + ": " + label.text.Replace("\n", "\\n"));
-				if (sprite != null && sprite.enabled && sprite.spriteName != "") s.Append("\n  " + g.name + " [" + sprite.spriteName + "]" + (sprite.color.r + sprite.color.g + sprite.color.b == 0 ? " black" : ""));
+				if (sprite != null && sprite.enabled && sprite.spriteName != "") s.Append("\n  " + g.name + " [" + sprite.spriteName + "]" + (sprite.color.r + sprite.color.g + sprite.color.b == 0 ? " black" : "") + (sprite.fillAmount < 1 ? " " + Math.Round(sprite.fillAmount * 100) + "%" : ""));
 				if (g.GetComponent<SsSprite>() is SsSprite anim && anim.Animation.name != g.name) s.Append("\n  " + g.name + " <" + anim.Animation.name + ">");
 			}
 			if (BGM.C)

@@ -218,7 +218,8 @@ namespace PooPride.Host
 
 		static void MyPoo()
 		{
-			Make<MyPooScreen>("MyPooScreen");
+			var m = Make<MyPooScreen>("MyPooScreen");
+			(m.CrazyMeter = Make<UISprite>("CrazyMeter", m.gameObject)).spriteName = "mypoo_cb_meter";
 			Make<Confirmation>("Confirmation");
 			Own(Make<YellowDialog>("YellowDialog"));
 			var t = Make<MyPooTutorial>("MyPooTutorial");

@@ -112,10 +112,13 @@ public class Issue8_MyPooTests
 		Assert.Contains("Label1: No Crazy Brake. \\nDo you want to use", h.Show());
 		h.Run("send Dialog OnYes");
 		Assert.Contains("Would you like\\nto purchase?", h.Show());
+		Assert.Contains("CrazyMeter [mypoo_cb_meter] 0%", h.Show());
 		h.Run("send Dialog OnNo\ngui 5colon get\nsend MyPooScreen OnCrazyBrake\nsend Dialog OnYes");
 		Assert.Equal(5, Save.C.GetCrazy());
-		Assert.Contains("ColonLabel: 0", h.Show());
-		Assert.DoesNotContain("Label1:", h.Show());
+		string s = h.Show();
+		Assert.Contains("CrazyMeter [mypoo_cb_meter]\n", s); // full
+		Assert.Contains("ColonLabel: 0", s);
+		Assert.DoesNotContain("Label1:", s);
 	}
 
 	[Fact]
