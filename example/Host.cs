@@ -16,6 +16,8 @@ namespace PooPride.Host
 		public readonly List<string> Output = new List<string>();
 		public Action<string> Echo;
 		readonly string save, language;
+		double lead; // the phone clock's lead over the real clock, taken over from the last run (its waits)
+		static string ClockFile => Path.Combine(ZDatabase.Folder, "phone-clock");
 
 		// save: the save folder (default: ZDatabase's, from POOPRIDE_SAVE); language: like LANG (default: LANG)
 		public Host(string save = null, string language = null) { this.save = save; this.language = language; }
@@ -28,6 +30,7 @@ namespace PooPride.Host
 			Engine.Output = Print;
 			if (save != null) ZDatabase.Folder = save;
 			ZDatabase.Reload();
+			if (File.Exists(ClockFile)) Engine.ClockOffset += TimeSpan.FromSeconds(lead = Number(File.ReadAllText(ClockFile))); // the phone's clock runs on, never back
 			if (language != null) Engine.Language = language;
 			Engine.Compose(Persistent);
 			foreach (Transform t in BGM.C.transform) t.GetComponent<AudioSource>().loop = true; // music loops, as set in Unity's inspector
@@ -76,7 +79,11 @@ namespace PooPride.Host
 				case "gui": Engine.ClickGui(line.Substring(3).Trim().Replace("\\n", "\n")); Engine.Step(); break;
 				case "wait": Engine.Wait(Number(w[1])); break;
 				case "show": Print(Show()); break;
-				case "quit": Engine.Quit(); return false;
+				case "quit":
+					Engine.Quit();
+					Directory.CreateDirectory(ZDatabase.Folder);
+					File.WriteAllText(ClockFile, (lead + (Engine.Now - System.DateTime.Now - Engine.ClockOffset).TotalSeconds).ToString(CultureInfo.InvariantCulture));
+					return false;
 				default: Print("commands: tap|press|release NAME, drag NAME DX DY, send NAME METHOD [ARG], gui TEXT, wait SECONDS, show, quit"); break;
 			}
 			return true;

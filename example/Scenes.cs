@@ -104,6 +104,7 @@ namespace PooPride.Host
 			var d = Make<Dialog>("Dialog");
 			d.Timelabel = Go("Timelabel", d.gameObject, typeof(UILabel), typeof(TimeLabel)).GetComponent<UILabel>();
 			Own(d);
+			d.BackButton.spriteName = "dialog_button_back"; // the art's back button (the game sets only Yes/No)
 			return d;
 		}
 

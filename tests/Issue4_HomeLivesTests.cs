@@ -103,7 +103,7 @@ public class Issue4_HomeLivesTests
 		{
 			LifeSave.C.SetLife(-5);
 			h.Run("wait 100\nquit");
-			Later(Engine.Now.Subtract(System.DateTime.Now).TotalSeconds + 550); // closed 550 s: 200 to the first life, 300 to the next, 50 on
+			Later(550); // closed 550 s (the phone's clock keeps the run's waits): 200 to the first life, 300 to the next, 50 on
 			h = new Host(ZDatabase.Folder, "en_US.UTF-8");
 			h.Start();
 			Assert.Equal(7, LifeSave.C.GetLife());
