@@ -14,6 +14,8 @@ public class BootTest
 		var h = new Host(save, "en_US.UTF-8");
 		h.Start();
 		Assert.Contains("Label1: Although you can enjoy this application for free", h.Show());
+		h.Run("tap Cautionscene");
+		Assert.Equal("no active object named Cautionscene", h.Output[^1]); // a typo: a short message, the game goes on
 		h.Run("tap CautionScene\nwait 3");
 		string title = h.Show();
 		Assert.StartsWith("scene Title", title);
@@ -30,6 +32,8 @@ public class BootTest
 		h.Run("tap CautionScene\nwait 3\ntap StartButton\nwait 3");
 		Assert.StartsWith("scene StageSelect", h.Show());
 		Assert.Contains("load scene StageSelect", h.Output);
+		Assert.False(h.Run("quit"));
 		Directory.Delete(save, true);
+		Assert.Contains("Label1: このアプリは無料でお楽しみいただけますが", Game.New("ja_JP.UTF-8").Show());
 	}
 }

@@ -160,7 +160,8 @@ public class Issue4_HomeLivesTests
 		Assert.Contains("play2 [home_area2]", s);
 		Assert.Contains("home_areaname_1 [home_areaname_2]", s);
 		Assert.Contains("Area 1 cleared!\\nTell friends!", s);
-		h.Run("send Dialog OnNo");
+		h.Run("send Dialog OnYes\nsend Dialog OnNo");
+		Assert.Contains(h.Output, o => o.StartsWith("open URL https://twitter.com/intent/tweet") && o.Contains("Area%201%20cleared"));
 		Assert.Contains(h.Output, o => o.StartsWith("open URL https://www.facebook.com/sharer/sharer.php") && o.Contains("Area%201%20cleared"));
 		h.Run("send Dialog OnBack");
 		Assert.Contains("thank you", h.Show());
