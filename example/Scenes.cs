@@ -156,6 +156,7 @@ namespace PooPride.Host
 			Go("HeaderCombo", null, typeof(TweenPosition), typeof(HeaderCombo));
 			var recover = Make<game_icon_life_recover>("game_icon_life_recover");
 			Go("LifeLabel", recover.gameObject, typeof(UILabel), typeof(TweenScale)).GetComponent<UILabel>().text = "0";
+			Go("TimeLabel", recover.gameObject, typeof(UILabel), typeof(TimeLabel)); // the time beside GameMaster's "Until next Life"
 			Own(Go("Life_text_full", null, typeof(TweenScale), typeof(Life_text_full)).GetComponent<Life_text_full>());
 			At(Go("chara_goal_wait", null, typeof(SsSprite), typeof(BoxCollider), typeof(chara_goal_wait)), 11726).GetComponent<BoxCollider>().size = new Vector3(10, 2000, 1);
 			Go("latebrake_anime", null, typeof(SsSprite), typeof(latebrake_anime));

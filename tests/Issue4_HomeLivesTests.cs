@@ -118,6 +118,8 @@ public class Issue4_HomeLivesTests
 			Assert.StartsWith("scene Play", seen);
 			Assert.Contains("Label: Time\\nreplenished!", seen);
 			Assert.Equal(8, LifeSave.C.GetLife());
+			h.Run("wait 1");
+			Assert.Contains("TimeLabel: 4:5", h.Show()); // the race's header counts to the next one
 		}
 		finally { Engine.ClockOffset = System.TimeSpan.Zero; }
 	}
