@@ -23,7 +23,7 @@ namespace PooPride.Host
 			Engine.RegisterScene("CompBook", CompBook);
 			Engine.RegisterScene("Shop", Shop);
 			Engine.RegisterScene("Option", Option);
-			Engine.RegisterScene("Record", () => Make<MaxCombo>("MaxCombo"));
+			Engine.RegisterScene("Record", () => { Make<MaxCombo>("MaxCombo"); Make<UISprite>("option_record_title").spriteName = "option_record_title"; }); // the Japanese title; English swaps it
 			Engine.RegisterScene("Ending", Ending);
 		}
 
@@ -196,7 +196,7 @@ namespace PooPride.Host
 			Go("Compbook_button_get", result, typeof(BoxCollider), typeof(SsSprite), typeof(TweenPosition), typeof(Compbook_button_get));
 			Button<result_icon_facebook>("result_icon_facebook", result, "result_icon_facebook");
 			Button<result_icon_twitter>("result_icon_twitter", result, "result_icon_twitter");
-			Go("VIDEO_Share", result, typeof(BoxCollider), typeof(UIButton), typeof(VideoShere));
+			Go("VIDEO_Share", result, typeof(BoxCollider), typeof(UISprite), typeof(UIButton), typeof(VideoShere)).GetComponent<UISprite>().spriteName = "result_icon_video";
 			Button<ButtonGoScene>("result_button_home", result, "result_button_home").go = SceneSelection.StageSelect;
 			Go("compbook_charaget", result, typeof(SsSprite), typeof(UserdataCompBook));
 			Make<SsSprite>("compbook_charaget_hikari", result);

@@ -177,12 +177,18 @@ public class Issue11_OptionsDebugTests
 	}
 
 	[Fact]
-	public void DebugEnemyPickForcedWinAndLabels()
+	public void DebugEnemyPickForcedWinLabelsAndTheSwitchesInARace()
 	{
 		UnityEngine.Random.seed = 1; // a gacha that brings an opponent, not an item
-		var h = Race(Game.Home());
-		h.Run("gui\ngui 6\ngui Win\ndrag gacha_lever 100 0\nwait 24");
+		var h = Game.Home();
+		h.Run("tap play1\nwait 9\ngui SKIP\nwait 5\n" + ToOption); // the first visit turns recording on
+		h.Run("tap KickStaterDebug\ntap KickStaterDebug\ntap KickStaterDebug\ntap KickStaterDebug\n" + Reenter + "\ntap LowSpeedButton\ntap ButtonHome\nwait 3\ntap play1\nwait 9");
+		h.Run("gui\ngui 6\ngui Win\ndrag gacha_lever 100 0\nwait 14");
+		Assert.Equal(0.4f, Time.timeScale); // low speed: slow motion near the cliff
+		h.Run("wait 13");
 		Assert.Equal(1, Save.C.GetCombo()); // won without braking
+		h.Run("tap VIDEO_Share");
+		Assert.StartsWith("Everyplay: share video", h.Output.Last());
 		h.Run("tap result_button_next\nwait 9\ndrag gacha_lever 100 0\nwait 20"); // the picked enemy comes next
 		Assert.Equal(5, PanelSpriteStudio.C.Enemy.CharNo);
 		Assert.Equal(2, Save.C.GetCombo());
