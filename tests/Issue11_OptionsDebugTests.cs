@@ -149,11 +149,12 @@ public class Issue11_OptionsDebugTests
 		Save.C.SetBackerLevel(5);
 		for (int i = 0; i < 500; i++) { enemy.OnEnemyStartChar(); Assert.False(enemy.RareChar); }
 		Save.C.SetBackerLevel(6);
-		bool rare = false;
-		for (int i = 0; i < 500 && !rare; i++) { enemy.OnEnemyStartChar(); rare = enemy.RareChar; }
-		Assert.True(rare);
+		for (int i = 0; i < 500 && !enemy.RareChar; i++) enemy.OnEnemyStartChar(); // the roll of each race (1 in 49)
 		enemy.OnEnemyListSet();
-		Assert.Equal("e34", enemy.Char.name);
+		for (int i = 0; i < 4 && !h.Output.Contains("load scene e34 (additive)"); i++) h.Run("drag gacha_lever 100 0\nwait 3"); // an item: pull again
+		Assert.Contains("load scene e34 (additive)", h.Output);
+		h.Run("wait 5");
+		Assert.EndsWith("music BGM5", h.Show()); // she enters as a boss does
 	}
 
 	[Fact]
