@@ -83,6 +83,8 @@ public class Issue11_OptionsDebugTests
 		h = Game.Home("ja_JP.UTF-8");
 		h.Run(ToOption + "\ntap Privacypolicy");
 		Assert.Equal("open URL http://game-site.example/ja/contact-us/plizarypolicy/", h.Output.Last());
+		h.Run("tap ButtonRecord\nwait 3");
+		Assert.Contains("option_record_title [option_record_title]\n  Label: 連勝", h.Show()); // the record in Japanese
 	}
 
 	[Fact]
