@@ -83,6 +83,8 @@ public class Issue11_OptionsDebugTests
 		h = Game.Home("ja_JP.UTF-8");
 		h.Run(ToOption + "\ntap Privacypolicy");
 		Assert.Equal("open URL http://game-site.example/ja/contact-us/plizarypolicy/", h.Output.Last());
+		h.Run("tap ButtonRecord\nwait 3");
+		Assert.Contains("option_record_title [option_record_title]\n  Label: 連勝", h.Show()); // the record in Japanese
 	}
 
 	[Fact]
@@ -149,11 +151,12 @@ public class Issue11_OptionsDebugTests
 		Save.C.SetBackerLevel(5);
 		for (int i = 0; i < 500; i++) { enemy.OnEnemyStartChar(); Assert.False(enemy.RareChar); }
 		Save.C.SetBackerLevel(6);
-		bool rare = false;
-		for (int i = 0; i < 500 && !rare; i++) { enemy.OnEnemyStartChar(); rare = enemy.RareChar; }
-		Assert.True(rare);
+		for (int i = 0; i < 500 && !enemy.RareChar; i++) enemy.OnEnemyStartChar(); // the roll of each race (1 in 49)
 		enemy.OnEnemyListSet();
-		Assert.Equal("e34", enemy.Char.name);
+		for (int i = 0; i < 4 && !h.Output.Contains("load scene e34 (additive)"); i++) h.Run("drag gacha_lever 100 0\nwait 3"); // an item: pull again
+		Assert.Contains("load scene e34 (additive)", h.Output);
+		h.Run("wait 5");
+		Assert.EndsWith("music BGM5", h.Show()); // she enters as a boss does
 	}
 
 	[Fact]
@@ -177,12 +180,18 @@ public class Issue11_OptionsDebugTests
 	}
 
 	[Fact]
-	public void DebugEnemyPickForcedWinAndLabels()
+	public void DebugEnemyPickForcedWinLabelsAndTheSwitchesInARace()
 	{
 		UnityEngine.Random.seed = 1; // a gacha that brings an opponent, not an item
-		var h = Race(Game.Home());
-		h.Run("gui\ngui 6\ngui Win\ndrag gacha_lever 100 0\nwait 24");
+		var h = Game.Home();
+		h.Run("tap play1\nwait 9\ngui SKIP\nwait 5\n" + ToOption); // the first visit turns recording on
+		h.Run("tap KickStaterDebug\ntap KickStaterDebug\ntap KickStaterDebug\ntap KickStaterDebug\n" + Reenter + "\ntap LowSpeedButton\ntap ButtonHome\nwait 3\ntap play1\nwait 9");
+		h.Run("gui\ngui 6\ngui Win\ndrag gacha_lever 100 0\nwait 14");
+		Assert.Equal(0.4f, Time.timeScale); // low speed: slow motion near the cliff
+		h.Run("wait 13");
 		Assert.Equal(1, Save.C.GetCombo()); // won without braking
+		h.Run("tap VIDEO_Share");
+		Assert.StartsWith("Everyplay: share video", h.Output.Last());
 		h.Run("tap result_button_next\nwait 9\ndrag gacha_lever 100 0\nwait 20"); // the picked enemy comes next
 		Assert.Equal(5, PanelSpriteStudio.C.Enemy.CharNo);
 		Assert.Equal(2, Save.C.GetCombo());
