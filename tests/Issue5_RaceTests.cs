@@ -52,9 +52,8 @@ public class Issue5_RaceTests
 	public void ARaceIsWonThroughTheHost()
 	{
 		var h = Race();
-		Start(h);
-		Until(() => P.localPosition.x >= 10750);
-		h.Run("press BrakeNormal\nwait 2\nrelease BrakeNormal");
+		float wait = 11.3f + CameraView.C.GetDistance() / 175f; // the README's moment: 11.3 s + 1 s for each 175 m of `LineDistance`
+		h.Run(FormattableString.Invariant($"drag gacha_lever 100 0\nwait {wait}\npress BrakeNormal\nwait 2\nrelease BrakeNormal"));
 		Until(() => PanelSpriteStudio.C.PlayerDistance.gameObject.activeSelf);
 		int left = PanelSpriteStudio.C.DistansLeft(P.localPosition.x) - 6; // metres before the line, "+n" past it
 		Assert.Contains("PlayerDistance: " + (left >= 0 ? left + "m Left!" : "+" + -left), h.Show());
@@ -211,6 +210,17 @@ public class Issue5_RaceTests
 		Assert.Contains("result_button_next", h.Show());
 		h.Run("tap result_button_home\nwait 5");
 		Assert.StartsWith("scene StageSelect", h.Show());
+	}
+
+	[Fact]
+	public void TheResultsBookButtonOpensTheBook()
+	{
+		var h = Race();
+		Start(h);
+		Judge(h, 11400, 11100);
+		h.Run("tap PrizeGet\ntap Compbook_button_get\nwait 5");
+		Assert.StartsWith("scene CompBook", h.Show());
+		Assert.Contains("CharaCount: 1/34", h.Show());
 	}
 
 	[Fact]
