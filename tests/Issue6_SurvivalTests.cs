@@ -22,6 +22,14 @@ public class Issue6_SurvivalTests
 			h.Run(PanelGacha.C.gacha_lever.activeInHierarchy ? "drag gacha_lever 100 0" : "wait 0.5");
 	}
 
+	// holds the brake, as a player would, where the poo will stop at `stop` (the edge: 11840)
+	static void Brake(Host h, int stop = 11720)
+	{
+		var p = PanelSpriteStudio.C.Player.transform;
+		for (float x = p.localPosition.x, v = 0; v <= 0 || x + v * v / 0.8f < stop; v = p.localPosition.x - x, x += v) Engine.Step();
+		h.Run("press BrakeNormal\nwait 2\nrelease BrakeNormal");
+	}
+
 	static void Until(Host h, Func<bool> done) { for (int i = 0; i < 120 && !done(); i++) h.Run("wait 0.5"); }
 	static bool Panel => SurvivalNext.C && SurvivalNext.C.gameObject.activeSelf;
 	static bool Loaded(Host h, string scene) => h.Output.Contains("load scene " + scene);
@@ -30,12 +38,13 @@ public class Issue6_SurvivalTests
 	public void ARunGoesFromEnemyToEnemyUntilNoLivesAreLeft()
 	{
 		var h = Survival();
+		UnityEngine.Random.seed = 1;
 		string s = h.Show();
 		Assert.Contains("EnemyLeft: 33 opponents left", s);
 		Assert.Contains("ColonLabel: 0", s);
 		Gacha(h);
 		Assert.True(Loaded(h, "e1 (additive)"));
-		h.Run("gui\ngui Win"); // the debug tool's forced win
+		Brake(h); // by hand, not by the debug tool's forced win
 		Until(h, () => Panel);
 		s = h.Show();
 		Assert.Contains("num: 32", s);
@@ -59,8 +68,9 @@ public class Issue6_SurvivalTests
 		Assert.True(Loaded(h, "e2 (additive)"));
 		Assert.False(CameraGacha.C.gameObject.activeSelf);
 
-		// the second one wins, taking the last life
+		// the second one is lost (braked early), taking the last life
 		LifeSave.C.SetLife(1 - LifeSave.C.GetLife());
+		Brake(h, 10500);
 		Until(h, () => Panel);
 		Assert.Equal(0, LifeSave.C.GetLife());
 		Assert.Contains("num: 32", h.Show());
