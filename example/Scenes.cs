@@ -137,6 +137,7 @@ namespace PooPride.Host
 			foreach (var a in new[] { "gacha_start_anime", "gacha_end_item_100pp_anime" }) Go(a, gacha, typeof(SsSprite), typeof(UserdataSS));
 			var lever = Go("gacha_lever", gacha, typeof(BoxCollider), typeof(UISprite), typeof(LeverDraw)).GetComponent<LeverDraw>();
 			lever.sprite = lever.GetComponent<UISprite>();
+			lever.sprite.spriteName = "gacha_lever";
 			Make<SsSprite>("gacha_lever_modori", gacha);
 			Make<PanelBoss>("PanelBoss");
 			Go("CenterPopText", null, typeof(CenterPopText), typeof(SsSprite), typeof(UserdataSS));
