@@ -186,7 +186,9 @@ namespace PooPride.Host
 			}
 			// the survival header that CameraGUI adds: the colognes and opponents left, and the panel after each race
 			var header = new GameObject("HeaderSurvival");
-			Own(Make<SurvivalNext>("SurvivalNext", header));
+			var next = Make<SurvivalNext>("SurvivalNext", header);
+			Own(next);
+			foreach (var b in new[] { next.button_home, next.button_next }) b.gameObject.AddComponent<UISprite>().spriteName = b.name;
 			Own(Make<ColonSurvival>("ColonSurvival", header));
 			Engine.RegisterResource("HeaderSurvival", header);
 		}

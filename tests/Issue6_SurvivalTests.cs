@@ -49,6 +49,7 @@ public class Issue6_SurvivalTests
 		s = h.Show();
 		Assert.Contains("num: 32", s);
 		Assert.Contains("EnemyLeft: 32 opponents left", s);
+		Assert.Contains("button_next [button_next]", s);
 		h.Run("send SurvivalNext Home");
 		Assert.Contains("Label1: Would you like\\nto end the race?", h.Show());
 		h.Run("send Dialog OnNo");
