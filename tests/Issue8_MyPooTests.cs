@@ -1,8 +1,9 @@
 using System.Linq;
 using PooPride.Host;
+using UnityEngine;
 using Xunit;
 
-// MyPoo: the tutorial, customising brake/speed/luck, evolving, refilling the crazy brakes
+// MyPoo: the tutorial, customising brake/speed/luck, evolving, refilling the crazy brakes, the levels in the next race
 public class Issue8_MyPooTests
 {
 	static Host MyPoo(string language = "en_US.UTF-8")
@@ -32,6 +33,7 @@ public class Issue8_MyPooTests
 	public void CustomisePaidInCoinsRaisesTheLevelAndShowsPlus1()
 	{
 		var h = MyPoo();
+		Assert.Contains("label: You can make\\ncustom changes", h.Show()); // the tutorial in English
 		h.Run("gui 1000Coins get\nsend MyPooScreen OnBrake");
 		Assert.Contains("Label1: Do you want to\\nuse your coins\\nor\\nyour cologne?", h.Show());
 		h.Run("send Dialog OnYes");
@@ -70,6 +72,7 @@ public class Issue8_MyPooTests
 		h.Run("send Dialog OnYes");
 		string s = h.Show();
 		Assert.Contains("EvoLevel: Lv.2", s);
+		Assert.Contains("Player <p2_wait_anime_1_ssa>", s);
 		Assert.Contains("PPLabel: 0", s);
 		Assert.DoesNotContain("Label1:", s);
 		Assert.Equal(2, Save.C.GetCurrentPlayer());
@@ -109,10 +112,13 @@ public class Issue8_MyPooTests
 		Assert.Contains("Label1: No Crazy Brake. \\nDo you want to use", h.Show());
 		h.Run("send Dialog OnYes");
 		Assert.Contains("Would you like\\nto purchase?", h.Show());
+		Assert.Contains("CrazyMeter [mypoo_cb_meter] 0%", h.Show());
 		h.Run("send Dialog OnNo\ngui 5colon get\nsend MyPooScreen OnCrazyBrake\nsend Dialog OnYes");
 		Assert.Equal(5, Save.C.GetCrazy());
-		Assert.Contains("ColonLabel: 0", h.Show());
-		Assert.DoesNotContain("Label1:", h.Show());
+		string s = h.Show();
+		Assert.Contains("CrazyMeter [mypoo_cb_meter]\n", s); // full
+		Assert.Contains("ColonLabel: 0", s);
+		Assert.DoesNotContain("Label1:", s);
 	}
 
 	[Fact]
@@ -154,6 +160,48 @@ public class Issue8_MyPooTests
 		h.Run("send Dialog OnYes\nwait 3");
 		Assert.StartsWith("scene Shop", h.Show());
 		Assert.Equal(3, Save.C.GetBrake());
+	}
+
+	// the next race reads the levels: Speed starts it faster, Brake brakes harder, Luck brings gacha items and saves at the edge
+	[Fact]
+	public void TheRaisedLevelsChangeTheNextRace()
+	{
+		var (run, slow, coins, x) = Race(0, 0);
+		Assert.Equal((0, PanelSpriteStudio.C.gake_point + 5), (coins, x)); // an enemy (draw 11); over the edge (35 > 30)
+		var (run10, slow10, _, _) = Race(10, 0);
+		Assert.True(run10 > 1.5f * run && slow10 > 2 * slow, $"run {run} -> {run10}, braking {slow} -> {slow10}");
+		var (_, _, coins10, x10) = Race(0, 10);
+		Assert.Equal((100, PanelSpriteStudio.C.gake_point), (coins10, x10)); // the item (10 of 1-90); saved (35 <= 30 + 4 x 10)
+	}
+
+	// a race after raising the levels: the metres run in the first second, the speed the brake takes in a frame,
+	// the coins of the first pull, where the player ends when braking at 10875; random draws: the first of a seed each frame
+	static (float run, float slow, int coins, float x) Race(int speedBrake, int luck)
+	{
+		var h = Game.Home();
+		for (int i = 0; i < speedBrake; i++) { Save.C.SetSpeedPlus1(); Save.C.SetBrakePlus1(); }
+		for (int i = 0; i < luck; i++) Save.C.SetLuckPlus1();
+		Save.C.SetVirginPlay();
+		UnityEngine.Random.seed = 1;
+		h.Run("tap play1\nwait 9");
+		var p = PanelSpriteStudio.C.Player.transform;
+		int seed = 1, coins = Save.C.GetPoint();
+		Engine.Tweens += () => UnityEngine.Random.seed = seed;
+		seed = Enumerable.Range(1, 9999).First(s => new System.Random(s).Next(1, 101) == 11 && new System.Random(s).Next(1, 91) == 10);
+		h.Run("drag gacha_lever 100 0\nwait 5");
+		coins = Save.C.GetPoint() - coins;
+		seed = 1; // draws 35 of 11-110 at the edge
+		for (int i = 0; i < 3 && PanelSpriteStudio.C.Enemy.transform.localPosition.x < 0; i++) h.Run("drag gacha_lever 100 0\nwait 5");
+		float Step() { float a = p.localPosition.x; Engine.Step(); return p.localPosition.x - a; }
+		while (p.localPosition.x <= CameraView.C.LinePoint) Step();
+		float start = p.localPosition.x;
+		h.Run("wait 1");
+		float run = p.localPosition.x - start;
+		while (p.localPosition.x < 10875) Step();
+		h.Run("press BrakeNormal");
+		float slow = Step() - Step();
+		h.Run("wait 4");
+		return (run, slow, coins, p.localPosition.x);
 	}
 
 	[Fact]
