@@ -26,7 +26,8 @@ public class Issue6_SurvivalTests
 	static void Brake(Host h, int stop = 11720)
 	{
 		var p = PanelSpriteStudio.C.Player.transform;
-		for (float x = p.localPosition.x, v = 0; v <= 0 || x + v * v / 0.8f < stop; v = p.localPosition.x - x, x += v) Engine.Step();
+		float x = p.localPosition.x, v = 0;
+		for (int i = 0; i < 1800 && (v <= 0 || x + v * v / 0.8f < stop); i++) { Engine.Step(); v = p.localPosition.x - x; x += v; }
 		h.Run("press BrakeNormal\nwait 2\nrelease BrakeNormal");
 	}
 
