@@ -108,6 +108,7 @@ public class Issue5_RaceTests
 			int coins = (int)((dist / 20 + Save.C.GetSpeed() * 3 + Save.C.GetCurrentPlayer() * 2 + Save.C.GetCombo()) * times);
 			Assert.Equal((stars, life + lives, point + coins), (Save.C.GetStageStar() - star, LifeSave.C.GetLife(), Save.C.GetPoint()));
 			Assert.Contains("Stars: " + Save.C.GetStageStar() + "/10", h.Show());
+			Assert.Contains("result_moji_ssa <result_rank_" + (stars + 1) + ">", h.Show()); // the result's stars
 			Assert.Contains("ResultPPLabel: " + coins, h.Show());
 			Assert.Equal(times > 1, h.Show().Contains("result_moji_cb")); // the bonus's mark
 			Again();
