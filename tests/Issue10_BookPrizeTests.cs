@@ -8,18 +8,18 @@ using Xunit;
 // The complete book (enemies, prizes) and the prizes' rules.
 public class Issue10BookPrizeTests
 {
-	const string Met = @"chara(\d+) \[compbook_chara_e\d+\]\n  Stars0 \[compbook_rank_on_small\]\n";
+	const string Met = @"chara(\d+) \[compbook_chara_e\d+\]\n(  Stars\d \[compbook_rank_on_small\]\n)+";
 
 	static bool Active(string name) => Engine.Objects.Any(g => g.name == name && g.activeInHierarchy);
 
-	// a race from home won with the debug menu's forced win (DebugEnemySelect), the gacha pulled until the enemy comes
-	static void WonRace(Host h)
+	// a race from home as the player runs it: the gacha pulled until an enemy comes, braked near the cliff (or not at all), then home
+	static void Race(Host h, bool brake = true)
 	{
-		h.Run("tap play1\nwait 9\ngui\ngui Win");
+		h.Run("tap play1\nwait 9\ndrag gacha_lever 100 0\nwait 8");
 		for (int i = 0; i < 5 && Active("gacha_lever"); i++) h.Run("drag gacha_lever 100 0\nwait 8");
-		h.Run("press BrakeNormal\nwait 2\nrelease BrakeNormal");
+		h.Run(brake ? "wait 5.5\npress BrakeNormal\nwait 2\nrelease BrakeNormal" : "wait 8");
 		for (int i = 0; i < 20 && !Active("result_button_home"); i++) h.Run("wait 1");
-		h.Run("wait 3\nsend GameMaster OnGoHome\nwait 5");
+		h.Run("wait 3");
 	}
 
 	static string Anime(string name) => Engine.Objects.First(g => g.name == name).GetComponent<SsSprite>().Animation.name;
@@ -28,12 +28,12 @@ public class Issue10BookPrizeTests
 	public void TheBookAfterTwoWonRacesShowsBothEnemiesAndNewOnTheNewOne()
 	{
 		var h = Game.Home();
-		UnityEngine.Random.seed = 1;
+		UnityEngine.Random.seed = 2;	// with it the first two races are won
 		h.Run("tap play1\nwait 9\ngui SKIP\nwait 5");
-		WonRace(h);
+		Race(h);
 		Assert.Contains("PrizeName: First Win", h.Show());	// the prize popup
 		Assert.Equal(1, Save.C.GetEnemyAll());
-		h.Run("tap CompBook\nwait 3");
+		h.Run("tap Compbook_button_get\nwait 6");	// the result's book button
 		string book = h.Show();
 		Assert.Contains("CharaCount: 1/34", book);
 		var first = Regex.Match(book, Met + "  NEW \\[compbook_new\\]");
@@ -47,14 +47,14 @@ public class Issue10BookPrizeTests
 		Assert.Contains("EnemyNo: " + n, page);
 		Assert.Matches(@"Name \[compbook_name_e\d+\]", page);
 		Assert.Matches(@"type \[compbook_type_\w+\]", page);
-		Assert.Contains("Stars0 [compbook_rank_on]\n  Stars1 [compbook_rank_off]\n  Stars2 [compbook_rank_off]", page);
-		Assert.Contains("Coment: Win with 2 stars", page);
+		Assert.Contains("Stars0 [compbook_rank_on]\n  Stars1 [compbook_rank_on]\n  Stars2 [compbook_rank_off]", page);	// won with 2 stars
+		Assert.Contains("Coment: Win with 3 stars", page);
 		Assert.Matches(@"e\d+_wait_anime_1_ssa", Anime("ssp"));
 		Assert.DoesNotMatch(Met + "  NEW", page);
 		h.Run("send CompBookScreen OnBack\nwait 3");
 		Assert.StartsWith("scene StageSelect", h.Show());
 
-		for (int i = 0; i < 4 && Save.C.GetEnemyAll() < 2; i++) WonRace(h);
+		for (int i = 0; i < 4 && Save.C.GetEnemyAll() < 2; i++) { Race(h); h.Run("tap result_button_home\nwait 5"); }
 		h.Run("tap CompBook\nwait 3");
 		book = h.Show();
 		Assert.Contains("CharaCount: 2/34", book);
@@ -162,9 +162,11 @@ public class Issue10BookPrizeTests
 		Assert.False(Prize.C.GetPrizeNew(PrizeFlg.WIN_COUNT5));
 		Assert.False(Active("PrizeGet"));
 
-		// a lost race's result resets the streaks: 9 wins, a loss, 1 win are no 10 in a row
+		// a lost race (no brake: over the cliff) resets the streaks: 9 wins, a loss, 1 win are no 10 in a row
 		for (int i = 0; i < 9; i++) Prize.C.SetPrizeCounter(PrizeFlg.WIN_COUNT10);
-		Prize.C.ResetWin5_10Count();
+		h.Run("tap play1\nwait 9\ngui SKIP\nwait 5");
+		Race(h, false);
+		Assert.Contains("ResultCombo: 0", h.Show());	// lost
 		Prize.C.SetPrizeCounter(PrizeFlg.WIN_COUNT10);
 		Assert.False(Prize.C.GetPrize(PrizeFlg.WIN_COUNT10));
 	}
