@@ -82,7 +82,7 @@ namespace PooPride.Host
 			return true;
 		}
 
-		// the scene, then each active label's text and sprite's name by object name, and the music playing
+		// the scene, then each active label's text and sprite's name (and the animation it plays) by object name, and the music playing
 		public string Show()
 		{
 			var s = new StringBuilder("scene " + Application.loadedLevelName);
@@ -91,7 +91,7 @@ namespace PooPride.Host
 				var label = g.GetComponent<UILabel>();
 				var sprite = g.GetComponent<UISprite>();
 				if (label != null && label.enabled && label.text != "") s.Append("\n  " + g.name + ": " + label.text.Replace("\n", "\\n"));
-				if (sprite != null && sprite.enabled && sprite.spriteName != "") s.Append("\n  " + g.name + " [" + sprite.spriteName + "]" + (sprite.color.r + sprite.color.g + sprite.color.b == 0 ? " black" : ""));
+				if (sprite != null && sprite.enabled && sprite.spriteName != "") s.Append("\n  " + g.name + " [" + sprite.spriteName + "]" + (sprite.color.r + sprite.color.g + sprite.color.b == 0 ? " black" : "") + (g.GetComponent<SsSprite>() is SsSprite ss && ss.IsPlaying() ? " playing " + ss.Animation.name : ""));
 			}
 			if (BGM.C)
 				foreach (Transform t in BGM.C.transform)

@@ -62,7 +62,7 @@ namespace PooPride.Host
 			Go("home_areaname_1", null, typeof(UISprite), typeof(TweenScale), typeof(home_areaname_1)).GetComponent<home_areaname_1>().Center = s.Center2;
 			var book = Button<ButtonGoScene>("CompBook", null, "home_button_compbook");
 			book.go = SceneSelection.CompBook;
-			book.gameObject.AddComponent<SsSprite>();
+			book.gameObject.AddComponent<SsSprite>().PlayCount = 0;	// its NEW animation loops
 			book.gameObject.AddComponent<ButtonCompleteBook>();
 			GoScene("MyPooButton", SceneSelection.MyPoo);
 			GoScene("OptionButton", SceneSelection.Option);

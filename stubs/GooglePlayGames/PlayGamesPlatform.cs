@@ -1,5 +1,5 @@
 // Stand-in for the Google Play Games plug-in (GooglePlayGames.PlayGamesPlatform): sign-in succeeds; scores and
-// achievements are kept in memory; the leaderboard screen prints.
+// achievements are kept in memory; the leaderboard screen and an achievement's unlocking banner print.
 using System;
 using System.Collections.Generic;
 using UnityEngine;
@@ -43,6 +43,7 @@ namespace GooglePlayGames
 
 		public void ReportProgress(string id, double progress, Action<bool> callback)
 		{
+			if (user.authenticated && progress >= 100 && !(Achievements.TryGetValue(id, out var was) && was >= 100)) Engine.Output("Google Play: achievement unlocked " + id);
 			if (user.authenticated) Achievements[id] = Achievements.TryGetValue(id, out var p) ? Math.Max(p, progress) : progress;
 			callback?.Invoke(user.authenticated);
 		}
