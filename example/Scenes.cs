@@ -23,7 +23,7 @@ namespace PooPride.Host
 			Engine.RegisterScene("CompBook", CompBook);
 			Engine.RegisterScene("Shop", Shop);
 			Engine.RegisterScene("Option", Option);
-			Engine.RegisterScene("Record", () => Make<MaxCombo>("MaxCombo"));
+			Engine.RegisterScene("Record", () => { Make<MaxCombo>("MaxCombo"); Make<UISprite>("option_record_title").spriteName = "option_record_title"; }); // the Japanese title; English swaps it
 			Engine.RegisterScene("Ending", Ending);
 		}
 
@@ -62,7 +62,7 @@ namespace PooPride.Host
 			Go("home_areaname_1", null, typeof(UISprite), typeof(TweenScale), typeof(home_areaname_1)).GetComponent<home_areaname_1>().Center = s.Center2;
 			var book = Button<ButtonGoScene>("CompBook", null, "home_button_compbook");
 			book.go = SceneSelection.CompBook;
-			book.gameObject.AddComponent<SsSprite>().PlayCount = 0;	// its NEW animation loops
+			book.gameObject.AddComponent<SsSprite>();
 			book.gameObject.AddComponent<ButtonCompleteBook>();
 			GoScene("MyPooButton", SceneSelection.MyPoo);
 			GoScene("OptionButton", SceneSelection.Option);
@@ -104,6 +104,7 @@ namespace PooPride.Host
 			var d = Make<Dialog>("Dialog");
 			d.Timelabel = Go("Timelabel", d.gameObject, typeof(UILabel), typeof(TimeLabel)).GetComponent<UILabel>();
 			Own(d);
+			d.BackButton.spriteName = "dialog_button_back"; // the art's back button (the game sets only Yes/No)
 			return d;
 		}
 
@@ -155,6 +156,7 @@ namespace PooPride.Host
 			Go("HeaderCombo", null, typeof(TweenPosition), typeof(HeaderCombo));
 			var recover = Make<game_icon_life_recover>("game_icon_life_recover");
 			Go("LifeLabel", recover.gameObject, typeof(UILabel), typeof(TweenScale)).GetComponent<UILabel>().text = "0";
+			Go("TimeLabel", recover.gameObject, typeof(UILabel), typeof(TimeLabel)); // the time beside GameMaster's "Until next Life"
 			Own(Go("Life_text_full", null, typeof(TweenScale), typeof(Life_text_full)).GetComponent<Life_text_full>());
 			At(Go("chara_goal_wait", null, typeof(SsSprite), typeof(BoxCollider), typeof(chara_goal_wait)), 11726).GetComponent<BoxCollider>().size = new Vector3(10, 2000, 1);
 			Go("latebrake_anime", null, typeof(SsSprite), typeof(latebrake_anime));
@@ -196,7 +198,7 @@ namespace PooPride.Host
 			Go("Compbook_button_get", result, typeof(BoxCollider), typeof(SsSprite), typeof(TweenPosition), typeof(Compbook_button_get));
 			Button<result_icon_facebook>("result_icon_facebook", result, "result_icon_facebook");
 			Button<result_icon_twitter>("result_icon_twitter", result, "result_icon_twitter");
-			Go("VIDEO_Share", result, typeof(BoxCollider), typeof(UIButton), typeof(VideoShere));
+			Go("VIDEO_Share", result, typeof(BoxCollider), typeof(UISprite), typeof(UIButton), typeof(VideoShere)).GetComponent<UISprite>().spriteName = "result_icon_video";
 			Button<ButtonGoScene>("result_button_home", result, "result_button_home").go = SceneSelection.StageSelect;
 			Go("compbook_charaget", result, typeof(SsSprite), typeof(UserdataCompBook));
 			Make<SsSprite>("compbook_charaget_hikari", result);
@@ -218,7 +220,8 @@ namespace PooPride.Host
 
 		static void MyPoo()
 		{
-			Make<MyPooScreen>("MyPooScreen");
+			var m = Make<MyPooScreen>("MyPooScreen");
+			(m.CrazyMeter = Make<UISprite>("CrazyMeter", m.gameObject)).spriteName = "mypoo_cb_meter";
 			Make<Confirmation>("Confirmation");
 			Own(Make<YellowDialog>("YellowDialog"));
 			var t = Make<MyPooTutorial>("MyPooTutorial");
