@@ -1,6 +1,5 @@
 using System.Linq;
 using System.Text.RegularExpressions;
-using GooglePlayGames;
 using PooPride.Host;
 using UnityEngine;
 using Xunit;
@@ -120,7 +119,7 @@ public class Issue10BookPrizeTests
 		// from home the book opens on the enemies, and back goes home
 		Save.C.SetCharaTabNew(true);
 		h.Run("tap ButtonHome\nwait 3");
-		Assert.Equal("compbook_button_home_anime_1_ssa", Anime("CompBook"));	// the book button's NEW animation
+		Assert.Contains("CompBook <compbook_button_home_anime_1_ssa>", h.Show());	// the book button's NEW animation
 		h.Run("tap CompBook\nwait 3");
 		string book = h.Show();
 		Assert.Contains("CharaCount: 0/34", book);
@@ -128,7 +127,7 @@ public class Issue10BookPrizeTests
 		Assert.False(Save.C.GetCharaTabNew());
 		h.Run("send CompBookScreen OnBack\nwait 3");
 		Assert.StartsWith("scene StageSelect", h.Show());
-		Assert.Equal("compbook_button_get_anime_1_ssa", Anime("CompBook"));
+		Assert.Contains("CompBook <compbook_button_get_anime_1_ssa>", h.Show());
 	}
 
 	[Fact]
@@ -141,7 +140,7 @@ public class Issue10BookPrizeTests
 		Assert.False(Active("PrizeGet"));
 		Prize.C.SetPrizeCounter(PrizeFlg.WIN_COUNT5);
 		Assert.True(Prize.C.GetPrize(PrizeFlg.WIN_COUNT5) && Prize.C.GetPrizeNew(PrizeFlg.WIN_COUNT5) && Prize.C.GetPrizeTabNew());
-		Assert.Equal(100, PlayGamesPlatform.Instance.Achievements["ACHIEVEMENT_ID_WIN_COUNT5"]);
+		Assert.Equal("Google Play: achievement unlocked ACHIEVEMENT_ID_WIN_COUNT5", h.Output.Last());
 
 		// the popup, once; a second prize waits for the first to be closed
 		Prize.C.SetPrizeCounter(PrizeFlg.FIRST_SHOP);

@@ -69,9 +69,10 @@ public class Issue11_OptionsDebugTests
 		h.Run(ToOption + "\nsend OptionScreen OnRanking");
 		Assert.Equal("  LEADERBOARD_ID_COMBO_MAX: 3", h.Output.Last());
 		h.Run("send OptionScreen OnFacebook\nsend OptionScreen OnTwitter\ntap Privacypolicy");
-		Assert.StartsWith("open URL https://www.facebook.com/sharer/", h.Output[^3]);
-		Assert.StartsWith("open URL https://twitter.com/intent/tweet", h.Output[^2]);
-		Assert.Equal("open URL http://game-site.example/en/contact-us/plizarypolicy/", h.Output[^1]);
+		var urls = h.Output.Where(o => o.StartsWith("open URL")).ToList();	// (the first share also unlocks an achievement)
+		Assert.StartsWith("open URL https://www.facebook.com/sharer/", urls[^3]);
+		Assert.StartsWith("open URL https://twitter.com/intent/tweet", urls[^2]);
+		Assert.Equal("open URL http://game-site.example/en/contact-us/plizarypolicy/", urls[^1]);
 
 		// signed out: the ranking signs in first, then shows the board
 		((PlayGamesPlatform)Social.Active).SignOut();
