@@ -21,8 +21,6 @@ public class Issue10BookPrizeTests
 		h.Run("wait 3");
 	}
 
-	static string Anime(string name) => Engine.Objects.First(g => g.name == name).GetComponent<SsSprite>().Animation.name;
-
 	[Fact]
 	public void TheBookAfterTwoWonRacesShowsBothEnemiesAndNewOnTheNewOne()
 	{
@@ -48,7 +46,7 @@ public class Issue10BookPrizeTests
 		Assert.Matches(@"type \[compbook_type_\w+\]", page);
 		Assert.Contains("Stars0 [compbook_rank_on]\n  Stars1 [compbook_rank_on]\n  Stars2 [compbook_rank_off]", page);	// won with 2 stars
 		Assert.Contains("Coment: Win with 3 stars", page);
-		Assert.Matches(@"e\d+_wait_anime_1_ssa", Anime("ssp"));
+		Assert.Matches(@"ssp <e\d+_wait_anime_1_ssa>", page);
 		Assert.DoesNotMatch(Met + "  NEW", page);
 		h.Run("send CompBookScreen OnBack\nwait 3");
 		Assert.StartsWith("scene StageSelect", h.Show());
@@ -87,11 +85,11 @@ public class Issue10BookPrizeTests
 		Assert.Contains("Coment: Complete!", page);
 		Assert.Contains("type [compbook_type_brake]", page);
 		Assert.Contains("Stars0 [compbook_rank_on]\n  Stars1 [compbook_rank_on]\n  Stars2 [compbook_rank_on]", page);
-		Assert.Equal("e5_wait_anime_1_ssa", Anime("ssp"));
+		Assert.Contains("ssp <e5_wait_anime_1_ssa>", h.Show());
 		h.Run("wait 7");	// three waits, then it runs, then its victory pose
-		Assert.Equal("e5_run_anime_1_ssa", Anime("ssp"));
+		Assert.Contains("ssp <e5_run_anime_1_ssa>", h.Show());
 		h.Run("wait 12");
-		Assert.Equal("e5_win_anime_1_ssa", Anime("ssp"));
+		Assert.Contains("ssp <e5_win_anime_1_ssa>", h.Show());
 		h.Run("tap chara2\nwait 1");
 		Assert.DoesNotContain("Boss [compbook_boss]", h.Show());
 	}
