@@ -6,7 +6,7 @@ public class BGM : MonoBehaviour
 	// 0:ホーム 1:タイトル,エリア1 2-4:エリア 5:ボス
 	public AudioSource BGM0, BGM1, BGM2, BGM3, BGM4, BGM5, BGMending;
 	private AudioSource[] track;
-	public int No = -1;
+	int No = -1;
 
 	//初期化
 	void Awake()

@@ -7,14 +7,12 @@ using UnityEngine;
 public static class Everyplay
 {
 	static readonly Dictionary<string, object> metadata = new Dictionary<string, object>();
-	static bool recording, recorded;
-	public static bool DisableSingleCoreDevices { get; private set; }
-	public static bool LowMemoryDevice { get; private set; }
+	static bool recording, recorded, singleCoreOff, lowMemory; // the device settings kept; no recorder reads them here
 
 	public static bool IsSupported() => true;
 	public static bool IsRecordingSupported() => true;
-	public static void SetDisableSingleCoreDevices(bool value) => DisableSingleCoreDevices = value;
-	public static void SetLowMemoryDevice(bool value) => LowMemoryDevice = value;
+	public static void SetDisableSingleCoreDevices(bool value) => singleCoreOff = value;
+	public static void SetLowMemoryDevice(bool value) => lowMemory = value;
 	public static bool IsRecording() => recording;
 
 	public static void StartRecording()

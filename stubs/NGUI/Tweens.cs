@@ -4,12 +4,9 @@ using UnityEngine;
 
 public abstract class UITweener : MonoBehaviour
 {
-	public enum Style { Once, Loop, PingPong }
 	public delegate void OnFinished(UITweener tween);
 	public OnFinished onFinished;
-	public Style style = Style.Once;
 	public float delay, duration = 1f;
-	public bool ignoreTimeScale = true;
 	float factor, waited;
 	int dir = 1;
 
@@ -19,15 +16,13 @@ public abstract class UITweener : MonoBehaviour
 
 	void Awake() => Capture();
 
+	// unscaled time, as NGUI's tweens by default
 	void Update()
 	{
-		float dt = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+		float dt = Time.unscaledDeltaTime;
 		if (waited < delay) { waited += dt; return; }
 		factor += dir * dt / System.Math.Max(duration, 1e-4f);
-		if (style == Style.Loop) factor -= Mathf.Floor(factor);
-		else if (style == Style.PingPong && factor > 1f) { factor = 2f - factor; dir = -1; }
-		else if (style == Style.PingPong && factor < 0f) { factor = -factor; dir = 1; }
-		bool end = style == Style.Once && (dir > 0 ? factor >= 1f : factor <= 0f);
+		bool end = dir > 0 ? factor >= 1f : factor <= 0f;
 		factor = Mathf.Clamp01(factor);
 		Sample(factor);
 		if (!end) return;

@@ -10,8 +10,7 @@ namespace Prime31
 
 public class GooglePurchase
 {
-	public string productId, orderId;
-	public override string ToString() => "purchase " + productId + " (" + orderId + ")";
+	public string productId;
 }
 
 public static class GoogleIABManager
@@ -25,7 +24,6 @@ public static class GoogleIABManager
 public static class GoogleIAB
 {
 	const int UserCanceled = 1;
-	static int orders;
 	static Action answer; // the store's one answer to the purchase open
 
 	public static void unbindService() { } // no store connection here to close
@@ -43,6 +41,6 @@ public static class GoogleIAB
 	public static void RaisePurchaseSucceeded(string productId)
 	{
 		Engine.Tweens -= answer;
-		GoogleIABManager.Succeeded(new GooglePurchase { productId = productId, orderId = "test." + ++orders });
+		GoogleIABManager.Succeeded(new GooglePurchase { productId = productId });
 	}
 }

@@ -23,9 +23,9 @@ public class SsPart
 
 public class SsAnimation : Object
 {
-	public int FrameCount, FPS;
+	public int FrameCount = 60, FPS = 30;
 	public readonly List<SsPart> Parts = new List<SsPart>();
-	public SsAnimation(string name, int frameCount = 60, int fps = 30) { this.name = name; FrameCount = frameCount; FPS = fps; }
+	public SsAnimation(string name) { this.name = name; }
 }
 
 // the animations a scene brings; GetAnime of an unknown name gives a new blank one of that name

@@ -5,7 +5,6 @@ namespace UnityEngine
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		public void Call(string method, params object[] args) { }
-		public T Call<T>(string method, params object[] args) => default;
 		public T GetStatic<T>(string field) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(field) : default;
 	}
 

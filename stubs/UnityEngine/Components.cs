@@ -19,8 +19,7 @@ namespace UnityEngine
 	{
 		readonly Dictionary<string, Vector2> offsets = new Dictionary<string, Vector2>();
 		public Texture mainTexture;
-		public void SetTextureOffset(string property, Vector2 offset) => offsets[property] = offset;
-		public Vector2 GetTextureOffset(string property) => offsets.TryGetValue(property, out var v) ? v : Vector2.zero;
+		public void SetTextureOffset(string property, Vector2 offset) => offsets[property] = offset; // the scroll kept; nothing draws here
 	}
 
 	public enum TextureWrapMode { Repeat, Clamp }
@@ -35,10 +34,10 @@ namespace UnityEngine
 
 	public class BoxCollider : Collider
 	{
-		public Vector3 center, size = Vector3.one;
+		public Vector3 size = Vector3.one;
 		internal bool Overlaps(BoxCollider o)
 		{
-			Vector3 a = transform.position + Vector3.Scale(transform.lossyScale, center), b = o.transform.position + Vector3.Scale(o.transform.lossyScale, o.center);
+			Vector3 a = transform.position, b = o.transform.position;
 			Vector3 ha = Vector3.Scale(transform.lossyScale, size) / 2, hb = Vector3.Scale(o.transform.lossyScale, o.size) / 2;
 			return System.Math.Abs(a.x - b.x) <= System.Math.Abs(ha.x) + System.Math.Abs(hb.x) && System.Math.Abs(a.y - b.y) <= System.Math.Abs(ha.y) + System.Math.Abs(hb.y);
 		}
@@ -57,7 +56,6 @@ namespace UnityEngine
 	public class Animation : Behaviour
 	{
 		public string playing;
-		public bool isPlaying => playing != null;
 		public bool Play(string name) { playing = name; return true; }
 	}
 

@@ -72,7 +72,7 @@ namespace UnityEngine
 			clicks.Clear();
 			foreach (var d in doomed.Where(d => d.due <= Time.time).ToList()) { doomed.Remove(d); Kill(d.o); }
 			foreach (var l in loads.ToList())
-				if (++l.op.frames >= 2 && l.op.allowSceneActivation) { loads.Remove(l); Load(l.name, l.additive); l.op.progress = 1; l.op.isDone = true; }
+				if (++l.op.frames >= 2) { loads.Remove(l); Load(l.name, l.additive); l.op.progress = 1; l.op.isDone = true; }
 				else l.op.progress = 0.9f;
 			Flush();
 		}
@@ -330,8 +330,8 @@ namespace UnityEngine
 		}
 		static void Touch((BoxCollider a, BoxCollider b) p, string message)
 		{
-			if (!p.a.destroyed && !p.b.destroyed) p.a.SendMessage(message, p.b);
-			if (!p.a.destroyed && !p.b.destroyed) p.b.SendMessage(message, p.a);
+			if (!p.a.destroyed && !p.b.destroyed) p.a.gameObject.SendMessage(message, p.b);
+			if (!p.a.destroyed && !p.b.destroyed) p.b.gameObject.SendMessage(message, p.a);
 		}
 	}
 }

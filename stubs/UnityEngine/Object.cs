@@ -66,7 +66,6 @@ namespace UnityEngine
 		{
 			foreach (var c in components.ToArray()) if (!c.destroyed) Engine.Call(c, method, arg);
 		}
-		public void SendMessage(string method, SendMessageOptions o) => SendMessage(method, null, o);
 	}
 
 	public class Component : Object
@@ -79,8 +78,6 @@ namespace UnityEngine
 		public T GetComponent<T>() where T : class => gameObject.GetComponent<T>();
 		public Component GetComponent(Type t) => gameObject.GetComponent(t);
 		public T[] GetComponents<T>() where T : class => gameObject.components.Where(c => !c.destroyed).OfType<T>().ToArray();
-		public void SendMessage(string method, object arg = null, SendMessageOptions o = SendMessageOptions.RequireReceiver) => gameObject.SendMessage(method, arg, o);
-		public void SendMessage(string method, SendMessageOptions o) => gameObject.SendMessage(method, null, o);
 	}
 
 	public class Behaviour : Component

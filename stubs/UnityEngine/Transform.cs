@@ -32,7 +32,6 @@ namespace UnityEngine
 		public int childCount => children.Count;
 		public Transform GetChild(int i) => children[i];
 		public IEnumerator GetEnumerator() => new List<Transform>(children).GetEnumerator();
-		public Transform Find(string name) => children.Find(c => c.name == name);
 		public Vector3 lossyScale => _parent == null ? localScale : Vector3.Scale(_parent.lossyScale, localScale);
 		public Vector3 position
 		{
