@@ -23,7 +23,7 @@ namespace PooPride.Host
 			Engine.RegisterScene("CompBook", CompBook);
 			Engine.RegisterScene("Shop", Shop);
 			Engine.RegisterScene("Option", Option);
-			Engine.RegisterScene("Record", () => Make<MaxCombo>("MaxCombo"));
+			Engine.RegisterScene("Record", () => { Make<MaxCombo>("MaxCombo"); Make<UISprite>("option_record_title").spriteName = "option_record_title"; }); // the Japanese title; English swaps it
 			Engine.RegisterScene("Ending", Ending);
 		}
 
@@ -104,6 +104,7 @@ namespace PooPride.Host
 			var d = Make<Dialog>("Dialog");
 			d.Timelabel = Go("Timelabel", d.gameObject, typeof(UILabel), typeof(TimeLabel)).GetComponent<UILabel>();
 			Own(d);
+			d.BackButton.spriteName = "dialog_button_back"; // the art's back button (the game sets only Yes/No)
 			return d;
 		}
 
@@ -155,6 +156,7 @@ namespace PooPride.Host
 			Go("HeaderCombo", null, typeof(TweenPosition), typeof(HeaderCombo));
 			var recover = Make<game_icon_life_recover>("game_icon_life_recover");
 			Go("LifeLabel", recover.gameObject, typeof(UILabel), typeof(TweenScale)).GetComponent<UILabel>().text = "0";
+			Go("TimeLabel", recover.gameObject, typeof(UILabel), typeof(TimeLabel)); // the time beside GameMaster's "Until next Life"
 			Own(Go("Life_text_full", null, typeof(TweenScale), typeof(Life_text_full)).GetComponent<Life_text_full>());
 			At(Go("chara_goal_wait", null, typeof(SsSprite), typeof(BoxCollider), typeof(chara_goal_wait)), 11726).GetComponent<BoxCollider>().size = new Vector3(10, 2000, 1);
 			Go("latebrake_anime", null, typeof(SsSprite), typeof(latebrake_anime));
@@ -196,7 +198,7 @@ namespace PooPride.Host
 			Go("Compbook_button_get", result, typeof(BoxCollider), typeof(SsSprite), typeof(TweenPosition), typeof(Compbook_button_get));
 			Button<result_icon_facebook>("result_icon_facebook", result, "result_icon_facebook");
 			Button<result_icon_twitter>("result_icon_twitter", result, "result_icon_twitter");
-			Go("VIDEO_Share", result, typeof(BoxCollider), typeof(UIButton), typeof(VideoShere));
+			Go("VIDEO_Share", result, typeof(BoxCollider), typeof(UISprite), typeof(UIButton), typeof(VideoShere)).GetComponent<UISprite>().spriteName = "result_icon_video";
 			Button<ButtonGoScene>("result_button_home", result, "result_button_home").go = SceneSelection.StageSelect;
 			Go("compbook_charaget", result, typeof(SsSprite), typeof(UserdataCompBook));
 			Make<SsSprite>("compbook_charaget_hikari", result);
@@ -218,7 +220,8 @@ namespace PooPride.Host
 
 		static void MyPoo()
 		{
-			Make<MyPooScreen>("MyPooScreen");
+			var m = Make<MyPooScreen>("MyPooScreen");
+			(m.CrazyMeter = Make<UISprite>("CrazyMeter", m.gameObject)).spriteName = "mypoo_cb_meter";
 			Make<Confirmation>("Confirmation");
 			Own(Make<YellowDialog>("YellowDialog"));
 			var t = Make<MyPooTutorial>("MyPooTutorial");
@@ -242,7 +245,7 @@ namespace PooPride.Host
 			Label("CharaCount", comp);
 			Label("PrizeList", Go("PrizePage", s));
 			Label("EnemyNo", enemy); Label("Coment", enemy);
-			Go("Boss", enemy); Go("Name", enemy, typeof(UISprite)); Go("type", enemy, typeof(UISprite));
+			Make<UISprite>("Boss", enemy).spriteName = "compbook_boss"; Go("Name", enemy, typeof(UISprite)); Go("type", enemy, typeof(UISprite));
 			Go("ssp", enemy, typeof(SsSprite), typeof(UserdataLeftPage));
 			for (int i = 0; i < 34; i++)
 			{
@@ -251,12 +254,21 @@ namespace PooPride.Host
 				c.SpriteNo = sprites[i];
 				c.Boss = i % 8 == 7 || i >= 32;
 				c.type = (CompBookType)"absl".IndexOf(types[i]);
-				c.New = Go("New", c.gameObject);
+				c.Stars = Enumerable.Range(0, 3).Select(k => Make<UISprite>("Stars" + k, c.gameObject)).ToArray();
+				c.New = NewMark(c.gameObject);
 			}
 			var chara = Button<ButtonChara>("ButtonChara", null, "compbook_tab_chara");
-			chara.NEW = Go("NEW", chara.gameObject);
+			chara.NEW = NewMark(chara.gameObject);
 			var prize = Button<ButtonPrize>("ButtonPrize", null, "compbook_tab_prize");
-			prize.NEW = Go("NEW", prize.gameObject);
+			prize.NEW = NewMark(prize.gameObject);
+		}
+
+		// the NEW mark on a book entry, a tab or a button
+		static GameObject NewMark(GameObject parent)
+		{
+			var m = Make<UISprite>("NEW", parent);
+			m.spriteName = "compbook_new";
+			return m.gameObject;
 		}
 
 		static void Shop()
@@ -272,7 +284,7 @@ namespace PooPride.Host
 
 		static void Option()
 		{
-			Make<OptionScreen>("OptionScreen");
+			var option = Make<OptionScreen>("OptionScreen");
 			var rec = Button<EveryPlayRec>("EveryPlayRec", null, "switch_on"); rec.bg = rec.GetComponent<UISprite>();
 			var hi = Button<HiSpeedButton>("HiSpeedButton"); hi.bg = hi.GetComponent<UISprite>();
 			var low = Button<LowSpeedButton>("LowSpeedButton"); low.bg = low.GetComponent<UISprite>();
@@ -283,6 +295,9 @@ namespace PooPride.Host
 			GoScene("ButtonCredit", SceneSelection.Credit);
 			GoScene("ButtonHelp", SceneSelection.HelpPage);
 			GoScene("ButtonHome", SceneSelection.StageSelect);
+			var prize = Button<ButtonGoScene>("ButtonPrize", null, "buttonprize");
+			prize.go = SceneSelection.CompPrize;
+			option.NEW = NewMark(prize.gameObject);
 		}
 
 		static void Ending()

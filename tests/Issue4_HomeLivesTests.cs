@@ -103,7 +103,7 @@ public class Issue4_HomeLivesTests
 		{
 			LifeSave.C.SetLife(-5);
 			h.Run("wait 100\nquit");
-			Later(Engine.Now.Subtract(System.DateTime.Now).TotalSeconds + 550); // closed 550 s: 200 to the first life, 300 to the next, 50 on
+			Later(550); // closed 550 s (the phone's clock keeps the run's waits): 200 to the first life, 300 to the next, 50 on
 			h = new Host(ZDatabase.Folder, "en_US.UTF-8");
 			h.Start();
 			Assert.Equal(7, LifeSave.C.GetLife());
@@ -118,6 +118,8 @@ public class Issue4_HomeLivesTests
 			Assert.StartsWith("scene Play", seen);
 			Assert.Contains("Label: Time\\nreplenished!", seen);
 			Assert.Equal(8, LifeSave.C.GetLife());
+			h.Run("wait 1");
+			Assert.Contains("TimeLabel: 4:5", h.Show()); // the race's header counts to the next one
 		}
 		finally { Engine.ClockOffset = System.TimeSpan.Zero; }
 	}
@@ -160,7 +162,8 @@ public class Issue4_HomeLivesTests
 		Assert.Contains("play2 [home_area2]", s);
 		Assert.Contains("home_areaname_1 [home_areaname_2]", s);
 		Assert.Contains("Area 1 cleared!\\nTell friends!", s);
-		h.Run("send Dialog OnNo");
+		h.Run("send Dialog OnYes\nsend Dialog OnNo");
+		Assert.Contains(h.Output, o => o.StartsWith("open URL https://twitter.com/intent/tweet") && o.Contains("Area%201%20cleared"));
 		Assert.Contains(h.Output, o => o.StartsWith("open URL https://www.facebook.com/sharer/sharer.php") && o.Contains("Area%201%20cleared"));
 		h.Run("send Dialog OnBack");
 		Assert.Contains("thank you", h.Show());
