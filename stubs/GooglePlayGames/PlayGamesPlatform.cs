@@ -19,16 +19,16 @@ namespace GooglePlayGames
 
 	public class PlayGamesPlatform : ISocialPlatform
 	{
+		public static PlayGamesPlatform Instance { get; private set; }
 		readonly PlayGamesLocalUser user = new PlayGamesLocalUser();
 		readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
-		readonly Dictionary<string, double> Achievements = new Dictionary<string, double>();
+		public readonly Dictionary<string, double> Achievements = new Dictionary<string, double>();
 
 		// a new platform, signed out, as at the app's start
 		public static PlayGamesPlatform Activate()
 		{
-			var p = new PlayGamesPlatform();
-			Social.Active = p;
-			return p;
+			Social.Active = Instance = new PlayGamesPlatform();
+			return Instance;
 		}
 
 		public ILocalUser localUser => user;
