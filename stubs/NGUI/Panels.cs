@@ -6,7 +6,7 @@ public class UIDraggablePanel : MonoBehaviour
 {
 	public delegate void OnDragFinished();
 	public OnDragFinished onDragFinished;
-	public Vector3 scale = new Vector3(1f, 0f, 0f);
+	internal Vector3 scale = new Vector3(1f, 0f, 0f); // the panel moves along x
 	internal Vector3 start;
 
 	void Awake() => start = transform.localPosition;
