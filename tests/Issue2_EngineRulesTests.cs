@@ -13,4 +13,16 @@ public class Issue2_EngineRulesTests
 		h.Run("tap ButtonPrize\nwait 1\ntap ButtonChara\nwait 1");
 		Assert.Contains("CharaCount: 34/34", h.Show());
 	}
+
+	// Invoke runs on an inactive object too: the closed home dialog brings the MyPoo button back
+	[Fact]
+	public void TheClosedLifeUpAdviceGivesTheMyPooButtonBack()
+	{
+		var h = Game.Home();
+		LifeSave.C.SetLife(-10);
+		h.Run("tap OptionButton\nwait 3\ntap ButtonHome\nwait 3");
+		Assert.DoesNotContain("MyPooButton", h.Show());
+		h.Run("send Dialog OnNo\nwait 1\nsend Dialog OnBack\nwait 1");
+		Assert.Contains("MyPooButton", h.Show());
+	}
 }
