@@ -21,7 +21,7 @@ namespace GooglePlayGames
 	{
 		public static PlayGamesPlatform Instance { get; private set; }
 		readonly PlayGamesLocalUser user = new PlayGamesLocalUser();
-		public readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
+		readonly Dictionary<string, long> Scores = new Dictionary<string, long>();
 		public readonly Dictionary<string, double> Achievements = new Dictionary<string, double>();
 
 		// a new platform, signed out, as at the app's start
