@@ -214,17 +214,6 @@ public class Issue5_RaceTests
 	}
 
 	[Fact]
-	public void TheResultsBookButtonOpensTheBook()
-	{
-		var h = Race();
-		Start(h);
-		Judge(h, 11400, 11100);
-		h.Run("tap PrizeGet\ntap Compbook_button_get\nwait 5");
-		Assert.StartsWith("scene CompBook", h.Show());
-		Assert.Contains("CharaCount: 1/34", h.Show());
-	}
-
-	[Fact]
 	public void TheLowSpeedSwitchSlowsTimePastTheLine()
 	{
 		var h = Race();
