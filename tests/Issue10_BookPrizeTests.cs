@@ -26,7 +26,7 @@ public class Issue10BookPrizeTests
 	{
 		var h = Game.Home();
 		UnityEngine.Random.seed = 2;	// with it the first two races are won
-		h.Run("tap play1\nwait 9\ngui SKIP\nwait 5");
+		h.Run(Game.SkipTutorial);
 		Race(h);
 		Assert.Contains("PrizeName: First Win", h.Show());	// the prize popup
 		Assert.Equal(1, Save.C.GetEnemyAll());
@@ -161,7 +161,7 @@ public class Issue10BookPrizeTests
 
 		// a lost race (no brake: over the cliff) resets the streaks: 9 wins, a loss, 1 win are no 10 in a row
 		for (int i = 0; i < 9; i++) Prize.C.SetPrizeCounter(PrizeFlg.WIN_COUNT10);
-		h.Run("tap play1\nwait 9\ngui SKIP\nwait 5");
+		h.Run(Game.SkipTutorial);
 		Race(h, false);
 		Assert.Contains("ResultCombo: 0", h.Show());	// lost
 		Prize.C.SetPrizeCounter(PrizeFlg.WIN_COUNT10);

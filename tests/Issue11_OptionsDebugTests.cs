@@ -12,7 +12,7 @@ public class Issue11_OptionsDebugTests
 	// a race of area 1 after the skipped tutorial, at the gacha
 	static Host Race(Host h)
 	{
-		h.Run("tap play1\nwait 9\ngui SKIP\nwait 5\ntap play1\nwait 9");
+		h.Run(Game.SkipTutorial + "\ntap play1\nwait 9");
 		return h;
 	}
 
@@ -185,7 +185,7 @@ public class Issue11_OptionsDebugTests
 	{
 		UnityEngine.Random.seed = 1; // a gacha that brings an opponent, not an item
 		var h = Game.Home();
-		h.Run("tap play1\nwait 9\ngui SKIP\nwait 5\n" + ToOption); // the first visit turns recording on
+		h.Run(Game.SkipTutorial + "\n" + ToOption); // the first visit turns recording on
 		h.Run("tap KickStaterDebug\ntap KickStaterDebug\ntap KickStaterDebug\ntap KickStaterDebug\n" + Reenter + "\ntap LowSpeedButton\ntap ButtonHome\nwait 3\ntap play1\nwait 9");
 		h.Run("gui\ngui 6\ngui Win\ndrag gacha_lever 100 0\nwait 14");
 		Assert.Equal(0.4f, Time.timeScale); // low speed: slow motion near the cliff

@@ -20,7 +20,7 @@ public class Issue5_RaceTests
 	static Transform P => PanelSpriteStudio.C.Player.transform;
 	static Transform E => PanelSpriteStudio.C.Enemy.transform;
 
-	static void Until(Func<bool> done, float seconds = 60) { for (int i = 0; i < seconds * 30 && !done(); i++) Engine.Step(); Assert.True(done()); }
+	static void Until(Func<bool> done) => Assert.True(Game.Until(done));
 
 	// pulls the lever until the enemy comes, then waits for the countdown's end
 	static void Start(Host h)

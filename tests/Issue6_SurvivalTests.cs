@@ -11,7 +11,7 @@ public class Issue6_SurvivalTests
 	static Host Survival(string language = "en_US.UTF-8")
 	{
 		var h = Game.Home(language);
-		h.Run("tap play1\nwait 9\ngui SKIP\nwait 5\ntap MyPooButton\nwait 3\ngui AllClear\\n★\nwait 3\ntap StartButton\nwait 3\ntap play0\nwait 2");
+		h.Run(Game.SkipTutorial + "\ntap MyPooButton\nwait 3\ngui AllClear\\n★\nwait 3\ntap StartButton\nwait 3\ntap play0\nwait 2");
 		return h;
 	}
 
@@ -31,7 +31,6 @@ public class Issue6_SurvivalTests
 		h.Run("press BrakeNormal\nwait 2\nrelease BrakeNormal");
 	}
 
-	static void Until(Host h, Func<bool> done) { for (int i = 0; i < 120 && !done(); i++) h.Run("wait 0.5"); }
 	static bool Panel => SurvivalNext.C && SurvivalNext.C.gameObject.activeSelf;
 	static bool Loaded(Host h, string scene) => h.Output.Contains("load scene " + scene);
 
@@ -46,7 +45,7 @@ public class Issue6_SurvivalTests
 		Gacha(h);
 		Assert.True(Loaded(h, "e1 (additive)"));
 		Brake(h); // by hand, not by the debug tool's forced win
-		Until(h, () => Panel);
+		Game.Until(() => Panel);
 		s = h.Show();
 		Assert.Contains("num: 32", s);
 		Assert.Contains("EnemyLeft: 32 opponents left", s);
@@ -73,7 +72,7 @@ public class Issue6_SurvivalTests
 		// the second one is lost (braked early), taking the last life
 		LifeSave.C.SetLife(1 - LifeSave.C.GetLife());
 		Brake(h, 10500);
-		Until(h, () => Panel);
+		Game.Until(() => Panel);
 		Assert.Equal(0, LifeSave.C.GetLife());
 		Assert.Contains("num: 32", h.Show());
 		h.Run("send SurvivalNext Continue");
@@ -96,10 +95,10 @@ public class Issue6_SurvivalTests
 		var h = Survival();
 		h.Run("gui\ngui 8\ngui Win"); // the debug tools: next the boss (the 33rd), and a forced win
 		Gacha(h);
-		Until(h, () => Panel);
+		Game.Until(() => Panel);
 		Assert.Contains("EnemyLeft: 1 opponents left", h.Show());
 		h.Run("send SurvivalNext Continue");
-		Until(h, () => Application.loadedLevelName == "Ending");
+		Game.Until(() => Application.loadedLevelName == "Ending");
 		h.Run("wait 1");
 		Assert.Contains("ResultLabel: Survival cleared!\\n33 opponents beaten!", h.Show());
 		h.Run("tap SurvivalResult\nwait 5");
