@@ -75,7 +75,7 @@ namespace PooPride.Host
 					}
 					Press(g, false); Engine.Step();
 					break;
-				case "send": if (g && w.Length > 2) { Send(g, w[2], w.Length > 3 ? Arg(string.Join(" ", w.Skip(3))) : null); Engine.Step(); } break;
+				case "send": if (g && Engine.Kept(g)) Print(w[1] + " is kept across scenes: send reaches only the loaded scenes' objects"); else if (g && w.Length > 2) { Send(g, w[2], w.Length > 3 ? Arg(string.Join(" ", w.Skip(3))) : null); Engine.Step(); } break;
 				case "gui": Engine.ClickGui(line.Substring(3).Trim().Replace("\\n", "\n")); Engine.Step(); break;
 				case "wait": Engine.Wait(Number(w[1])); break;
 				case "show": Print(Show()); break;

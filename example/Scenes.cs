@@ -71,7 +71,7 @@ namespace PooPride.Host
 			Go("life_num", life.gameObject, typeof(UILabel), typeof(TweenScale)).GetComponent<UILabel>().text = "0";
 			life.RecoveryButton = Button<LifeButton>("LifeButton", null, "home_button_life").GetComponent<UISprite>();
 			Go("TimeLabel", null, typeof(UILabel), typeof(TimeLabel));
-			Go("HeaderCrazy", null, typeof(UISprite), typeof(HeaderCrazy));
+			Go("HeaderCrazy", null, typeof(UISprite), typeof(HeaderCrazy)).GetComponent<UISprite>().spriteName = "home_cb_meter";
 		}
 
 		// an area page of the home screen (0: survival) and its play button
@@ -134,6 +134,9 @@ namespace PooPride.Host
 			stage.audiences = Enumerable.Range(2, 3).Select(i => Go("audience_" + i, crowd, typeof(UISprite), typeof(audience)).GetComponent<audience>()).ToArray();
 			var gacha = Go("CameraGacha", null, typeof(Camera), typeof(CameraGacha));
 			Make<PanelGacha>("PanelGacha", gacha);
+			var home = Button<ButtonGoScene>("HomeButton", gacha, "gacha_button_home"); // shown while the lever waits
+			home.go = SceneSelection.StageSelect;
+			home.gameObject.SetActive(false);
 			Go("Kami_coment", gacha, typeof(UILabel));
 			foreach (var a in new[] { "gacha_start_anime", "gacha_end_item_100pp_anime" }) Go(a, gacha, typeof(SsSprite), typeof(UserdataSS));
 			var lever = Go("gacha_lever", gacha, typeof(BoxCollider), typeof(UISprite), typeof(LeverDraw)).GetComponent<LeverDraw>();
@@ -150,7 +153,8 @@ namespace PooPride.Host
 			var crazy = Button<BrakeCrazy>("BrakeCrazy", brakes, "game_cb_button");
 			crazy.Background = crazy.GetComponent<UISprite>();
 			crazy.game_cb_light2 = Go("game_cb_light2", crazy.gameObject, typeof(UISprite), typeof(TweenAlpha));
-			Go("game_cb_meter", null, typeof(UISprite), typeof(game_cb_meter));
+			(crazy.game_zanki = Make<UISprite>("game_zanki", crazy.gameObject)).spriteName = "game_zanki";
+			Go("game_cb_meter", null, typeof(UISprite), typeof(game_cb_meter)).GetComponent<UISprite>().spriteName = "game_cb_meter";
 			var stars = Make<LeftStars>("LeftStars");
 			stars.Boss = Go("Boss", stars.gameObject, typeof(UILabel), typeof(TweenAlpha)).GetComponent<UILabel>();
 			Own(stars);
@@ -166,7 +170,9 @@ namespace PooPride.Host
 			heat.size = new Vector3(300, 2000, 1);
 			heat.enabled = false;
 			Button<HaikeiTap>("HaikeiTap").p = player;
-			Own(Go("AreaClear", null, typeof(Animator), typeof(Renderer), typeof(BoxCollider), typeof(AreaClear)).GetComponent<AreaClear>());
+			var clear = Go("AreaClear", null, typeof(Animator), typeof(Renderer), typeof(BoxCollider), typeof(AreaClear)).GetComponent<AreaClear>();
+			Own(clear);
+			clear.cam.AddComponent<UISprite>().spriteName = "areaclear"; // the area-clear screen
 			Make<Sibuki>("Sibuki");
 			Make<DebugEnemySelect>("DebugEnemySelect").GU = new GUISkin();
 		}
@@ -191,20 +197,23 @@ namespace PooPride.Host
 		{
 			var result = Go("CameraResult", null, typeof(Camera), typeof(CameraResult));
 			var r = result.GetComponent<CameraResult>();
-			r.Kami_coment = Label("result_kami_coment", result);
+			r.Kami_coment = Label("result_kami_coment", Go("coment", result)); // the groups the result hides and shows: the god's comment,
+			var moji = Go("result_moji", result); // the rank and its stars,
+			foreach (var m in new[] { "result_moji_ssa", "result_moji_star1", "result_moji_star2", "result_moji_star3", "result_moji_new_anime" }) Make<SsSprite>(m, moji);
+			Make<UISprite>("result_moji_cb", moji);
 			r.Kami = Make<Transform>("Kami", result);
 			Button<result_button_next>("result_button_next", result, "result_button_next");
 			Button<next_clear>("result_button_next_Clear", result, "result_button_next");
 			Label("AdLabel", Button<ResultButtonAd>("result_button_Ad", result, "result_button_ad").gameObject);
-			Go("Compbook_button_get", result, typeof(BoxCollider), typeof(SsSprite), typeof(TweenPosition), typeof(Compbook_button_get));
+			Go("Compbook_button_get", result, typeof(BoxCollider), typeof(UISprite), typeof(SsSprite), typeof(TweenPosition), typeof(Compbook_button_get)).GetComponent<UISprite>().spriteName = "result_button_compbook";
 			Button<result_icon_facebook>("result_icon_facebook", result, "result_icon_facebook");
 			Button<result_icon_twitter>("result_icon_twitter", result, "result_icon_twitter");
 			Go("VIDEO_Share", result, typeof(BoxCollider), typeof(UISprite), typeof(UIButton), typeof(VideoShere)).GetComponent<UISprite>().spriteName = "result_icon_video";
 			Button<ButtonGoScene>("result_button_home", result, "result_button_home").go = SceneSelection.StageSelect;
-			Go("compbook_charaget", result, typeof(SsSprite), typeof(UserdataCompBook));
+			Make<SsSprite>("compbook_charaget_ss", Go("compbook_charaget", result, typeof(SsSprite), typeof(UserdataCompBook))); // the new enemy's animation,
 			Make<SsSprite>("compbook_charaget_hikari", result);
 			Go("ResultCombo", result, typeof(UILabel), typeof(ResultCombo));
-			var sorry = Go("Sorry", result); // the out-of-lives window
+			var sorry = Go("Sorry", result); // and the out-of-lives window
 			Go("window_life0", sorry, typeof(UISprite)); Go("moji_sorry", sorry, typeof(UISprite)); Label("Sorry_label", sorry);
 		}
 

@@ -196,7 +196,7 @@ public class Issue11_OptionsDebugTests
 		h.Run("tap result_button_next\nwait 9\ndrag gacha_lever 100 0\nwait 20"); // the picked enemy comes next
 		Assert.Equal(5, PanelSpriteStudio.C.Enemy.CharNo);
 		Assert.Equal(2, Save.C.GetCombo());
-		h.Run("send DebugMsg OnText hello");
+		DebugMsg.C.OnText("hello");
 		string s = h.Show();
 		Assert.Contains("DebugMsg: \\nhello", s);
 		Assert.Matches(@"fps: fps:\d+", s);

@@ -65,6 +65,7 @@ public class Issue5_RaceTests
 		string s = h.Show();
 		Assert.Contains("ResultCombo: 1", s);
 		Assert.Contains("result_icon_facebook", s);
+		Assert.Contains("Compbook_button_get [result_button_compbook]", s);
 		Assert.Matches("Stars: [123]/10", s);
 		Assert.Contains("ResultPPLabel: " + Save.C.GetPoint(), s);
 		h.Run("tap PrizeGet\ntap result_button_next\nwait 6");
@@ -79,6 +80,7 @@ public class Issue5_RaceTests
 		Until(() => P.localPosition.x >= 9500);
 		h.Run("press BrakeCrazy\nwait 2\nrelease BrakeCrazy\nwait 10");
 		Assert.Equal(4, Save.C.GetCrazy());
+		Assert.Contains("game_zanki [game_zanki] 80%", h.Show()); // the crazy brakes left
 		Assert.InRange(P.localPosition.x, 9500, 9800);
 		// the enemy braked at its stop point: metres before the line at 11726
 		Assert.InRange(E.localPosition.x, 11626 - 10 * DebugEnemySelect.C.DebugExcel, 11726 - 10 * DebugEnemySelect.C.DebugExcel);
@@ -89,6 +91,18 @@ public class Issue5_RaceTests
 		Assert.DoesNotContain("AdLabel", s);
 		h.Run("tap result_button_next\nwait 1");
 		Assert.Contains("m to the cliff", h.Show());
+		Until(() => CameraResult.C.gameObject.activeSelf);
+		h.Run("tap result_button_home\nwait 5");
+		Assert.Contains("HeaderCrazy [home_cb_meter] 80%", h.Show());
+	}
+
+	[Fact]
+	public void TheGachaHomeButtonLeavesBeforeThePull()
+	{
+		var h = Race();
+		Assert.Contains("HomeButton [gacha_button_home]", h.Show());
+		h.Run("tap HomeButton\nwait 5");
+		Assert.StartsWith("scene StageSelect", h.Show());
 	}
 
 	// win: 1 star; dead heat (within 200) or crazy (past 11662): 2 stars, +1 life, coins x1.5; girigiri: 3 stars, +2 lives, coins x2
@@ -176,7 +190,9 @@ public class Issue5_RaceTests
 		Assert.True(PanelSpriteStudio.C.Enemy.OnBossCheck());
 		Assert.Contains("music BGM5", h.Show());
 		Judge(h, 11400, 11100);
-		h.Run("tap PrizeGet\ntap result_button_next_Clear\nwait 4\ntap AreaClear\nwait 6");
+		h.Run("tap PrizeGet\ntap result_button_next_Clear\nwait 4");
+		Assert.Contains("cam [areaclear]", h.Show()); // the area-clear screen
+		h.Run("tap AreaClear\nwait 6");
 		string home = h.Show();
 		Assert.StartsWith("scene StageSelect", home);
 		Assert.Contains("play2 [home_area2]", home);
@@ -204,7 +220,9 @@ public class Issue5_RaceTests
 		Judge(h, 11000, 11300);
 		Assert.DoesNotContain("result_button_next", h.Show());
 		Assert.Contains("AdLabel: Play More", h.Show());
-		Assert.Contains("Sorry_label: You're outta lives!", h.Show());
+		string sorry = h.Show();
+		Assert.Contains("Sorry_label: You're outta lives!", sorry);
+		foreach (var hidden in new[] { "result_moji_ssa", "result_kami_coment", "compbook_charaget_ss" }) Assert.DoesNotContain(hidden, sorry); // their groups are hidden
 		h.Run("tap result_button_Ad\nwait 1");
 		Assert.Contains("show ad", h.Output);
 		Assert.Equal(10, LifeSave.C.GetLife());

@@ -34,6 +34,8 @@ public class Issue9_ShopTests
 		h.Run("send Dialog OnBack\nsend BillingScreen OnLifeUp\nwait 1");
 		Assert.Equal(10, LifeSave.C.GetLife());
 		Assert.Contains("Label1: Purchase failed.", h.Show());
+		h.Run("send Save SetColon 100"); // send reaches the scene's buttons, not the objects kept across scenes
+		Assert.Equal(("Save is kept across scenes: send reaches only the loaded scenes' objects", 0), (h.Output[^1], Save.C.GetColon()));
 	}
 
 	[Fact]

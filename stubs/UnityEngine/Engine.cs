@@ -32,6 +32,7 @@ namespace UnityEngine
 		public static System.TimeSpan ClockOffset; // the phone's clock set on by the host or a test (time while the game was closed); Reset keeps it
 		public static System.DateTime Now => start.AddSeconds(clock) + ClockOffset;
 		public static IEnumerable<GameObject> Objects => all.Where(g => !g.asset).ToList();
+		public static bool Kept(GameObject g) => g.transform.parent != null ? Kept(g.transform.parent.gameObject) : g.keep; // kept across scenes, as its root is
 
 		public static void RegisterScene(string name, Action build) => scenes[name] = build;
 		public static void RegisterResource(string path, Object asset)
