@@ -50,12 +50,20 @@ public class Issue11_OptionsDebugTests
 	}
 
 	[Fact]
+	public void ANightmareRaceTakesTheNightmareArtOnce()
+	{
+		var h = Game.Home();
+		Save.C.SetNightmare(true);
+		Assert.Contains("kusa [_nm]\n", Race(h).Show());
+	}
+
+	[Fact]
 	public void KickStarterDebugCyclesTheLevelsAndWrapsToNone()
 	{
 		var h = Game.Home();
 		h.Run(ToOption);
-		for (int i = 1; i <= 8; i++) { h.Run("tap KickStaterDebug"); Assert.Equal(i, Save.C.GetBackerLevel()); }
-		Assert.Equal("林", Save.C.GetBackerName());
+		for (int i = 1; i <= 9; i++) { h.Run("tap KickStaterDebug"); Assert.Equal(i, Save.C.GetBackerLevel()); }
+		Assert.Equal("青山", Save.C.GetBackerName());
 		h.Run("tap KickStaterDebug");
 		Assert.Equal(0, Save.C.GetBackerLevel());
 		Assert.Contains("label: nomal ver", h.Show());

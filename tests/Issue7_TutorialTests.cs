@@ -51,6 +51,7 @@ public class Issue7_TutorialTests
 		h.Run(Next + "\n" + Next + "\nwait 3");
 		Assert.Contains("result_moji_cb [result_moji_giri]", h.Show());
 		Assert.Contains("game_icon_life [result_moji_plus2]", h.Show());
+		Assert.False(CameraResult.C.ButtonBlock.activeSelf); // the enemy's first stars: no book animation to lift it in the tutorial
 		Assert.Equal("I've also got\\nsome things to do,\\nbut I'll explain a bit more.", Label(h));
 		for (int i = 0; i < 11; i++) h.Run(Next);
 		Assert.Equal("So, stay tough, kid!", Label(h));

@@ -81,6 +81,18 @@ public class Issue8_MyPooTests
 	}
 
 	[Fact]
+	public void TheSeventhFormRacesWithLuckBetweenTheSixthsAndTheEighths()
+	{
+		var h = Game.Home();
+		Save.C.SetVirginPlay();
+		for (int i = 0; i < 6; i++) Save.C.SetEvolutionPlus1();
+		Save.C.SetCurrentPlayer(7);
+		h.Run("tap play1\nwait 9");
+		Assert.Equal("p7", PanelSpriteStudio.C.Player.Char.name);
+		Assert.InRange(PanelSpriteStudio.C.Player.Char.luck, 201, 229);
+	}
+
+	[Fact]
 	public void TheEighthFormGivesEvolutionMasterAndEndsEvolving()
 	{
 		var h = MyPoo();

@@ -84,6 +84,7 @@ public class Issue9_ShopTests
 		h.Run("send BillingScreen OnCrazyBrake");
 		Assert.Equal(Save.CRAZYMAX, Save.C.GetCrazy());
 		Assert.Contains("ColonLabel: 2", h.Show());
+		Assert.Equal(4 + 3, Save.C.GetColonAmount()); // the colon received, not what is left
 		Assert.Contains("Shop_chara <shop_chara_buy_anime_1_ssa>", h.Show());
 		h.Run("tap Button_crazybrake\nwait 3\ntap PrizeGet\ntap Button_crazybrake");
 		Assert.Single(h.Output, s => s == "Button_crazybrake does not take taps now");

@@ -24,7 +24,7 @@ public class CameraWipeout : MonoBehaviour
 	
 	void OnDisable()
 	{
-		StopCoroutine(LoadingBar());
+		StopCoroutine("LoadingBar");
 	}
 
 	//ステージセレクトへ
@@ -37,7 +37,7 @@ public class CameraWipeout : MonoBehaviour
 	//_____________演出終了---------------------------------------
 	public void OnOpen() 
 	{
-		StopCoroutine(LoadingBar());
+		StopCoroutine("LoadingBar");
 		now_loading.SetActive(false);
 		if(home_tunagi_anime.IsPlaying())
 		{
@@ -97,7 +97,7 @@ public class CameraWipeout : MonoBehaviour
 		now_loading_ssa.Play();
 		LoadingSelect();
 		//ローディングバー演出
-		StartCoroutine(LoadingBar());
+		StartCoroutine("LoadingBar");
 	}
 
 	//シーン遷移

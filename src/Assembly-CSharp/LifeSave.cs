@@ -105,6 +105,7 @@ public class LifeSave : MonoBehaviour
 	{
 		bool timer = GetLifeMaxCheck();
 		ZMonoSingleton<ZDatabase>.instance.WriteEnc(LifeKey, GetLifeMax());
+		UnityTimer.C.OnTimerStop();
 		Save.C.SetAdsRecoverLife(false); //リセットボタンで回復した時はもう回復しない
 		if(!timer)
 		OnRefresh();

@@ -13,7 +13,6 @@ public class Prize : MonoBehaviour
 	{
 		DebugCommon.Assert (C != null, "static設定2つめ" + gameObject.name);
 		C = this;
-#if UNITY_ANDROID
 		dic.Add(PrizeFlg.FIRST_SHOP , 1);
 		dic.Add(PrizeFlg.AREA1_CLEAR , 1);
 		dic.Add(PrizeFlg.WIN_COUNT1 , 1);
@@ -32,6 +31,7 @@ public class Prize : MonoBehaviour
 		dic.Add(PrizeFlg.EVOLUTION_MASTER , 1);
 		dic.Add(PrizeFlg.DRAW_TOTAL10 , 10);
 		dic.Add(PrizeFlg.S_RANK , 1);
+#if UNITY_ANDROID
 		dicGoogleA.Add(PrizeFlg.FIRST_SHOP , "ACHIEVEMENT_ID_FIRST_SHOP");
 		dicGoogleA.Add(PrizeFlg.AREA1_CLEAR , "ACHIEVEMENT_ID_AREA1_CLEAR");
 		dicGoogleA.Add(PrizeFlg.WIN_COUNT1 , "ACHIEVEMENT_ID_WIN_COUNT1");

@@ -94,6 +94,7 @@ public class Dialog : MonoBehaviour
         BackButton.gameObject.SetActive(true);
         back = () =>
         {
+            back = () => { };
             Save.C.SetColon(60);
             Save.C.SetPoint(2000);
             Save.C.SetBackerPresent();
@@ -332,7 +333,7 @@ public class Dialog : MonoBehaviour
         Debug.Log("SetPPInsufficiency", this);
         dialog_window();
         PositionSize(Label1, 0, 0, 50, 50);
-        Sprite_Set(kami, 0, 1089, "dialog_deny");
+        Sprite_Set(kami, 0, 216, "dialog_deny");
         BackButton.gameObject.SetActive(true);
         back = () =>
         {

@@ -1,10 +1,11 @@
 // Stand-in for Unity's AndroidJavaClass/AndroidJavaObject (no phone here): a phone with no accounts, calls do nothing.
 namespace UnityEngine
 {
-	public class AndroidJavaObject
+	public class AndroidJavaObject : System.IDisposable
 	{
 		public AndroidJavaObject(string className, params object[] args) { }
 		public void Call(string method, params object[] args) { }
+		public void Dispose() { }
 		public T GetStatic<T>(string field) => typeof(T) == typeof(AndroidJavaObject) ? (T)(object)new AndroidJavaObject(field) : default;
 	}
 

@@ -560,7 +560,7 @@ public class CharacterList
 			list[6].name = "p7";
 			list[6].brake = 090;
 			list[6].speed = 090;
-			list[6].luck = 031;
+			list[6].luck = 210;
 			list[6].BomColor = 2;
 			list[6].StopPoint = data.list[0].list;
 

@@ -258,10 +258,10 @@ public class Save : MonoBehaviour
 
 	public void SetColon( int input )
 	{
-		input = input + GetColon();
-		input = Mathf.Clamp( input, 0, COLONMAX );
-		ZMonoSingleton<ZDatabase>.instance.WriteEnc( ColonRestKey, input );
-		ColonRefresh( input );
+		int rest = input + GetColon();
+		rest = Mathf.Clamp( rest, 0, COLONMAX );
+		ZMonoSingleton<ZDatabase>.instance.WriteEnc( ColonRestKey, rest );
+		ColonRefresh( rest );
 
 		if( input > 0 )
 		{
@@ -548,7 +548,7 @@ public class Save : MonoBehaviour
 	public int GetEnemyAllStars()
 	{
 		int ret = 0;
-		for(int i = 0; i < 33; i++)
+		for(int i = 0; i <= 33; i++)
 		{
 			ret += GetEnemyStars(i);
 		}
@@ -558,7 +558,7 @@ public class Save : MonoBehaviour
 	public int GetEnemyAll()
 	{
 		int ret = 0;
-		for(int i = 0; i < 33; i++)
+		for(int i = 0; i <= 33; i++)
 		{
 			ret += GetEnemyStars(i) > 0? 1 : 0;
 		}

@@ -377,6 +377,7 @@ public class PlayerEnemy : MonoBehaviour {
 	}
 
 	void LoosebomAnime(SsSprite input){
+		SSP.AnimationFinished = null;
 		SSP.Animation = SsAssetDatabase.C.GetAnime(_losebom);
 		sspart.OnPartGet();
 		SSP.PlayCount = 1;

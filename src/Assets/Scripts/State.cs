@@ -167,8 +167,8 @@ public class State : MonoBehaviour
 
 	private void GetGmail()
 	{
-		AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
-		AndroidJavaObject activity = jo.GetStatic<AndroidJavaObject>("currentActivity");
+		using AndroidJavaClass jo = new AndroidJavaClass("com.unity3d.player.UnityPlayer");
+		using AndroidJavaObject activity = jo.GetStatic<AndroidJavaObject>("currentActivity");
 		activity.Call("hoge");
 	}
 	// JavaMessageはJavaのActivityスクリプトからStateオブジェクトのメソッドを叩くためのメソッド

@@ -34,7 +34,7 @@ public class game_cb_meter : MonoBehaviour
 				Save.C.SetCrazy(-1);
 				GetCrazy--;
 				if (GetCrazy < 0) {
-					yield return null;
+					yield break;
 				} else {
 					la.text = GetCrazy.ToString();
 					sp.fillAmount = 1;

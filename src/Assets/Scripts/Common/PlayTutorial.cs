@@ -780,6 +780,8 @@ public class PlayTutorial : MonoBehaviour
 	}
 	void TutorialEnd()
 	{
+		next = NotNext;
+		kami.AnimationFinished = null;
 		LeftStars.C.Reset ();
 
 		Save.C.SetVirginPlay();

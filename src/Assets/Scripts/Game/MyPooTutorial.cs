@@ -123,6 +123,8 @@ public class MyPooTutorial : MonoBehaviour {
     label.text = State.C.japanese ? "[ff0000]”Evo”[000000]はうんちを\n進化させることが\nできるぞぃ!" : "With \"Evo\",\nyou can make\nyour poo evolve!" ;
   }
   void next10() {
+    CancelInvoke( "next9Delay" ) ;
+    evo.SetActive( true ) ;
   }
   void next11() {
     evo.SetActive( false ) ;

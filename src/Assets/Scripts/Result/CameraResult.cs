@@ -185,6 +185,7 @@ public class CameraResult : MonoBehaviour
             if (PlayTutorial.C)
             {
                 CancelInvoke("CharaGetAnime");
+                ButtonBlock.SetActive(false);
                 Invoke("ResultWindowFin", 1.2f);
                 return;
             }
@@ -493,13 +494,13 @@ public class CameraResult : MonoBehaviour
 
     void ResultStar2()
     {
-        result_moji_star1.AnimFrame = 0;
+        result_moji_star2.AnimFrame = 0;
         result_moji_star2.Play();
     }
 
     void ResultStar3()
     {
-        result_moji_star1.AnimFrame = 0;
+        result_moji_star3.AnimFrame = 0;
         result_moji_star3.Play();
     }
 

@@ -16,9 +16,12 @@ public class HeaderCombo : MonoBehaviour {
 		C = this;
 		Awesome = gameObject.GetComponent<TweenPosition>();
 	}
-	void Start()
+	void OnEnable()
 	{
 		Save.C.AcComboRefresh += ComboRefresh;
+	}
+	void Start()
+	{
 		var combo = Save.C.GetCombo();
 		Combo.text = combo.ToString();
 		ComboRefresh( combo );

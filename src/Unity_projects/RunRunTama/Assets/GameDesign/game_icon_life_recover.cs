@@ -71,7 +71,8 @@ public class game_icon_life_recover : MonoBehaviour {
 			unko = "lose";
 			break;
 		default:
-			unko = "win";
+			diff = 0;
+			unko = input > 0 ? "win" : "lose";
 			break;
 		}
 		life_win_anime.Animation = SsAssetDatabase.C.GetAnime("life_"+unko+"_anime_1_ssa");

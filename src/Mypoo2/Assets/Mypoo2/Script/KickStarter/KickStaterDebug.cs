@@ -23,7 +23,7 @@ public class KickStaterDebug : MonoBehaviour
   void OnClick()
   {
     int i = Save.C.GetBackerLevel()+1;
-    if(i == 9) i = 0;
+    if(i == DebugLevel.Length) i = 0;
 
     Save.C.SetBackerLevel(i);
     Save.C.SetBackerName(BackerName[i]);

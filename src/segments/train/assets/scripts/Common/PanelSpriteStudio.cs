@@ -164,7 +164,7 @@ public class PanelSpriteStudio : MonoBehaviour
 		CameraView.C.SetLineDistance(false);
 		JudgeMent = false;
 		SpeedAddPlusP = (_SpeedAddPlusP*0.001f);
-		SpeedAddPlusE = (_SpeedAddPlusP*0.001f);
+		SpeedAddPlusE = (_SpeedAddPlusE*0.001f);
 		P_Speed = P_StartSpeed * speedLess*0.1f;
 		P_AddSpeed = Player.Char.speed * 0.0003f;
 		E_AddSpeed = E_MaxSpeed * 0.001f;

@@ -90,7 +90,6 @@ public class PanelStage : MonoBehaviour
 		kusa.atlas = tmpAtlasKusa;
 		kusa.spriteName = kusa.spriteName + nm;
 		kusa.transform.localScale = new Vector3(kusa.transform.localScale.x,BG3hight[AreaNo]);
-		kusa.spriteName = kusa.spriteName + nm;
 		kusaEnd.atlas = tmpAtlasKusa;
 		kusaEnd.transform.localScale = new Vector3(kusaEnd.transform.localScale.x,BG4hight[AreaNo]);
 		kusaEnd.spriteName = kusaEnd.spriteName+nm;

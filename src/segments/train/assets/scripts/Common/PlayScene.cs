@@ -36,6 +36,7 @@ public class PlayScene : MonoBehaviour
 	{
 		SurvivalRestartCheck.C.OnNoBrakePay();
 		StopAllCoroutines();
+		CancelInvoke("BrakePay");
 	}
 	
 	void BrakePay()
