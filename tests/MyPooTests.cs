@@ -4,7 +4,7 @@ using UnityEngine;
 using Xunit;
 
 // MyPoo: the tutorial, customising brake/speed/luck, evolving, refilling the crazy brakes, the levels in the next race
-public class Issue8_MyPooTests
+public class MyPooTests
 {
 	static Host MyPoo(string language = "en_US.UTF-8")
 	{

@@ -2,8 +2,8 @@ using PooPride.Host;
 using UnityEngine;
 using Xunit;
 
-// issue 4: the home screen (area pages, HUD, play button, dialogs) and the lives with their timer
-public class Issue4_HomeLivesTests
+// The home screen (area pages, HUD, play button, dialogs) and the lives with their timer
+public class HomeLivesTests
 {
 	// the phone's clock moves on by s seconds from now (Engine.ClockOffset is static: tests put it back)
 	static void Later(double s) => Engine.ClockOffset += System.TimeSpan.FromSeconds(s);

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // The race in the Play scene: gacha, run, brakes, judge, result, boss and area clear.
-public class Issue5_RaceTests
+public class RaceTests
 {
 	// a new player past the tutorial, in area 1's Play scene with the gacha coming (random outcomes seeded)
 	static Host Race(int seed = 1)

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // Survival (area 0): the run, its panel and dialogs, the restart check, and the ending.
-public class Issue6_SurvivalTests
+public class SurvivalTests
 {
 	// a player past the tutorial with stars on every enemy (MyPoo's debug AllClear), at the start of a survival run
 	static Host Survival(string language = "en_US.UTF-8")

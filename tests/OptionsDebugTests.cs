@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // Options, record, credits, backer perks and the debug tools
-public class Issue11_OptionsDebugTests
+public class OptionsDebugTests
 {
 	const string ToOption = "tap OptionButton\nwait 3", Reenter = "tap ButtonHome\nwait 3\ntap OptionButton\nwait 3";
 

@@ -2,8 +2,8 @@ using System.Linq;
 using UnityEngine;
 using Xunit;
 
-// Issue 7: a new player's first race is the tutorial (TutorialPlay with PlayTutorial).
-public class Issue7_TutorialTests
+// A new player's first race is the tutorial (TutorialPlay with PlayTutorial).
+public class TutorialTests
 {
 	const string Next = "send PlayTutorial SetNext\nwait 2"; // a tap on the scene's block button
 

@@ -1,7 +1,7 @@
 using Xunit;
 
 // Rules of the stand-in engine that the game rests on and no other test reaches
-public class Issue2_EngineRulesTests
+public class EngineRulesTests
 {
 	// OnEnable comes on every activation, not only the first: the book's enemy page counts the enemies met as it is shown
 	[Fact]

@@ -5,7 +5,7 @@ using UnityEngine;
 using Xunit;
 
 // The complete book (enemies, prizes) and the prizes' rules.
-public class Issue10BookPrizeTests
+public class BookPrizeTests
 {
 	const string Met = @"chara(\d+) \[compbook_chara_e\d+\]\n(  Stars\d \[compbook_rank_on_small\]\n)+";
 

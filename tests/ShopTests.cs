@@ -2,7 +2,7 @@ using PooPride.Host;
 using Xunit;
 
 // The shop: purchases through the billing stand-in (unpaid unless the test raises success), the crazy-brake refill, back.
-public class Issue9_ShopTests
+public class ShopTests
 {
 	static Host Shop()
 	{
