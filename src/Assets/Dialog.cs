@@ -628,7 +628,7 @@ public class Dialog : MonoBehaviour
         {
             if (5 <= Save.C.GetColon())
             {
-                Save.C.SetCrazy(5);
+                Save.C.SetCrazy(Save.CRAZYMAX);
                 Save.C.SetColon(-5);
                 BrakeCrazy.C.OnCrazyDisp();
                 SE.C.SEcrazybrake.Play();

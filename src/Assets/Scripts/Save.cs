@@ -358,12 +358,12 @@ public class Save : MonoBehaviour
 	
 	public int GetCrazy()
 	{
-		return ZMonoSingleton<ZDatabase>.instance.ReadEncInt(CrazyBrakeRestKey, 5);
+		return ZMonoSingleton<ZDatabase>.instance.ReadEncInt(CrazyBrakeRestKey, CRAZYMAX);
 	}
 	
-	public void SetCrazy(int crazy1_5)
+	public void SetCrazy(int add)
 	{
-		int crazyrest = Mathf.Clamp( GetCrazy() + crazy1_5, 0, 5);
+		int crazyrest = Mathf.Clamp( GetCrazy() + add, 0, CRAZYMAX);
 		ZMonoSingleton<ZDatabase>.instance.WriteEnc(CrazyBrakeRestKey, crazyrest);
 		if (PlayScene.C)
 		{
@@ -738,7 +738,7 @@ public class Save : MonoBehaviour
 	}
 	public int GetStageStar(int input = 999)
 	{
-		if(input == COLONMAX)
+		if(input == 999)
 		{
 			input = area;
 		}

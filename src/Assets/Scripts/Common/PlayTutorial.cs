@@ -138,7 +138,7 @@ public class PlayTutorial : MonoBehaviour
 		
 		BackAlpha.SetActive (false);
 		
-		Save.C.SetCrazy (5);
+		Save.C.SetCrazy (Save.CRAZYMAX);
 		
 		BlockButton.SetActive (false);
 		cursol.gameObject.SetActive (false);
