@@ -377,7 +377,7 @@ public class Dialog : MonoBehaviour
         {
             Start();
         };
-        Label1.text = Label1.text = State.C.japanese ?
+        Label1.text = State.C.japanese ?
             "Crazy Brakeは\n満タンです！" :
             "Full 'n'\nCrazy Brake!";
     }
@@ -554,7 +554,7 @@ public class Dialog : MonoBehaviour
             Start();
         };
         Label1.text = State.C.japanese ?
-        "購入しました!" : Label1.text = "purchased!";
+        "購入しました!" : "purchased!";
     }
 
     public void SetMyPooBrakeRecover()
@@ -930,8 +930,7 @@ public class Dialog : MonoBehaviour
             Label1.text = string.Empty;
         }
         else {
-            string Eng = string.Empty;
-            Label1.text = Eng;
+            Label1.text = string.Empty;
         }
     }
     //*ボタン

@@ -597,9 +597,7 @@ public class Save : MonoBehaviour
 	
 	public bool GetNewEnemy(int Enemy0_33)
 	{
-		bool result = false;
-		result = ZMonoSingleton<ZDatabase>.instance.ReadEncBool( PooKey( Enemy0_33 + 1 ) + "New", false);
-		return result;
+		return ZMonoSingleton<ZDatabase>.instance.ReadEncBool( PooKey( Enemy0_33 + 1 ) + "New", false);
 	}
 
 	public void SetCharaTabNew(bool input)

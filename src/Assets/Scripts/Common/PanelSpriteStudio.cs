@@ -418,7 +418,7 @@ public class PanelSpriteStudio : MonoBehaviour
 			if(StopPoint > StopPlus[Save.C.GetAreaNo()])StopPoint-=2;
 		}
 		if(DebugEnemySelect.C != null)DebugEnemySelect.C.DebugExcel = StopPoint;
-		float Chicken = 11726f-(float)StopPoint*10f;
+		float Chicken = 11726f-StopPoint*10f;
 		float PosX;
 		float GoalFrame;
 		float GoalDistance;

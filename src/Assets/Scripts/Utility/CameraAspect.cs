@@ -23,8 +23,8 @@ public class CameraAspect : MonoBehaviour {
     public Rect calcAspect() {
         Rect rc = new Rect(0.0f, 0.0f, 1.0f, 1.0f);
         float window_aspect = (float)Screen.width / (float)Screen.height;
-        float min_aspect=(float)min_x_aspect/(float)min_y_aspect;
-        float max_aspect=(float)max_x_aspect/(float)max_y_aspect;
+        float min_aspect=min_x_aspect/min_y_aspect;
+        float max_aspect=max_x_aspect/max_y_aspect;
         
         // 現在の解像度の横比率が目的の解像度比率より大きい場合
         float scale_height=1.0f;

@@ -39,9 +39,8 @@ public class CenterPopText : MonoBehaviour
 	public void OnCountAnime ()
 	{
 		StopAllCoroutines ();
-		string methodName = "CountAnime";
 		int time = (Save.C.GetAreaNo () == 0) ? 1 : 0;
-		Invoke (methodName, time);
+		Invoke ("CountAnime", time);
 	}
 
 	//スタートカウント

@@ -32,9 +32,7 @@ public class game_icon_life_recover : MonoBehaviour {
 	#endregion
 
 	int LifeUpDown() {
-		int l = LifeSave.C.GetLife();
-
-		return l - int.Parse(LifeLabel.text);
+		return LifeSave.C.GetLife() - int.Parse(LifeLabel.text);
 	}
 
 	void SetLifeDisp() {

@@ -10,9 +10,7 @@ public class KickStaterDebug : MonoBehaviour
 
   void Awake()
   {
-    bool key = false;
-    key = true;
-		gameObject.SetActive(key);
+		gameObject.SetActive(true);
   }
   
   void Start () 
