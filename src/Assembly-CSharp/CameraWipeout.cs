@@ -81,7 +81,7 @@ public class CameraWipeout : MonoBehaviour
 
 	void RChange(SsSprite sss)
 	{
-		ResoluthoinChange();
+		ResolutionChange();
 		Invoke("nowloading",0.3f);
 	}
 
@@ -167,7 +167,7 @@ public class CameraWipeout : MonoBehaviour
 		}
 	}
 
-	void ResoluthoinChange()
+	void ResolutionChange()
 	{
 		float bairitu;
 		bairitu = 520f/ Screen.height;

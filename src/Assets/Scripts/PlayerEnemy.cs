@@ -557,12 +557,12 @@ public class PlayerEnemy : MonoBehaviour {
 	}
 
 	void PositionResetPlayer(SsSprite input){
-		PositionRest ();
+		PositionReset ();
 	}
 	void PositionResetEnemy(SsSprite sss){
-		PositionRest ();
+		PositionReset ();
 	}
-	void PositionRest(){
+	void PositionReset(){
 		transform.LocalPosition(transform.localPosition.x,default_Y);
 	}
 }

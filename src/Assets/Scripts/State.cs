@@ -90,15 +90,15 @@ public class State : MonoBehaviour
 	
 	public void SetDatabaseEnemyDeletes()
 	{
-		while((DatabaseDlete("e")));
+		while((DatabaseDelete("e")));
 	}
 	
 	public void SetDatabasePlayerDeletes()
 	{
-		while((DatabaseDlete("p")));
+		while((DatabaseDelete("p")));
 	}
 	
-	private bool DatabaseDlete(string name)
+	private bool DatabaseDelete(string prefix)
 	{
 		foreach(SsAnimation anime in SsAssetDatabase.C.animeList)
 		{

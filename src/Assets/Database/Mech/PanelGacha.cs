@@ -44,7 +44,7 @@ public class PanelGacha : MonoBehaviour {
 	}
 
 	void Start() {
-		Set_gahca_start_end_frame();
+		Set_gacha_start_end_frame();
 
 		if (State.C.japanese) {
 			Kami_coment_J();
@@ -66,7 +66,7 @@ public class PanelGacha : MonoBehaviour {
 		Kami_coment.GetComponent<UILabel>().text = kami;
 	}
 
-	void Set_gahca_start_end_frame() {
+	void Set_gacha_start_end_frame() {
 		int start = 24;
 		int end = 47;
 		int start2 = 34;

@@ -38,10 +38,10 @@ public class chara_start_wait_anime : MonoBehaviour
         gameObject.GetComponent<UserdataSS>().OnPartGet();
 
         Flager.PlayCount = 1;
-        Flager.AnimationFinished = FlameOut;
+        Flager.AnimationFinished = FrameOut;
     }
 
-    void FlameOut(SsSprite sss)
+    void FrameOut(SsSprite sss)
     {
         transform.LocalPositionX(-50);
     }
