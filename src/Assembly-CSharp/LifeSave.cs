@@ -103,11 +103,11 @@ public class LifeSave : MonoBehaviour
 
 	public void SetLifeMax()
 	{
-		bool timer = GetLifeMaxCheck();
+		bool wasFull = GetLifeMaxCheck();
 		ZMonoSingleton<ZDatabase>.instance.WriteEnc(LifeKey, GetLifeMax());
 		UnityTimer.C.OnTimerStop();
 		Save.C.SetAdsRecoverLife(false); //リセットボタンで回復した時はもう回復しない
-		if(!timer)
+		if(!wasFull)
 		OnRefresh();
 	}
 

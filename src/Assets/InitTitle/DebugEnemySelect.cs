@@ -29,42 +29,42 @@ public class DebugEnemySelect : MonoBehaviour
 		ac();
 	}
 
-	bool acBool;
+	bool menuShown;
 	
 	void GUItoggle()
 	{
-		if(acBool)
+		if(menuShown)
 		{
 			ac = delegate() {
 			};
-			acBool = !acBool;
+			menuShown = !menuShown;
 			return;
 		}
 
-		acBool = !acBool;
+		menuShown = !menuShown;
 		ac = delegate() {
 			if(GUI.Button(new Rect(0,130,80,40),"HOME",GU.button))
 			{
 				CameraWipeout.C.OnClose(SceneSelection.StageSelect);
 			}
 			
-			string areaname;
+			string enemyName;
 			
 			switch(EnemyNo)
 			{
 				case 0:
-					areaname = "Random";
+					enemyName = "Random";
 					break;
 				case 8:
-					areaname = "Boss";
+					enemyName = "Boss";
 					break;
 				default:
 					int i = EnemyNo+(Save.C.GetAreaNo()-1)*8;
-					areaname = "No."+i;
+					enemyName = "No."+i;
 					break;
 			}
 			
-			GUI.Box(new Rect(350,0,450,50),"NextEnemy:"+areaname,GU.box);
+			GUI.Box(new Rect(350,0,450,50),"NextEnemy:"+enemyName,GU.box);
 
 			EnemyNo = (int)GUI.HorizontalSlider(new Rect(350,30,450,40),EnemyNo,0,8,GU.horizontalSlider,GU.horizontalSliderThumb);
 			

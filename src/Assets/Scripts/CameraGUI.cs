@@ -16,14 +16,14 @@ public class CameraGUI : MonoBehaviour
 		
 		// サバイバルの時だけロゴを表示させる
 		if (Save.C.GetAreaNo() == 0) {
-			GameObject tempOb =	(GameObject)Resources.Load("HeaderSurvival");
-			var tempEnemy = Instantiate(tempOb) as GameObject;
+			GameObject headerPrefab =	(GameObject)Resources.Load("HeaderSurvival");
+			var header = Instantiate(headerPrefab) as GameObject;
 			
-			tempEnemy.transform.parent = transform;
+			header.transform.parent = transform;
 			// 座標修正
-			tempEnemy.transform.LocalPosition(480, 0, 0);
+			header.transform.LocalPosition(480, 0, 0);
 			// スケール修正
-			tempEnemy.transform.ScaleSet(1, 1, 1);
+			header.transform.ScaleSet(1, 1, 1);
 		}
 	}
 	

@@ -495,15 +495,15 @@ public class PlayerEnemy : MonoBehaviour {
 
 	void Bye(){
 		int random = UnityEngine.Random.Range (1, 4);
-		string size = "lose_bye_anime_1_ssa";
+		string animeName = "lose_bye_anime_1_ssa";
 		if(random == 2){
-			size = "lose_noway_anime_1_ssa";
+			animeName = "lose_noway_anime_1_ssa";
 		}
 		if(random == 3){
-			size = "lose_oops_anime_1_ssa";
+			animeName = "lose_oops_anime_1_ssa";
 		}
 
-		loose_bye_anime.Animation = SsAssetDatabase.C.GetAnime (size);
+		loose_bye_anime.Animation = SsAssetDatabase.C.GetAnime (animeName);
 		loose_bye_anime.AnimFrame = 0;
 		loose_bye_anime.AnimationFinished = OffBye;
 		loose_bye_anime.gameObject.SetActive(true);

@@ -572,7 +572,7 @@ public class Save : MonoBehaviour
 		return ret >= State.C.ONBOSS_SHOW[_world];
 	}
 
-	public void SetEnemyStars_Area(int Enemy1_8, int stars)
+	public void SetEnemyStars_Area(int Enemy0_7, int stars)
 	{
 		if(area == 6)
 		{
@@ -580,13 +580,13 @@ public class Save : MonoBehaviour
 			return;
 		}
 
-		int Enemy0_33 = area * 8 - 8 + Enemy1_8;
+		int Enemy0_33 = area * 8 - 8 + Enemy0_7;
 		ZMonoSingleton<ZDatabase>.instance.WriteEnc( PooKey(Enemy0_33), stars );
 	}
 
-	public void SetNewEnemyTrue(int Enemy1_8)
+	public void SetNewEnemyTrue(int Enemy0_7)
 	{
-		int Enemy0_33 = area == 6 ? 33 : area * 8 - 8 + Enemy1_8;
+		int Enemy0_33 = area == 6 ? 33 : area * 8 - 8 + Enemy0_7;
 		ZMonoSingleton<ZDatabase>.instance.WriteEnc( PooKey( Enemy0_33 + 1 ) + "New", true);
 	}
 	

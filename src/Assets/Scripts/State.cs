@@ -102,7 +102,7 @@ public class State : MonoBehaviour
 	{
 		foreach(SsAnimation anime in SsAssetDatabase.C.animeList)
 		{
-			if(Regex.IsMatch(anime.name, "^" + name + "\\d"))
+			if(Regex.IsMatch(anime.name, "^" + prefix + "\\d"))
 			{
 				SsAssetDatabase.C.animeList.Remove(anime);
 				return true;

@@ -27,16 +27,16 @@ public class game_cb_meter : MonoBehaviour
 	
 	IEnumerator metor()
 	{
-		int GetCrazy = Save.C.GetCrazy();
+		int crazyLeft = Save.C.GetCrazy();
 		for( ; ; ) {
 			sp.fillAmount -= Decrease;
 			if (sp.fillAmount <= 0) {
 				Save.C.SetCrazy(-1);
-				GetCrazy--;
-				if (GetCrazy < 0) {
+				crazyLeft--;
+				if (crazyLeft < 0) {
 					yield break;
 				} else {
-					la.text = GetCrazy.ToString();
+					la.text = crazyLeft.ToString();
 					sp.fillAmount = 1;
 				}
 			}

@@ -39,7 +39,7 @@ public class PanelBoss : MonoBehaviour {
 			Boss_anime.Animation = SsAssetDatabase.C.GetAnime("boss_anime_1_ssa");
 			Save.C.SetBoyMeetBoss();	//マイクの初回ボス選出
 			CameraView.C.OnBossStart1();
-			StartCoroutine(Flager());
+			StartCoroutine(BossEntry());
 		} else {
 			CameraView.C.OnEnemyLineSet();
 		}
@@ -49,10 +49,10 @@ public class PanelBoss : MonoBehaviour {
 		BossEnsyutu = true;	//バサン
 		Boss_anime.Animation = SsAssetDatabase.C.GetAnime("boss_anime_2_ssa");
 		CameraView.C.OnBossStart1();
-		StartCoroutine(Flager());
+		StartCoroutine(BossEntry());
 	}
 
-	IEnumerator Flager() {
+	IEnumerator BossEntry() {
 		yield return new WaitForSeconds(1f);
 		Boss_kemuri_entry.gameObject.SetActive(true);
 		Boss_kemuri_entry.AnimFrame = 0;

@@ -2,25 +2,25 @@ using System;
 
 public static class DebugCommon
 {
-	public static void Assert(bool condition)
+	public static void Assert(bool failed)
 	{
-		if (condition)
+		if (failed)
 		{
 			throw new Exception();
 		}
 	}
 
-	public static void Assert(bool condition, string message)
+	public static void Assert(bool failed, string message)
 	{
-		if (condition)
+		if (failed)
 		{
 			throw new Exception(message);
 		}
 	}
 
-	public static void Assert(bool condition, Func<string> getMessage)
+	public static void Assert(bool failed, Func<string> getMessage)
 	{
-		if (condition)
+		if (failed)
 		{
 			throw new Exception(getMessage());
 		}

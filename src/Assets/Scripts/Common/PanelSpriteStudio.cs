@@ -245,7 +245,7 @@ public class PanelSpriteStudio : MonoBehaviour
 	
 	IEnumerator PlayerRun()
 	{
-		float GetBrake = (Save.C.GetBrake()*0.1f+1f);
+		float brakeFactor = (Save.C.GetBrake()*0.1f+1f);
 		while(true)
 		{
 			float timescale = Time.timeScale;
@@ -255,7 +255,7 @@ public class PanelSpriteStudio : MonoBehaviour
 				{
 					P_AddSpeed = DecAddMax;
 				}
-				P_Speed += P_AddSpeed * GetBrake * timescale;
+				P_Speed += P_AddSpeed * brakeFactor * timescale;
 			}
 			else P_Speed+= P_AddSpeed * timescale;
 			P_Speed += (P_Speed * SpeedAddPlusP * timescale);
@@ -265,7 +265,7 @@ public class PanelSpriteStudio : MonoBehaviour
 			{
 				AcPlayerSpeedZERO();
 				Save.C.ReleseSlowmotion();
-				if(P_Speed <5f + GetBrake)
+				if(P_Speed <5f + brakeFactor)
 				{
 					P_Speed = 0.000001f;
 					P_transform.LocalPositionX(gake_point);
@@ -297,7 +297,7 @@ public class PanelSpriteStudio : MonoBehaviour
 
 	IEnumerator TutorialRun()
 	{
-		float GetBrake = 1.1f;
+		float brakeFactor = 1.1f;
 		P_MaxSpeed = 18;
 		P_Brake = 0.4f;
 		P_StartSpeed = 9;
@@ -311,7 +311,7 @@ public class PanelSpriteStudio : MonoBehaviour
 					P_AddSpeed = DecAddMax;
 				}
 				
-				P_Speed += P_AddSpeed * GetBrake * timescale;
+				P_Speed += P_AddSpeed * brakeFactor * timescale;
 			}
 			else P_Speed+= P_AddSpeed * timescale;
 			P_Speed += (P_Speed * SpeedAddPlusP * timescale);

@@ -11,14 +11,14 @@ public class MaxCombo : MonoBehaviour {
     C = this ;
   }
   void OnEnable () {
-    int num = Save.C.GetComboMax();
-    if (num <= 1) {
+    int comboMax = Save.C.GetComboMax();
+    if (comboMax <= 1) {
       rensho_1.gameObject.SetActive (false) ;
       return ;
     }
     rensho_1.gameObject.SetActive (true) ;
-    combo.text = num.ToString () ;
-    rensho_1.spriteName = "rensho_" + Save.C.GetAwesomeNum( num );
+    combo.text = comboMax.ToString () ;
+    rensho_1.spriteName = "rensho_" + Save.C.GetAwesomeNum( comboMax );
   } 
   void Start() {
     CameraWipeout.C.OnOpen () ;

@@ -159,7 +159,7 @@ public class CameraResult : MonoBehaviour
             Score();
 
             //クリア確認前のステージ解除
-            var cheakboss = PanelGacha.C.OnBossGetCheck();
+            var bossBeaten = PanelGacha.C.OnBossGetCheck();
 
             //スターを貰う処理
             int star_number = Save.C.GetEnemyStars_Area(Enemy.CharNo);
@@ -210,7 +210,7 @@ public class CameraResult : MonoBehaviour
                 life_win_anime_3.gameObject.SetActive(true);
                 life_win_anime_3._animeFrame = 0f;
                 life_win_anime_3.Play();
-                if (cheakboss)
+                if (bossBeaten)
                 {
                     return;
                 }

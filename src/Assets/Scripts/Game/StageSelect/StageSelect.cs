@@ -46,22 +46,22 @@ public class StageSelect : MonoBehaviour {
   }
 
   void areaselect () {
-    int ak = Save.C.GetAreaNo () ;
-    int num = transform.childCount ;
-    if (ak == 6 && num == 7) {
-      ak = 7;
+    int page = Save.C.GetAreaNo () ;
+    int pageCount = transform.childCount ;
+    if (page == 6 && pageCount == 7) {
+      page = 7;
     }
-    if ( ak == 0 ) {
-      ak = 6 ;
+    if ( page == 0 ) {
+      page = 6 ;
     }
-    if ( ak > num ) {
-      ak = num;
+    if ( page > pageCount ) {
+      page = pageCount;
     }
-    Drag.MoveRelative ( new Vector3 ( - 700 * ( ak - 1 ) - transform.localPosition.x , 0 ) ) ;
+    Drag.MoveRelative ( new Vector3 ( - 700 * ( page - 1 ) - transform.localPosition.x , 0 ) ) ;
     Drag.onDragFinished() ;
-    if ( ak == 1 ) {
+    if ( page == 1 ) {
       yajirusi_left.gameObject.SetActive ( false ) ;
-    } else if ( ak == num ) {
+    } else if ( page == pageCount ) {
       yajirusi_right.gameObject.SetActive ( false ) ;
       yajirusi_left.gameObject.SetActive ( true ) ;
     } else {
@@ -85,11 +85,11 @@ public class StageSelect : MonoBehaviour {
     if (Save.C.GetBackerLevel () < 9) {
       return;
     }
-    int num = 4200 ;
+    int x = 4200 ;
     if (transform.childCount == 5) {
-      num = 3500;
+      x = 3500;
     }
-    area6.transform.LocalPosition (num) ;
+    area6.transform.LocalPosition (x) ;
     area6.transform.parent = transform;
 	}
 

@@ -49,7 +49,7 @@ public class GameMaster : MonoBehaviour {
 			Everyplay.StartRecording();
 		}
 		CameraView.C.OnDrawReset();
-		Reset2();
+		ResetRace();
 	}
 
 	void Reset() {
@@ -59,10 +59,10 @@ public class GameMaster : MonoBehaviour {
 			Enemy.CharNo = DebugEnemySelect.C.EnemyNo - 1;
 			Enemy.CharSet();
 		}
-		Reset2();
+		ResetRace();
 	}
 
-	void Reset2() {
+	void ResetRace() {
 		PanelSpriteStudio.C.SetSpeed();
 		PanelSpriteStudio.C.OnReset();
 		if(Save.C.GetAreaNo() == 0) {

@@ -15,7 +15,7 @@ public class CompBookChara : MonoBehaviour
 	
 	private UISprite sp;
 	public UISprite[] Stars;
-	private int StarFlg;
+	private int StarCount;
   public CompBookType type;
 	public GameObject New;
 	
@@ -28,8 +28,8 @@ public class CompBookChara : MonoBehaviour
 	{
 		New.SetActive(Save.C.GetNewEnemy(EnemyNo));
 		
-		StarFlg = Save.C.GetEnemyStars(EnemyNo);
-		switch(StarFlg)
+		StarCount = Save.C.GetEnemyStars(EnemyNo);
+		switch(StarCount)
 		{
 		case 3:
 			Stars[2].spriteName = "compbook_rank_on_small";
@@ -39,7 +39,7 @@ public class CompBookChara : MonoBehaviour
 			Run = "e"+SpriteNo+"_run_anime_1";
 			Win = "e"+SpriteNo+"_win_anime_1";
 			sp.color = new Color(1,1,1);
-			CompBookScreen.C.Chara8D += 1;
+			CompBookScreen.C.MetCount += 1;
 			break;
 			
 		case 2:
@@ -49,7 +49,7 @@ public class CompBookChara : MonoBehaviour
 			Run = "e"+SpriteNo+"_run_anime_1";
 			Win = "";
 			sp.color = new Color(1,1,1);
-			CompBookScreen.C.Chara8D += 1;
+			CompBookScreen.C.MetCount += 1;
 			break;
 			
 		case 1:
@@ -58,7 +58,7 @@ public class CompBookChara : MonoBehaviour
 			Run = "";
 			Win = "";
 			sp.color = new Color(1,1,1);
-			CompBookScreen.C.Chara8D += 1;
+			CompBookScreen.C.MetCount += 1;
 			break;
 			
 		default:
@@ -78,21 +78,21 @@ public class CompBookChara : MonoBehaviour
 		Save.C.SetNewEnemyFalse(EnemyNo);
 		CompBookScreen.C.EnemyNo.text = "" + (EnemyNo+1);
     CompBookScreen.C.Boss.SetActive(Boss);
-		if(StarFlg == 3)
+		if(StarCount == 3)
 		{
 			CompBookScreen.C.Stars[2].spriteName = "compbook_rank_on";
 			CompBookScreen.C.Stars[1].spriteName = "compbook_rank_on";
 			CompBookScreen.C.Stars[0].spriteName = "compbook_rank_on";
 			SSSet();
 		}
-		else if(StarFlg == 2)
+		else if(StarCount == 2)
 		{
 			CompBookScreen.C.Stars[2].spriteName = "compbook_rank_off";
 			CompBookScreen.C.Stars[1].spriteName = "compbook_rank_on";
 			CompBookScreen.C.Stars[0].spriteName = "compbook_rank_on";
 			SSSet();
 		}
-		else if(StarFlg == 1)
+		else if(StarCount == 1)
 		{
 			CompBookScreen.C.Stars[2].spriteName = "compbook_rank_off";
 			CompBookScreen.C.Stars[1].spriteName = "compbook_rank_off";
@@ -109,7 +109,7 @@ public class CompBookChara : MonoBehaviour
 	
 	private void SSSet()
 	{
-		CompBookScreen.C.SetDialog(EnemyNo,StarFlg);
+		CompBookScreen.C.SetDialog(EnemyNo,StarCount);
 		CompBookScreen.C.Name.spriteName = "compbook_name_e"+SpriteNo;
 		CompBookScreen.C.Name.MakePixelPerfect();
     CompBookScreen.C.type.spriteName = "compbook_type_"+type;

@@ -3,7 +3,7 @@ using UnityEngine;
 public class CompBookScreen : MonoBehaviour 
 {
 	public static CompBookScreen C;
-	public int Chara8D;	// 出会った敵の数(CompBookCharaが数える)
+	public int MetCount;	// 出会った敵の数(CompBookCharaが数える)
 
 	public GameObject CompPage;
 	public GameObject PrizePage;
@@ -44,7 +44,7 @@ public class CompBookScreen : MonoBehaviour
 		CompPage.SetActive(false);
 		EnemyPage.SetActive(false);
 		PrizePage.SetActive(!comp);
-		Chara8D = 0;
+		MetCount = 0;
 		CompPage.SetActive(comp);
 	}
 
@@ -52,7 +52,7 @@ public class CompBookScreen : MonoBehaviour
 	{
 		ButtonChara.C.HideNew();
 		Page(true);
-		CharaCount.text = Chara8D + "/34";
+		CharaCount.text = MetCount + "/34";
 	}
 
 	public void OnPrizePage()
